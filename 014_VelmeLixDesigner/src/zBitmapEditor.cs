@@ -1,0 +1,87 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Windows.Forms;
+
+namespace VelmeLixDesigner
+{
+	/// <summary>
+	/// A fileoepn dialog that is shown when the "..." button for
+	/// choosing a bitmap is clicked. 
+	/// </summary>
+	internal class zBitmapEditor : UITypeEditor  
+	{
+		// Cancel file open dialog? (to know whether to clear the filename or not)
+		private bool canceled=false;
+		/// <summary>
+		/// Path from the last accepted dialog.
+		/// </summary>
+		private string bitmap = null;
+		
+		/// <summary>
+		/// "Starter" method.
+		/// </summary>
+		/// <param name="context">Context.</param>
+		/// <param name="provider">Provider.</param>
+		/// <param name="value">Bitmap.</param>
+		/// <returns></returns>
+		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value) 
+		{
+			// Without an instance or a service provider the incoming value is handed back
+			// unchanged.
+			if ((context != null && context.Instance != null) && provider != null) 
+			{ 
+				OpenFileDialog dlgOpen = new OpenFileDialog();
+				// The flag is set only through FileOk.
+				dlgOpen.FileOk += new CancelEventHandler(dlgOpen_FileOk);
+				dlgOpen.Filter = "All Picture files (*.bmp, *.jpg, *.jpeg, *.gif, *.tif, *.png)|*.bmp;*.jpg;*.jpeg;*.gif;*.tif;*.png|All files (*.*)|*.*";
+				dlgOpen.ShowDialog();
+				// A new zBitmap replaces the value only when the flag says the dialog was not
+				// canceled; otherwise the old value is returned as is.
+				if (!canceled)
+				{ 
+					bitmap = dlgOpen.FileName;
+					value = new zBitmap(bitmap);
+				}
+			} 
+			return value; 
+		} 
+
+		public override bool GetPaintValueSupported(ITypeDescriptorContext context) 
+		{ 
+			return true; 
+		}
+ 
+		/// <summary>
+		/// Draws the bitmap.
+		/// </summary>
+		/// <param name="e">E.</param>
+		public override void PaintValue(PaintValueEventArgs e) 
+		{ 
+			base.PaintValue (e);
+			// A file that failed to load leaves Image null, so the preview becomes a white box
+			// instead of a picture.
+			if (((zBitmap)e.Value).Image != null)
+				e.Graphics.DrawImage(((zBitmap)e.Value).Image, e.Bounds);
+			else
+				e.Graphics.FillRectangle(new SolidBrush(Color.White), e.Bounds);
+		} 
+ 
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) 
+		{ 
+			if ((context != null) && (context.Instance != null)) 
+			{ 
+				// Only properties edited on a real instance get the drop-down style; anything else
+				// uses the base style.
+				return UITypeEditorEditStyle.DropDown; 
+			} 
+			return base.GetEditStyle (context);
+		}     
+
+		private void dlgOpen_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			canceled = e.Cancel;
+		}
+	} 	
+}
