@@ -131,7 +131,7 @@ namespace vCardTools
 									"LOGO","URL","PHOTO","LABEL","FN","TITLE",
 									"SOUND","VERSION","TEL","EMAIL","TZ",
 									"GEO","NOTE","BDAY","ROLE","REV","UID",
-									"KEY","MAILER","N","X-","ADR","ORG","NICK"
+									"KEY","MAILER","N","X-","ADR","ORG","NICKNAME"
 								};
 
 		public string[] KnownTypes=
@@ -188,7 +188,8 @@ namespace vCardTools
 			vCardData=cardText.Split('\n');
 		}
 		/// <summary>
-		/// Returns the value of the first line that starts with token and, when type is non-null,
+		/// Returns the value of the first line whose property name is token (or, for a token ending in
+		/// '-' such as "X-", starts with it) and, when type is non-null,
 		/// carries that exact parameter; returns null when nothing matches or the END line comes
 		/// first. parameters receives the split parameter block, or null when the line has none.
 		/// </summary>
@@ -215,18 +216,21 @@ namespace vCardTools
 					break;
 
 				//	Search token first, parameter and value after.
-				if(currentLine.StartsWith(token))
+				if(currentLine.StartsWith(token) && (token.EndsWith("-") ||
+					currentLine.IndexOfAny(":;".ToCharArray())==token.Length))
 				{
+					bool binary=token.Equals(Tokens[PHOTO]) || token.Equals(Tokens[LOGO]);
 					// A line ending in '=' is treated as continued, as with a quoted-printable
-					// soft break, and the next line is joined to it. Only one continuation line is
+					// soft break, and the next line is joined to it; a PHOTO or LOGO line ends in
+					// '=' for base64 padding and is not joined. Only one continuation line is
 					// joined.
-					if(currentLine.EndsWith(TokenValue) && index+1<vCardData.Length)
+					if(!binary && currentLine.EndsWith(TokenValue) && index+1<vCardData.Length)
 					{
 						//	Correct current line data, to search for parameters
 						currentLine=currentLine.Substring(0,currentLine.Length-1)+
 									vCardData[index+1];
 						//	Skip next line
-						index+=2;
+						index++;
 					}
 
 					//	Search for a colon after the token!
@@ -276,8 +280,7 @@ namespace vCardTools
 						string value=currentLine.Substring(colonAt+1);
 
 						//	binary types need extra coding
-						if(	(token.Equals(Tokens[PHOTO])) ||
-							(token.Equals(Tokens[LOGO]))		)
+						if(binary)
 						{
 							// PHOTO and LOGO values skip charset and quoted-printable handling and
 							// are returned as raw base64 text.
@@ -384,9 +387,8 @@ namespace vCardTools
 				return data;
 			}
 			System.Text.Encoding TextEncoder=System.Text.Encoding.GetEncoding(encoding);
-			// The ASCII encoder turns every character above 127 into '?', so multi-byte sequences
-			// decoded from =XX escapes reach GetString as '?' bytes.
-			return TextEncoder.GetString(System.Text.Encoding.ASCII.GetBytes(data));
+			// Each character now holds one byte value (0 to 255), so ISO-8859-1 gives the bytes back.
+			return TextEncoder.GetString(System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(data));
 		}
 		#endregion Private Methods
 
