@@ -485,7 +485,7 @@ namespace PhoneControl
 							// terminator. For example, with pos=10 the next message starts at 11
 							// for UTF-8 and at 12 for UTF-16.
 							int loc = pos+1 + (utf16 ? 1 :0);
-							Array.Copy(rcvBytes, loc, rcvBytes, 0, maxBytes-pos);
+							Array.Copy(rcvBytes, loc, rcvBytes, 0, maxBytes-loc);
 							maxBytes -= loc;
 						}
 						else
