@@ -60,6 +60,8 @@ namespace Suite.Tests
 			Pc.Connected += (s, e) => events.Add("connected");
 			Pc.Disconnected += (s, e) => events.Add("disconnected");
 			Pc.Init(port, "127.0.0.1");
+			// One round trip, so that the stand-in has taken the client on before anything is pushed.
+			if (Server != null) { Pc.SendATCommand("AT"); Next(); }
 		}
 
 		/// <summary>The next event, or with kind, the next one of that kind (others are passed over).</summary>
