@@ -1,7 +1,8 @@
 // Stand-in for the main application's remote interface (the host program is not in this
 // repository). It is no phone and drives none: it listens on loopback only, keeps a small phone
 // in memory, loaded from the data file the run gives it, and answers PhoCoInterface's XML
-// requests from that phone. Unsolicited events are typed at its console ("help" lists them).
+// requests from that phone; a Quit request ends it. Unsolicited events are typed at its console
+// ("help" lists them; "exit" ends it).
 //
 // Frames: one XML document + CR, UTF-8, one frame per write, spaced so that the client parses
 // each one. Data file (root element and children; attributes as in the replies):
