@@ -1,11 +1,10 @@
 namespace BTSTACKSERVERLib
 {
     /// <summary>
-    /// Flag 16 is TypeLibTypeFlags.FHidden. The three UnmanagedType.Struct parameters arrive as COM
+    /// The three UnmanagedType.Struct parameters arrive as COM
     /// VARIANTs, so handlers must cast bda, dev_class and bd_name to the runtime type actually
     /// received.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(16)))]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _IBTSecurityCallbackEvents_BTSyncServerEventCallbackEventHandler(int @event,
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object bda,
