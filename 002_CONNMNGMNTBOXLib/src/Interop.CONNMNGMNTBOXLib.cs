@@ -46,7 +46,7 @@ namespace CONNMNGMNTBOXLib
 		public void Dispose ()
 		{
 			// Called after the cleanup has run so the finalizer does not repeat it.
-			Finalize ();
+			GetType ().GetMethod ("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke (this, null);
 			System.GC.SuppressFinalize (this);
 		}
 	}

@@ -29,14 +29,14 @@ namespace ValteVan
         /// </summary>
         [DispId(3)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void DeviceBackupStorageProgress([In] int RequestId, [In] ScBackupProgress Progress, [In, MarshalAs(UnmanagedType.BStr)] string AdditionalInformation, [In] int PercentComplete, out bool Cancel);
+        void DeviceBackupStorageProgress([In] int RequestId, [In] ScBackupProgress Progress, [In, MarshalAs(UnmanagedType.BStr)] string AdditionalInformation, [In] int PercentComplete, ref bool Cancel);
 
         /// <summary>
         /// Continue is meaningful only when CanContinue is true.
         /// </summary>
         [DispId(4)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void DeviceBackupStorageError([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, out bool Continue);
+        void DeviceBackupStorageError([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, ref bool Continue);
 
         /// <summary>
         /// FilesNotBackedUp is one BStr, not an array; CompletionCode reports the overall result.
@@ -47,11 +47,11 @@ namespace ValteVan
 
         [DispId(6)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void DeviceRestoreStorageProgress([In] int RequestId, [In] ScRestoreProgress Progress, [In, MarshalAs(UnmanagedType.BStr)] string AdditionalInformation, [In] int PercentComplete, out bool Cancel);
+        void DeviceRestoreStorageProgress([In] int RequestId, [In] ScRestoreProgress Progress, [In, MarshalAs(UnmanagedType.BStr)] string AdditionalInformation, [In] int PercentComplete, ref bool Cancel);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(7)]
-        void DeviceRestoreStorageError([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, out bool Continue);
+        void DeviceRestoreStorageError([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, ref bool Continue);
 
         /// <summary>
         /// Sizes are 32-bit ints, so files of 2 GiB or more cannot be reported exactly. Both out
@@ -59,7 +59,7 @@ namespace ValteVan
         /// </summary>
         [DispId(8)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void DeviceRestoreStorageExistingFileFound([In] int RequestId, [In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] DateTime ExistingFileDateTime, [In] int ExistingFileSizeBytes, [In] DateTime RestoreFileDateTime, [In] int RestoreFileSizeBytes, out ScOverwrite OverwriteFile, out bool Cancel);
+        void DeviceRestoreStorageExistingFileFound([In] int RequestId, [In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] DateTime ExistingFileDateTime, [In] int ExistingFileSizeBytes, [In] DateTime RestoreFileDateTime, [In] int RestoreFileSizeBytes, ref ScOverwrite OverwriteFile, ref bool Cancel);
 
         [DispId(9)]
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -90,11 +90,11 @@ namespace ValteVan
         /// </summary>
         [DispId(13)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void DeviceCopyStorageFileProgress([In] int RequestId, [In, MarshalAs(UnmanagedType.BStr)] string From, [In, MarshalAs(UnmanagedType.BStr)] string To, [In] int PercentComplete, out bool Cancel);
+        void DeviceCopyStorageFileProgress([In] int RequestId, [In, MarshalAs(UnmanagedType.BStr)] string From, [In, MarshalAs(UnmanagedType.BStr)] string To, [In] int PercentComplete, ref bool Cancel);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(14)]
-        void DeviceCopyStorageFileError([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, out bool Continue);
+        void DeviceCopyStorageFileError([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, ref bool Continue);
 
         /// <summary>
         /// Target refers to the existing file and Source to the incoming one; the handler chooses
@@ -102,7 +102,7 @@ namespace ValteVan
         /// </summary>
         [DispId(15)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void DeviceCopyStorageFileExistingFileFound([In] int RequestId, [In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] DateTime TargetFileDateTime, [In] int TargetFileSizeBytes, [In] DateTime SourceFileDateTime, [In] int SourceFileSizeBytes, out ScOverwrite OverwriteFile, out bool Cancel);
+        void DeviceCopyStorageFileExistingFileFound([In] int RequestId, [In, MarshalAs(UnmanagedType.BStr)] string FileName, [In] DateTime TargetFileDateTime, [In] int TargetFileSizeBytes, [In] DateTime SourceFileDateTime, [In] int SourceFileSizeBytes, ref ScOverwrite OverwriteFile, ref bool Cancel);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(16)]

@@ -6,6 +6,5 @@ namespace ValteVan
     /// Mirrors ISCEvents DispId 4; the handler must assign Continue.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void ISCEvents_DeviceBackupStorageErrorEventHandler([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, out bool Continue);
 }

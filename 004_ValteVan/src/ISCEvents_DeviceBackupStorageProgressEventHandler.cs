@@ -7,6 +7,5 @@ namespace ValteVan
     /// Mirrors DispId 3; the handler must assign Cancel before returning, even when it is false.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void ISCEvents_DeviceBackupStorageProgressEventHandler([In] int RequestId, [In] ScBackupProgress Progress, [MarshalAs(UnmanagedType.BStr), In] string AdditionalInformation, [In] int PercentComplete, out bool Cancel);
 }

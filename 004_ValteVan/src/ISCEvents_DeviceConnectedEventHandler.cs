@@ -6,6 +6,5 @@ namespace ValteVan
     /// Receives the connected device as an interface pointer, matching DispId 1.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void ISCEvents_DeviceConnectedEventHandler([MarshalAs(UnmanagedType.Interface)] ISCDevice Device);
 }

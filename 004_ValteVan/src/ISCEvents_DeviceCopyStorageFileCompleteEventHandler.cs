@@ -5,7 +5,6 @@ namespace ValteVan
     /// <summary>
     /// Matches DispId 16; CompletionCode is the final status for RequestId.
     /// </summary>
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     [ComVisible(false)]
     public delegate void ISCEvents_DeviceCopyStorageFileCompleteEventHandler([In] int RequestId, [In] int CompletionCode);
 }

@@ -6,6 +6,5 @@ namespace ValteVan
     /// Matches DispId 14; the handler must assign Continue on every path.
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void ISCEvents_DeviceCopyStorageFileErrorEventHandler([In] int RequestId, [In] ScErrorDescription ErrorDescription, [In] int ErrorCode, [In] bool CanContinue, out bool Continue);
 }

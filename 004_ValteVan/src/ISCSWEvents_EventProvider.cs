@@ -662,7 +662,7 @@ namespace ValteVan
 		{
 			// Runs the finalizer logic now, then takes the object off the finalization queue so
 			// that logic does not run a second time when the object is collected.
-			this.Finalize();
+			this.GetType().GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
 			
 			// Take this object off the finalization queue
 			System.GC.SuppressFinalize(this);

@@ -275,14 +275,12 @@ namespace ValteVan {
     /// <summary>
     /// Provides information about event ISCSequentialStreamSink.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void ISCSequentialStreamSink_OnReadEventHandler([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object pbData, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Error)] int hError);
 
     /// <summary>
     /// Provides information about event ISCSequentialStreamSink.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void ISCSequentialStreamSink_OnWriteEventHandler([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Error)] int hError);
 

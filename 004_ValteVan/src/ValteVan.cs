@@ -17,7 +17,7 @@ namespace ValteVan
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]
-        void SWIEvent([In] ScSWEvent Event, out bool avbAbort);
+        void SWIEvent([In] ScSWEvent Event, ref bool avbAbort);
         /// <summary>
         /// Each dialog callback gets a live COM dialog object. The handler answers by setting that
         /// object's writable properties, such as CanContinue, Reply or SelectedLanguage.
@@ -61,7 +61,7 @@ namespace ValteVan
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
-        void SWIProgress([In] short PercentComplete, out bool avbAbort);
+        void SWIProgress([In] short PercentComplete, ref bool avbAbort);
     }
 
     /// <summary>
