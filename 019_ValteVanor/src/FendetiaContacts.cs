@@ -111,7 +111,41 @@ namespace ValteVanor
 
 		public				FendetiaContacts()
 		{
-			
+			DBIsOpen += new EventHandler(FendetiaContacts_DbIsOpen);
+		}
+
+		/// <summary>
+		/// Opens the contacts database of the named phone ("Manufacturer Model") through its
+		/// contacts service and waits for the phone's reply; GetContacts then reads from it.
+		/// </summary>
+		public OpenContactsResult OpenContacts(string pi_sDeviceName)
+		{
+			if (FendetiaDevice.Devices().Count == 0)
+				return OpenContactsResult.NoDevices;
+			FendetiaDevice oDevice = FendetiaDevice.Get(pi_sDeviceName);
+			if (oDevice == null)
+				return OpenContactsResult.DeviceNotConnected;
+			BALApplicationAsyncStream oStream;
+			if (oDevice.StartService(m_sCONTACTSVC, out oStream) != FendetiaDevice.KErrNone)
+				return OpenContactsResult.NoService;
+
+			stream = oStream;
+			stream.OnRead += new ISCBALSequentialStreamSink_OnReadEventHandler(m_oStream_OnRead);
+			stream.OnWrite += new ISCBALSequentialStreamSink_OnWriteEventHandler(m_oStream_OnWrite);
+			isDatabaseOpen = false;
+			m_iLastError = 0;
+			OpenDatabase(stream, ref m_iMsgRef);
+
+			// The reply comes through the read callback: DBIsOpen on success, an error code
+			// otherwise.
+			while (!isDatabaseOpen && m_iLastError == 0)
+			{
+				System.Windows.Forms.Application.DoEvents();
+				System.Threading.Thread.Sleep(100);
+			}
+			if (!isDatabaseOpen)
+				stream = null;
+			return isDatabaseOpen ? OpenContactsResult.DBOpened : OpenContactsResult.NoService;
 		}
 
 		/// <summary>
@@ -277,12 +311,9 @@ namespace ValteVanor
 					break;
 				case m_cCmdError:
 					m_iLastError = ConnTools.ReadInt32(ref pio_bBuffer, ref pio_iReadPos);
-					// An error both ends a pending read and releases anyone waiting for the
-					// database to open.
+					// An error ends a pending read; OpenContacts sees it in m_iLastError.
 					if (AddContact != null)
 						AddContact(this, null);
-					if (DBIsOpen != null)
-						DBIsOpen(this, new EventArgs());
 					break;
 				default:
 					// Unknown replies are skipped four bytes at a time until fewer than four

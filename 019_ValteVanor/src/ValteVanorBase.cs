@@ -148,7 +148,7 @@ namespace ValteVanor
 		{
 			// Existing files on the target are never overwritten, and the copy itself is not
 			// cancelled.
-			OverwriteFile = ScOverwrite.EOverwriteNone;
+			OverwriteFile = ScOverwrite.scOverwriteNo;
 			Cancel = false;
 		}
 
