@@ -20,7 +20,27 @@ namespace VelmeLix.NET.Interfaces
 		/// <summary>
 		/// Unknown
 		/// </summary>
-		Unknown = 99
+		Unknown = 99,
+		/// <summary>
+		/// Stopped, the name the providers use
+		/// </summary>
+		Stopped = IsStopped,
+		/// <summary>
+		/// Stopped, the name the providers use
+		/// </summary>
+		MEDIA_STOPED = IsStopped,
+		/// <summary>
+		/// Playing, the name the providers use
+		/// </summary>
+		Playing = IsPlaying,
+		/// <summary>
+		/// Playing, the name the providers use
+		/// </summary>
+		MEDIA_PLAYING = IsPlaying,
+		/// <summary>
+		/// Paused, the name the providers use
+		/// </summary>
+		Paused = IsPausing
 	}
 
 	/// <summary>

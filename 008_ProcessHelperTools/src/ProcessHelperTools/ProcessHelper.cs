@@ -77,7 +77,18 @@ namespace ProcessHelperTools
                 {
                     // The name match ignores case, and the first matching process wins, even if it
                     // has no main window.
-                    if (processes[i].ProcessName.ToLower().Equals(strTmpProcessName))
+                    string name;
+                    try
+                    {
+                        name = processes[i].ProcessName;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // Mono reads a process's name only when it is asked for, and a process
+                        // that has exited since GetProcesses has none; it is passed over.
+                        continue;
+                    }
+                    if (name.ToLower().Equals(strTmpProcessName))
                     {
                         // When the process has no main window, MainWindowTitle is empty, so the
                         // handle found may not belong to this process or may be zero.
