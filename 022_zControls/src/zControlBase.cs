@@ -247,7 +247,7 @@ namespace zControls
 			public bool AssignSoundFile(string filename, SoundType soundType )
 			{
 				bool returned = false;
-				if (soundType == SoundType.Focus)
+				if (soundType == SoundType.SndOnFocus)
 				{
 					if (System.IO.File.Exists(filename))
 					{

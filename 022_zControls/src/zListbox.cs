@@ -900,9 +900,7 @@ namespace zControls
 				directSearch += Convert.ToString(e.KeyData);
 				e.Handled = true;
 			}
-			// base.OnKeyUp is called here, not OnKeyDown, so key-up handling also runs on each key
-			// press.
-			base.OnKeyUp (e);
+			base.OnKeyDown (e);
 		}
 
 
@@ -1399,7 +1397,7 @@ namespace zControls
 		/// <returns>true if file was assigned successfully</returns>
 		public bool AssignSoundFile(string filename, SoundType soundType)
 		{
-			if (soundType == SoundType.buttonClick)
+			if (soundType == SoundType.SndOnClick)
 			{
 				this.soundBufferClick = filename;
 			}

@@ -30,6 +30,16 @@ namespace zControls
 		DropShadow
     }
 
+    /// <summary>
+    /// Direction of the background gradient: from the dark colour at the bottom up to the light
+    /// one, or from the bottom right corner to the top left.
+    /// </summary>
+    public enum BackgroundColorMode
+    {
+        GradientVertical,
+        GradientDiagonal
+    }
+
     [Flags]
     public enum CutOff
     {
@@ -277,7 +287,15 @@ namespace zControls
 			System.Drawing.Color colorLight = Color.FromArgb(transparency, ControlPaint.Light(color));
 			DrawBackground(clientRect, graphics, color, transparency, radius, cutOff, borderWidth, colorDark, colorLight);
 		}
+		public static void DrawBackground(System.Drawing.Rectangle clientRect, System.Drawing.Graphics graphics, System.Drawing.Color color, int transparency, int radius, CutOff cutOff, BackgroundColorMode colorMode, Color colorDark, Color colorLight)
+		{
+			DrawBackground(clientRect, graphics, color, transparency, radius, cutOff, 1, colorDark, colorLight, colorMode);
+		}
 		public static void DrawBackground(System.Drawing.Rectangle clientRect, System.Drawing.Graphics graphics, System.Drawing.Color color, int transparency, int radius, CutOff cutOff, int borderWidth, Color colorDark, Color colorLight)
+		{
+			DrawBackground(clientRect, graphics, color, transparency, radius, cutOff, borderWidth, colorDark, colorLight, BackgroundColorMode.GradientVertical);
+		}
+		public static void DrawBackground(System.Drawing.Rectangle clientRect, System.Drawing.Graphics graphics, System.Drawing.Color color, int transparency, int radius, CutOff cutOff, int borderWidth, Color colorDark, Color colorLight, BackgroundColorMode colorMode)
 		{
             GraphicsPath path = new GraphicsPath();
 			System.Drawing.Point Location = clientRect.Location;
@@ -286,7 +304,7 @@ namespace zControls
 			// A transparent colour skips both the body fill and the gloss; only the border is
 			// drawn.
 			if (color != Color.Transparent) {
-				using (LinearGradientBrush lineGradientBrush = new LinearGradientBrush(clientRect, colorDark, colorLight, 270f, false))
+				using (LinearGradientBrush lineGradientBrush = new LinearGradientBrush(clientRect, colorDark, colorLight, colorMode == BackgroundColorMode.GradientDiagonal ? 225f : 270f, false))
 					graphics.FillPath(lineGradientBrush, path);
 			}
 			graphics.SmoothingMode = SmoothingMode.HighQuality;
