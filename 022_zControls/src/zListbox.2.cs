@@ -12,6 +12,8 @@ namespace zControls
 		{
 			InitializeComponent();
 			Init();
+			// The list shows from its first item; DoPaint and the row clicks count from here.
+			topmostIndex = 0;
 			RecalcSize();
 		}
 	}
