@@ -1,0 +1,276 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using zControls;
+
+namespace Suite.Tests
+{
+	[Collection("WinForms")]
+	public class zControlsTests
+	{
+		// Calls a control's protected handler, the way the window messages reach it.
+		static object Call(object control, string name, params object[] args)
+		{
+			return control.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+				.Invoke(control, args);
+		}
+
+		static zListbox List(int count)
+		{
+			zListbox list = new zListbox(0, 0, 150, 200);
+			foreach (string name in new[] { "Anna", "Bert", "Carla", "Dora", "Emil", "Frank", "Gustav", "Hanna", "Ida",
+				"Jan", "Karl", "Lena", "Marta", "Nora", "Otto", "Paul", "Rosa", "Sven" })
+				if (list.Items.Count < count)
+					list.Items.Add(new zListboxItem(name));
+			return list;
+		}
+
+		static Color Paint(Action<PaintEventArgs> draw, int x, int y)
+		{
+			using (Bitmap bitmap = new Bitmap(200, 100))
+			{
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+					draw(new PaintEventArgs(graphics, new Rectangle(0, 0, 200, 100)));
+				return bitmap.GetPixel(x, y);
+			}
+		}
+
+		[Fact]
+		public void ButtonClickRaisesClickAndPlaysItsSoundOncePerAnimation()
+		{
+			string dir = TestFolder.Make(), wav = Path.Combine(dir, "click.wav"), log = Path.Combine(dir, "winmm.log");
+			File.WriteAllBytes(wav, new byte[] { 82, 73, 70, 70, 4, 0, 0, 0, 87, 65, 86, 69 });
+			Environment.SetEnvironmentVariable("WINMM_LOG", log);
+			zButton button = new zButton(0, 0, 80, 30, "OK");
+			Assert.True(button.AssignSoundFile(wav, SoundType.SndOnClick));
+			Assert.False(button.AssignSoundFile(Path.Combine(dir, "none.wav"), SoundType.SndOnFocus));
+			int clicks = 0;
+			button.Click += delegate { clicks++; };
+
+			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Space));
+			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Enter));
+			Assert.Equal(1, clicks);
+			Thread.Sleep(400);
+			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Enter));
+			Call(button, "OnKeyUp", new KeyEventArgs(Keys.A));
+
+			Assert.Equal(2, clicks);
+			Assert.Equal(new[] { wav, wav }, File.ReadAllLines(log));
+		}
+
+		[Fact]
+		public void ButtonPaintsItsFocusColourInTheFocusedState()
+		{
+			zButton button = new zButton(0, 0, 200, 100, "");
+			button.FillColor = Color.Blue;
+			button.FocusFillColor = Color.Red;
+			button.Transparency = 255;
+			button.FocusTransparency = 255;
+
+			Color normal = Paint(pe => button.DoPaintBackground(pe, Point.Empty, 1), 100, 80);
+			Color focused = Paint(pe => button.DoPaintBackground(pe, Point.Empty, 2), 100, 80);
+
+			Assert.True(normal.B > 100 && normal.R < 50, normal.ToString());
+			Assert.True(focused.R > 100 && focused.B < 50, focused.ToString());
+		}
+
+		[Fact]
+		public void PanelDrawsItselfAndItsChildrenOnScreenAndAtTheDesignersPlace()
+		{
+			zPanel panel = new zPanel(0, 0, 100, 50, "Panel");
+			panel.FillColor = Color.Green;
+			panel.Transparency = 255;
+			zButton child = new zButton(50, 10, 40, 30, "");
+			child.FillColor = Color.Red;
+			child.Transparency = 255;
+			panel.Controls.Add(child);
+			int paints = 0;
+			panel.Paint += delegate { paints++; };
+			Form form = new Form();
+			form.StartPosition = FormStartPosition.Manual;
+			form.Location = new Point(700, 520);
+			form.ClientSize = new Size(100, 50);
+			form.Controls.Add(panel);
+			form.Show();
+			for (int i = 0; i < 30 && paints == 0; i++, Thread.Sleep(10))
+				Application.DoEvents();
+			Application.DoEvents();
+
+			using (Bitmap screen = new Bitmap(100, 50))
+			{
+				using (Graphics graphics = Graphics.FromImage(screen))
+					graphics.CopyFromScreen(form.PointToScreen(Point.Empty), Point.Empty, screen.Size);
+				form.Close();
+				Color around = screen.GetPixel(20, 40), inside = screen.GetPixel(70, 35);
+				Assert.True(around.G > 40 && around.R < 40, around.ToString());
+				Assert.True(inside.R > 80 && inside.G < 40, inside.ToString());
+			}
+			Assert.True(paints > 0);
+			Color moved = Paint(pe => { panel.DoPaintBackground(pe, new Point(100, 50), 0); panel.DoPaint(pe, new Point(100, 50)); }, 150, 90);
+			Assert.True(moved.G > 40 && moved.R < 40, moved.ToString());
+			Assert.Equal(0, Paint(pe => panel.DoPaintBackground(pe, new Point(100, 50), 0), 50, 25).A);
+		}
+
+		// Rows the list shows at a time.
+		static int Page(zListbox list)
+		{
+			return (int)typeof(zListbox).GetField("maxLineCount", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list) + 1;
+		}
+
+		[Fact]
+		public void ListSelectsTheClickedRowAndRaisesSelectedIndexChanged()
+		{
+			zListbox list = List(18);
+			int changes = 0;
+			list.SelectedIndexChanged += delegate { changes++; };
+			int row = 38 + list.ItemHeight * 2 + 1;
+
+			Call(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, row, 0));
+			Assert.Equal("Carla", list.SelectedItem.Text);
+			list.SelectedIndex = 17;
+			list.SelectedIndex = 18;
+			Call(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, row, 0));
+			Assert.Equal(18 - Page(list) + 2, list.SelectedIndex);
+			Call(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 5, 0));
+
+			Assert.Equal(18 - 2 * Page(list) + 2, list.SelectedIndex);
+			Assert.Equal(4, changes);
+		}
+
+		[Fact]
+		public void ListMovesWithKeysAndWheelAndStopsAtTheEnds()
+		{
+			zListbox list = List(18);
+			int page = Page(list), keyDowns = 0, keyUps = 0;
+			list.KeyDown += delegate { keyDowns++; };
+			list.KeyUp += delegate { keyUps++; };
+
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.End));
+			Assert.Equal(17, list.SelectedIndex);
+			Call(list, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+			Assert.Equal(17, list.SelectedIndex);
+			Call(list, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, 240));
+			Assert.Equal(15, list.SelectedIndex);
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.PageUp));
+			Assert.Equal(Math.Max(0, 15 - page), list.SelectedIndex);
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.Home));
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.PageDown));
+			Assert.Equal(page, list.SelectedIndex);
+			Assert.True((bool)Call(list, "ProcessCmdKey", new Message(), Keys.Up));
+
+			Assert.Equal(page - 1, list.SelectedIndex);
+			Assert.Equal(4, keyDowns);
+			Assert.Equal(0, keyUps);
+		}
+
+		[Fact]
+		public void ListTogglesCheckMarksOnlyWhenMultiselect()
+		{
+			zListbox list = List(5);
+			int changes = 0;
+			list.CheckItemChanged += delegate { changes++; };
+
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.Space));
+			Assert.False(list.IsChecked(0));
+			list.Multiselect = true;
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.Space));
+			Call(list, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 38 + list.ItemHeight + 1, 0));
+			Call(list, "OnDoubleClick", EventArgs.Empty);
+			Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, 5, 0));
+			Call(list, "OnDoubleClick", EventArgs.Empty);
+
+			Assert.True(list.IsChecked(0));
+			Assert.True(list.IsChecked(1));
+			Assert.False(list.IsChecked(2));
+			Assert.Equal(2, changes);
+		}
+
+		[Fact]
+		public void ListFindsTheNextItemByItsFirstLettersAfterThePause()
+		{
+			zListbox list = List(18);
+
+			foreach (Keys key in new[] { Keys.M, Keys.A })
+				Call(list, "OnKeyDown", new KeyEventArgs(key));
+			Assert.Equal(0, list.SelectedIndex);
+			for (DateTime end = DateTime.Now.AddSeconds(3); list.SelectedIndex == 0 && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+			Assert.Equal("Marta", list.SelectedItem.Text);
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.A));
+			for (DateTime end = DateTime.Now.AddSeconds(3); list.SelectedIndex != 0 && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+
+			Assert.Equal("Anna", list.SelectedItem.Text);
+		}
+
+		[Fact]
+		public void ApplySettingKeepsTheValueForAMissingOrEmptyNodeAndThrowsOnBadText()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<s><b>TRUE</b><i>42</i><e/><c>ab</c></s>");
+			zTools tools = new zTools();
+			bool flag = false;
+			int number = 7;
+			char letter = 'x';
+
+			Assert.Null(tools.ApplySetting(doc.SelectSingleNode("//none"), ref number));
+			tools.ApplySetting(doc.SelectSingleNode("//e"), ref number);
+			Assert.Equal(7, number);
+			tools.ApplySetting(doc.SelectSingleNode("//i"), ref number);
+			tools.ApplySetting(doc.SelectSingleNode("//b"), ref flag);
+			Assert.Throws<FormatException>(() => tools.ApplySetting(doc.SelectSingleNode("//c"), ref letter));
+
+			Assert.Equal(42, number);
+			Assert.True(flag);
+			Assert.Equal('x', letter);
+		}
+
+		[Fact]
+		public void TranslateContentAlignmentSplitsEachAlignmentIntoBothAxes()
+		{
+			StringAlignment[] axes = { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
+			ContentAlignment[] all = { ContentAlignment.TopLeft, ContentAlignment.TopCenter, ContentAlignment.TopRight,
+				ContentAlignment.MiddleLeft, ContentAlignment.MiddleCenter, ContentAlignment.MiddleRight,
+				ContentAlignment.BottomLeft, ContentAlignment.BottomCenter, ContentAlignment.BottomRight };
+			for (int i = 0; i < all.Length; i++)
+			{
+				StringFormat format = new StringFormat();
+				zTools.TranslateContentAlignment(all[i], ref format);
+				Assert.Equal(axes[i % 3], format.Alignment);
+				Assert.Equal(axes[i / 3], format.LineAlignment);
+			}
+		}
+
+		[Fact]
+		public void RoundedRectSquaresTheCornersOfEachCutOffSide()
+		{
+			Point[] corners = { new Point(1, 1), new Point(57, 1), new Point(1, 37), new Point(57, 37) };
+			CutOff[] cuts = { CutOff.None, CutOff.Top, CutOff.Bottom, CutOff.Left, CutOff.Right, CutOff.Top | CutOff.Left };
+			string[] square = { "0000", "1100", "0011", "1010", "0101", "1110" };
+			for (int i = 0; i < cuts.Length; i++)
+			{
+				GraphicsPath path = new GraphicsPath();
+				RoundedRect shape = new RoundedRect(new Rectangle(0, 0, 60, 40), ref path, 10, cuts[i]);
+				string seen = "";
+				foreach (Point corner in corners)
+					seen += shape.Rgn.IsVisible(corner) ? "1" : "0";
+				Assert.Equal(square[i], seen);
+				Assert.True(shape.Rgn.IsVisible(30, 20));
+			}
+
+			GraphicsPath plain = new GraphicsPath(), circle = new GraphicsPath(), pill = new GraphicsPath();
+			Assert.True(new RoundedRect(new Rectangle(0, 0, 60, 40), ref plain, 0).Rgn.IsVisible(1, 1));
+			Assert.True(new RoundedRect(new Rectangle(0, 0, 20, 20), ref circle, 10).IsRound);
+			RoundedRect ends = new RoundedRect(new Rectangle(0, 0, 60, 20), ref pill, 10);
+			Assert.False(ends.IsRound);
+			Assert.False(ends.Rgn.IsVisible(1, 1));
+			Assert.True(ends.Rgn.IsVisible(30, 1));
+		}
+	}
+}
