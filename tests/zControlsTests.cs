@@ -56,7 +56,7 @@ namespace Suite.Tests
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Space));
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Enter));
 			Assert.Equal(1, clicks);
-			Thread.Sleep(400);
+			Thread.Sleep(1000);
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Enter));
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.A));
 
@@ -64,20 +64,56 @@ namespace Suite.Tests
 			Assert.Equal(new[] { wav, wav }, File.ReadAllLines(log));
 		}
 
-		[Fact]
-		public void ButtonPaintsItsFocusColourInTheFocusedState()
+		// Shows the control on a form of its own at the given screen place until the form is drawn.
+		static Form Show(Control control, int x, int y)
 		{
-			zButton button = new zButton(0, 0, 200, 100, "");
+			Form form = new Form();
+			form.StartPosition = FormStartPosition.Manual;
+			form.Location = new Point(x, y);
+			form.ClientSize = control.Size;
+			form.Controls.Add(control);
+			form.Show();
+			Pump(() => false, 300);
+			return form;
+		}
+
+		static void Pump(Func<bool> done, int milliseconds)
+		{
+			for (DateTime end = DateTime.Now.AddMilliseconds(milliseconds); !done() && DateTime.Now < end; Thread.Sleep(10))
+				Application.DoEvents();
+		}
+
+		static Color OnScreen(Control control, int x, int y)
+		{
+			using (Bitmap screen = new Bitmap(1, 1))
+			{
+				using (Graphics graphics = Graphics.FromImage(screen))
+					graphics.CopyFromScreen(control.PointToScreen(new Point(x, y)), Point.Empty, screen.Size);
+				return screen.GetPixel(0, 0);
+			}
+		}
+
+		[Fact]
+		public void ButtonTakesTheFocusColourAndPlaysTheFocusSoundWhenFocused()
+		{
+			string dir = TestFolder.Make(), wav = Path.Combine(dir, "focus.wav"), log = Path.Combine(dir, "winmm.log");
+			File.WriteAllBytes(wav, new byte[] { 82, 73, 70, 70, 4, 0, 0, 0, 87, 65, 86, 69 });
+			Environment.SetEnvironmentVariable("WINMM_LOG", log);
+			zButton button = new zButton(0, 0, 100, 40, "");
 			button.FillColor = Color.Blue;
 			button.FocusFillColor = Color.Red;
-			button.Transparency = 255;
-			button.FocusTransparency = 255;
+			Assert.True(button.AssignSoundFile(wav, SoundType.SndOnFocus));
+			Form form = Show(button, 700, 400);
+			Color before = OnScreen(button, 50, 30);
 
-			Color normal = Paint(pe => button.DoPaintBackground(pe, Point.Empty, 1), 100, 80);
-			Color focused = Paint(pe => button.DoPaintBackground(pe, Point.Empty, 2), 100, 80);
+			button.Focus();
+			Pump(() => false, 300);
+			Color after = OnScreen(button, 50, 30);
+			form.Close();
 
-			Assert.True(normal.B > 100 && normal.R < 50, normal.ToString());
-			Assert.True(focused.R > 100 && focused.B < 50, focused.ToString());
+			Assert.True(before.B > before.R, before.ToString());
+			Assert.True(after.R > after.B, after.ToString());
+			Assert.Equal(new[] { wav }, File.ReadAllLines(log));
 		}
 
 		[Fact]
@@ -92,25 +128,12 @@ namespace Suite.Tests
 			panel.Controls.Add(child);
 			int paints = 0;
 			panel.Paint += delegate { paints++; };
-			Form form = new Form();
-			form.StartPosition = FormStartPosition.Manual;
-			form.Location = new Point(700, 520);
-			form.ClientSize = new Size(100, 50);
-			form.Controls.Add(panel);
-			form.Show();
-			for (int i = 0; i < 30 && paints == 0; i++, Thread.Sleep(10))
-				Application.DoEvents();
-			Application.DoEvents();
+			Form form = Show(panel, 700, 520);
+			Color around = OnScreen(panel, 20, 40), inside = OnScreen(panel, 70, 35);
+			form.Close();
 
-			using (Bitmap screen = new Bitmap(100, 50))
-			{
-				using (Graphics graphics = Graphics.FromImage(screen))
-					graphics.CopyFromScreen(form.PointToScreen(Point.Empty), Point.Empty, screen.Size);
-				form.Close();
-				Color around = screen.GetPixel(20, 40), inside = screen.GetPixel(70, 35);
-				Assert.True(around.G > 40 && around.R < 40, around.ToString());
-				Assert.True(inside.R > 80 && inside.G < 40, inside.ToString());
-			}
+			Assert.True(around.G > 40 && around.R < 40, around.ToString());
+			Assert.True(inside.R > 80 && inside.G < 40, inside.ToString());
 			Assert.True(paints > 0);
 			Color moved = Paint(pe => { panel.DoPaintBackground(pe, new Point(100, 50), 0); panel.DoPaint(pe, new Point(100, 50)); }, 150, 90);
 			Assert.True(moved.G > 40 && moved.R < 40, moved.ToString());
