@@ -41,15 +41,23 @@ namespace Suite.Tests
 			}
 		}
 
+		// A WAVE file for the winmm stand-in, which logs each file it plays to the returned log.
+		static string Wave(out string log)
+		{
+			string dir = TestFolder.Make(), wav = Path.Combine(dir, "sound.wav");
+			File.WriteAllBytes(wav, new byte[] { 82, 73, 70, 70, 4, 0, 0, 0, 87, 65, 86, 69 });
+			log = Path.Combine(dir, "winmm.log");
+			Environment.SetEnvironmentVariable("WINMM_LOG", log);
+			return wav;
+		}
+
 		[Fact]
 		public void ButtonClickRaisesClickAndPlaysItsSoundOncePerAnimation()
 		{
-			string dir = TestFolder.Make(), wav = Path.Combine(dir, "click.wav"), log = Path.Combine(dir, "winmm.log");
-			File.WriteAllBytes(wav, new byte[] { 82, 73, 70, 70, 4, 0, 0, 0, 87, 65, 86, 69 });
-			Environment.SetEnvironmentVariable("WINMM_LOG", log);
+			string log, wav = Wave(out log);
 			zButton button = new zButton(0, 0, 80, 30, "OK");
 			Assert.True(button.AssignSoundFile(wav, SoundType.SndOnClick));
-			Assert.False(button.AssignSoundFile(Path.Combine(dir, "none.wav"), SoundType.SndOnFocus));
+			Assert.False(button.AssignSoundFile(wav + ".none", SoundType.SndOnFocus));
 			int clicks = 0;
 			button.Click += delegate { clicks++; };
 
@@ -96,9 +104,7 @@ namespace Suite.Tests
 		[Fact]
 		public void ButtonTakesTheFocusColourAndPlaysTheFocusSoundWhenFocused()
 		{
-			string dir = TestFolder.Make(), wav = Path.Combine(dir, "focus.wav"), log = Path.Combine(dir, "winmm.log");
-			File.WriteAllBytes(wav, new byte[] { 82, 73, 70, 70, 4, 0, 0, 0, 87, 65, 86, 69 });
-			Environment.SetEnvironmentVariable("WINMM_LOG", log);
+			string log, wav = Wave(out log);
 			zButton button = new zButton(0, 0, 100, 40, "");
 			button.FillColor = Color.Blue;
 			button.FocusFillColor = Color.Red;
