@@ -64,7 +64,10 @@ namespace Suite.Tests
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Space));
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Enter));
 			Assert.Equal(1, clicks);
-			Thread.Sleep(1000);
+			// The animation runs on a thread-pool timer, which a loaded machine may start late.
+			FieldInfo animating = typeof(zButton).GetField("timerAnimate", BindingFlags.Instance | BindingFlags.NonPublic);
+			for (int waited = 0; animating.GetValue(button) != null && waited < 10000; waited += 50)
+				Thread.Sleep(50);
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.Enter));
 			Call(button, "OnKeyUp", new KeyEventArgs(Keys.A));
 
@@ -111,10 +114,11 @@ namespace Suite.Tests
 			Assert.True(button.AssignSoundFile(wav, SoundType.SndOnFocus));
 			Form form = Show(button, 700, 400);
 			Color before = OnScreen(button, 50, 30);
+			Pump(() => (before = OnScreen(button, 50, 30)).B > before.R, 5000);
 
 			button.Focus();
-			Pump(() => false, 300);
 			Color after = OnScreen(button, 50, 30);
+			Pump(() => (after = OnScreen(button, 50, 30)).R > after.B, 5000);
 			form.Close();
 
 			Assert.True(before.B > before.R, before.ToString());
@@ -135,7 +139,8 @@ namespace Suite.Tests
 			int paints = 0;
 			panel.Paint += delegate { paints++; };
 			Form form = Show(panel, 700, 520);
-			Color around = OnScreen(panel, 20, 40), inside = OnScreen(panel, 70, 35);
+			Color around = Color.Empty, inside = Color.Empty;
+			Pump(() => (around = OnScreen(panel, 20, 40)).G > 40 && (inside = OnScreen(panel, 70, 35)).R > 80, 5000);
 			form.Close();
 
 			Assert.True(around.G > 40 && around.R < 40, around.ToString());
