@@ -187,7 +187,7 @@ namespace VelmeLixConfig
 							try
 							{
 								// Icon paths are relative to the startup folder.
-								Image iconImage = System.Drawing.Image.FromFile(Application.StartupPath + "\\" + map.InnerText);
+								Image iconImage = System.Drawing.Image.FromFile(Path.Combine(Application.StartupPath, map.InnerText.Replace('\\', Path.DirectorySeparatorChar)));
 								imlIcons.Images.Add(iconImage);
 								// The name is added only after its image loaded, so iconNames and
 								// imlIcons (minus the placeholder) stay aligned.
@@ -849,6 +849,9 @@ namespace VelmeLixConfig
 		private void SetupTreeView()
 		{
 			this.Cursor	= Cursors.WaitCursor;
+			// The rebuild replaces every TreeNode; the active one is found again by its label path.
+			string path			= this.activeTreeNode != null ? this.activeTreeNode.FullPath : null;
+			this.activeTreeNode	= null;
 			try
 			{
 				XmlNode node		= configurationXml.DocumentElement.Attributes.GetNamedItem("id");	
@@ -863,6 +866,10 @@ namespace VelmeLixConfig
 				tNode.Tag			= configurationXml.DocumentElement;
 				if(tvwMain.Nodes.Count > 0) {
 					tvwMain.Nodes[0].Expand();
+				}
+				if(path != null && !FindNode(tvwMain.Nodes[0], path))
+				{
+					tvwMain.SelectedNode	= tvwMain.Nodes[0];
 				}
 			}
 			catch(Exception)
@@ -1105,6 +1112,8 @@ namespace VelmeLixConfig
 			if(isFreeText) 
 			{
 				mnuPopupAppend.MenuItems.Add(new MenuItem(this.freeText, new System.EventHandler(mnuFreeText_Click)));
+				mnuInsert.Enabled		= true;
+				btnAppendChild.Enabled	= true;
 			} 
 			else if(tagList == null || nItems == 0) 
 			{
@@ -1607,6 +1616,7 @@ namespace VelmeLixConfig
 				itemName			= itemName.Replace(".", "");
 				XmlNode node		= configurationXml.CreateElement(itemName);
 				((XmlNode)activeTreeNode.Tag).AppendChild(node);
+				Dirty				= true;
 				// The path is taken before the rebuild because SetupTreeView replaces every
 				// TreeNode; the parent is reselected by its label path.
 				string path	= this.activeTreeNode.FullPath;
@@ -1626,6 +1636,7 @@ namespace VelmeLixConfig
 			{
 				XmlNode activeNode	= (XmlNode)tvwMain.SelectedNode.Tag;
 				activeNode.ParentNode.RemoveChild(activeNode);
+				Dirty				= true;
 				// Selection moves to the previous sibling in sorted order, else to the parent.
 				TreeNode nextNode	= this.activeTreeNode.PrevNode != null ? this.activeTreeNode.PrevNode : this.activeTreeNode.Parent;
 				string path			= nextNode != null ? nextNode.FullPath : null;
@@ -1664,6 +1675,7 @@ namespace VelmeLixConfig
 				// Selected node and active node are the same here; a deep copy goes right after
 				// the original. The root is excluded because it has no element parent.
 				parentNode.ParentNode.InsertAfter(activeNode.CloneNode(true), activeNode);
+				Dirty				= true;
 				SetupTreeView();
 			}
 		}
@@ -1680,7 +1692,7 @@ namespace VelmeLixConfig
 
 		private void tvwMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// F5 rebuilds the tree and loses the selection.
+			// F5 rebuilds the tree.
 			if(e.KeyCode == Keys.F5)
 			{
 				SetupTreeView();
@@ -1770,8 +1782,7 @@ namespace VelmeLixConfig
 				if(((System.Windows.Forms.MenuItem)(sender)).Text.Equals(GetResString("strSelectFile")))
 				{
 					dlgOpen.Filter	= fileMask;
-					dlgOpen.ShowDialog(this);
-					if(dlgOpen.FileName != null && dlgOpen.FileName != "") 
+					if(dlgOpen.ShowDialog(this) == DialogResult.OK && dlgOpen.FileName != "") 
 					{
 						if(isRelativePath)
 						{
@@ -1800,8 +1811,7 @@ namespace VelmeLixConfig
 		private void btnSelInput_Click(object sender, System.EventArgs e)
 		{
 			this.dlgOpen.Filter		= "XML files|*.xml|All files|*.*";
-			dlgOpen.ShowDialog(this);
-			if(dlgOpen.FileName != null && dlgOpen.FileName != "")
+			if(dlgOpen.ShowDialog(this) == DialogResult.OK && dlgOpen.FileName != "")
 			{
 				this.cfgName		= dlgOpen.FileName;
 				LoadXmlFile();
@@ -1830,7 +1840,7 @@ namespace VelmeLixConfig
 			// Check if the tabXml is selected and set the configuration in the textbox.
 			TabControl tb	= (TabControl)sender;
 			// Tab 1 is the Xml tab; saving to a stream keeps the declaration and indentation.
-			// Going back rebuilds the tree and loses the selection.
+			// Going back rebuilds the tree.
 			if(tb.SelectedIndex == 1)
 			{
 				MemoryStream mstream=new MemoryStream(32000);
@@ -1873,8 +1883,7 @@ namespace VelmeLixConfig
 		private void btnFile_Click(object sender, System.EventArgs e)
 		{
 			this.dlgOpen.Filter	= (string)btnFile.Tag;
-			dlgOpen.ShowDialog(this);
-			if(dlgOpen.FileName != null) 
+			if(dlgOpen.ShowDialog(this) == DialogResult.OK) 
 			{
 				if(this.isRelativePath)		// Load relative paths only !!!
 				{
