@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -27,6 +28,18 @@ namespace Suite.Tests
 			}
 			mono_runtime_set_main_args(1, new[] { Path.Combine(dir, "program.exe") });
 			return dir;
+		}
+
+		/// <summary>A private field of the program's object.</summary>
+		public static T Field<T>(object obj, string name)
+		{
+			return (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+		}
+
+		/// <summary>Calls a private method of the program's object.</summary>
+		public static object Call(object obj, string name, params object[] args)
+		{
+			return obj.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
 		}
 
 		/// <summary>Closes the next modal dialog with the result, by its OK or Cancel button where it has one.</summary>

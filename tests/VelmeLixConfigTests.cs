@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using VelmeLixConfig;
@@ -31,15 +30,8 @@ namespace Suite.Tests
 			return form;
 		}
 
-		T Get<T>(string name)
-		{
-			return (T)typeof(frmMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
-		object Call(string name, params object[] args)
-		{
-			return typeof(frmMain).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-		}
+		T Get<T>(string name) { return ProgramFolder.Field<T>(form, name); }
+		object Call(string name, params object[] args) { return ProgramFolder.Call(form, name, args); }
 
 		TreeNode Select(string path)
 		{

@@ -486,11 +486,11 @@ namespace PBConverter2
 
 					if( iEnd > 0 )
 					{
-						// Only the first comma between each pair of quotes is swapped for \x1A, so
-						// Split no longer breaks that field there; ReadCSV turns \x1A back into a
-						// comma. Example: "Doe, John",123 becomes "Doe\x1A John",123 and splits
-						// into two fields.
-						if( (iComma = buffer.IndexOf( ",", iStart + 1, iEnd - iStart - 1 )) > 0 )
+						// Every comma between each pair of quotes is swapped for \x1A, so Split no
+						// longer breaks that field there; ReadCSV turns \x1A back into a comma.
+						// Example: "Doe, John",123 becomes "Doe\x1A John",123 and splits into two
+						// fields.
+						while( (iComma = buffer.IndexOf( ",", iStart + 1, iEnd - iStart - 1 )) > 0 )
 							buffer = buffer.Substring( 0, iComma ) + "\x1A" + buffer.Substring( iComma + 1 );
 
 						iEnd++;
@@ -604,7 +604,9 @@ namespace PBConverter2
 
 							if( buffer2 != null && buffer2 != "" )
 							{
-								buffer2 = FilterNumber( buffer2 );
+								// The e-mail address is no number and is written as it is.
+								if( m_sTypes[i] != "/@" )
+									buffer2 = FilterNumber( buffer2 );
 
 								root = m_oPB.CreateElement( "PhoneBookEntry" );
 
@@ -639,8 +641,15 @@ namespace PBConverter2
 		{
 			XmlNode rootnode = m_oXMLCfg;
 
+			if( m_oXMLCfg.DocumentElement == null )
+				return false;
+
+			// Saved as ReadConfig reads them: "True"/"False", and tab and newline as the texts \t and \n.
+			m_sSkipFirstLine = m_fSkipFirstLine.ToString();
+			string sSeparator = m_sSeparator.Replace( "\t", "\\t" ).Replace( "\n", "\\n" );
+
 			MakeSetting( rootnode.SelectSingleNode( "descendant::SkipFirstLine"    ), ref m_sSkipFirstLine );
-			MakeSetting( rootnode.SelectSingleNode( "descendant::Separator"	       ), ref m_sSeparator );
+			MakeSetting( rootnode.SelectSingleNode( "descendant::Separator"	       ), ref sSeparator );
 			MakeSetting( rootnode.SelectSingleNode( "descendant::Name"			   ), ref m_sName );
 			MakeSetting( rootnode.SelectSingleNode( "descendant::MobileNumber"	   ), ref m_sNumbers[0] );
 			MakeSetting( rootnode.SelectSingleNode( "descendant::WorkNumber"	   ), ref m_sNumbers[1] );
