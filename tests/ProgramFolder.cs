@@ -49,7 +49,7 @@ namespace Suite.Tests
 			idle = (s, e) =>
 			{
 				foreach (Form form in Application.OpenForms)
-					if (form.Modal)
+					if (form.Modal && !form.InvokeRequired)
 					{
 						Application.Idle -= idle;
 						if (fill != null) fill(form);
