@@ -1,4 +1,8 @@
+using System;
 using System.Management;
+using System.Reflection;
+using System.Runtime.InteropServices.ComTypes;
+using BTSTACKSERVERLib;
 
 namespace lanleVo
 {
@@ -381,5 +385,172 @@ namespace lanleVo
         BPP_ERR_HANDLE = BPP_ERR_BASE + 2,
         BPP_ERR_NOT_INITIALIZED = BPP_ERR_BASE + 3,
         BPP_ERR_PARAM = BPP_ERR_BASE + 4
+    }
+
+    /// <summary>
+    /// Drives the Bluetooth stack through its COM server: inquiry, service discovery, and the
+    /// serial (SPP) and dial-up (DUN) connections that map a COM port. The stack's GAP events
+    /// arrive through a BTGapSink advised on the manager object.
+    /// </summary>
+    public class BTHelper : IDisposable
+    {
+        public static Guid GuidSPP = new Guid("00001101-0000-1000-8000-00805F9B34FB");
+        public static Guid GuidDUN = new Guid("00001103-0000-1000-8000-00805F9B34FB");
+
+        public delegate void InquiryCompleteHandler(int status, int devicesFound);
+        public delegate void DiscoveryEventHandler(BTDevice device, int services, int result);
+        public delegate void SPPStateChangeHandler(BTDevice device, short Port, int Connected);
+
+        public event InquiryCompleteHandler InquiryComplete;
+        public event DiscoveryEventHandler Discovery;
+        public event SPPStateChangeHandler SPPStateChange;
+        public event SPPStateChangeHandler DUNStateChange;
+
+        private static object server = null;
+        private IBTMApi manager;
+        private IBTGAPApi gap;
+        private IBTSPPApi spp;
+        private IBTDUNApi dun;
+        private IBTHSPApi hsp;
+        private BTGapSink sink = new BTGapSink();
+        private IConnectionPoint connectionPoint = null;
+        private int cookie;
+
+        public BTHelper()
+        {
+            manager = (IBTMApi)Create(typeof(BTMApiClass));
+            manager.Initialize();
+            gap = (IBTGAPApi)manager;
+
+            sink.BTInquiryComplete += new BTGapSink.BTInquiryCompleteEventHandler(sink_InquiryComplete);
+            sink.BTDiscovery += new BTGapSink.BTDiscoveryEventHandler(sink_Discovery);
+            sink.BTLocalServiceStatChanged += new BTGapSink.BTLocalServiceStatChangedHandler(sink_LocalServiceStatChanged);
+
+            Guid events = typeof(_IBTGAPEvents).GUID;
+            ((IConnectionPointContainer)manager).FindConnectionPoint(ref events, out connectionPoint);
+            connectionPoint.Advise(sink, out cookie);
+        }
+
+        /// <summary>
+        /// The stack's COM classes, or, where the setting BTSTACKSERVER names an assembly, the
+        /// first class in it that implements IBTMApi, created once and used for every interface.
+        /// </summary>
+        private static object Create(Type comClass)
+        {
+            string path = Environment.GetEnvironmentVariable("BTSTACKSERVER");
+            if(path == null || path == "") return Activator.CreateInstance(comClass);
+            if(server == null)
+            {
+                foreach(Type type in Assembly.LoadFrom(path).GetTypes())
+                {
+                    if(typeof(IBTMApi).IsAssignableFrom(type) && !type.IsInterface)
+                        server = Activator.CreateInstance(type);
+                }
+            }
+            return server;
+        }
+
+        /// <summary>Returns 0 when the stack's radio is down.</summary>
+        public int DeviceUp()
+        {
+            int up;
+            manager.DeviceUp(out up);
+            return up;
+        }
+
+        public void InitSPP()
+        {
+            spp = (IBTSPPApi)Create(typeof(BTSPPApiClass));
+        }
+
+        public void InitDUN()
+        {
+            dun = (IBTDUNApi)manager;
+        }
+
+        public void InitHSP()
+        {
+            hsp = (IBTHSPApi)Create(typeof(BTHSPApiClass));
+        }
+
+        /// <summary>Found devices go into BTDevice.BTDevices(); InquiryComplete follows.</summary>
+        public void StartInquiry()
+        {
+            gap.StartInquiry();
+        }
+
+        /// <summary>Fills the device's BTServices, then raises Discovery.</summary>
+        public void GetServices(BTDevice device)
+        {
+            gap.StartDiscovery(device.BDA, null);
+        }
+
+        public void SPPConnect(BTDevice device)
+        {
+            BTService service = device.FindService(GuidSPP);
+            spp.SPPCreateConnection(device.BDA, GuidSPP.ToString("B"), service.Name, 0);
+        }
+
+        public void DUNConnect(BTDevice device)
+        {
+            dun.DUNCreateConnection(device.BDA, device.FindService(GuidDUN).Name);
+        }
+
+        /// <summary>Sets the service's OpParam to the COM port the stack mapped, or 0.</summary>
+        public void GetApplicationState(BTDevice device, string serviceName)
+        {
+            int connected;
+            short port;
+            gap.GetApplicationState(device.BDA, serviceName, out connected, out port);
+            BTService service = device.FindService(serviceName);
+            if(service != null) service.OpParam = (connected != 0) ? port : 0;
+        }
+
+        public void SPPDisconnect(short port)
+        {
+            spp.SPPRemoveConnection(0, port);
+        }
+
+        public void DUNDisconnect(short port)
+        {
+            dun.DUNRemoveConnection(port);
+        }
+
+        private void sink_InquiryComplete(int state, int numDevicesFound)
+        {
+            if(InquiryComplete != null) InquiryComplete(state, numDevicesFound);
+        }
+
+        private void sink_Discovery(BTDevice device, int numServices, int result)
+        {
+            object names, guids;
+            gap.ReadDiscoveryRecords(device.BDA, out names, out guids);
+            device.BTServices.Clear();
+            string[] serviceNames = (string[])names;
+            for(int i = 0; i < serviceNames.Length; i++)
+            {
+                device.BTServices.Add(new BTService(serviceNames[i], new Guid(((string[])guids)[i])));
+            }
+            if(Discovery != null) Discovery(device, numServices, result);
+        }
+
+        /// <summary>objectData is { bda, service guid, COM port, connected }.</summary>
+        private void sink_LocalServiceStatChanged(Array objectData)
+        {
+            BTDevice device = BTDevice.Add(new BTDevice((byte[])objectData.GetValue(0)));
+            short port = Convert.ToInt16(objectData.GetValue(2));
+            int connected = Convert.ToInt32(objectData.GetValue(3));
+            device.Connected = (connected != 0);
+            SPPStateChangeHandler handler =
+                GuidDUN.Equals(new Guid((string)objectData.GetValue(1))) ? DUNStateChange : SPPStateChange;
+            if(handler != null) handler(device, port, connected);
+        }
+
+        public void Dispose()
+        {
+            if(connectionPoint != null) connectionPoint.Unadvise(cookie);
+            connectionPoint = null;
+            manager.Terminate();
+        }
     }
 }

@@ -65,7 +65,7 @@ namespace PhoneTest
         private BTHelper btHelper = null;
         private BTDevice btDevice = null;
         private Port com = null;
-        private License license = new License();
+        private SerialNET.License license = new SerialNET.License();
 
         private string[] assemblyInfo = 
             Assembly.GetExecutingAssembly().FullName.Split(",".ToCharArray());
@@ -107,7 +107,7 @@ namespace PhoneTest
                         case 38400:
                         case 57600:
                         case 115200:
-                        case 234000:
+                        case 230400:
                             baudrate = rate;
                             break;
                     }
@@ -392,7 +392,7 @@ namespace PhoneTest
                             {
                                 for (int i = 0; i < lvwPorts.Items.Count; i++)
                                 {
-                                    if (lvwPorts.Items[i].Text.Equals(strCOM + portNumber))
+                                    if (lvwPorts.Items[i].Text.Equals(comPort + portNumber))
                                     {
                                         portNumber = 0;
                                         break;
@@ -401,7 +401,7 @@ namespace PhoneTest
 
                                 if (portNumber > 0)
                                 {
-                                    item = lvwPorts.Items.Add(strCOM + portNumber);
+                                    item = lvwPorts.Items.Add(comPort + portNumber);
                                     item.SubItems.Add(COMApp.GetValue(
                                         "Name").ToString());
 
@@ -758,7 +758,15 @@ namespace PhoneTest
 		[STAThread]
 		static void Main(string[] args) 
 		{
+			// Mono ends the program on an exception in a handler; .NET shows it in this dialog.
+			Application.ThreadException += new ThreadExceptionEventHandler(ShowThreadException);
 			Application.Run(new Form1(args));
+		}
+
+		private static void ShowThreadException(object sender, ThreadExceptionEventArgs e)
+		{
+			if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort)
+				Application.Exit();
 		}
 
         private string GetResString(string textString)
@@ -849,8 +857,8 @@ namespace PhoneTest
 
                 com.ComPort = comNo;
                 com.BaudRate = baudrate;
-                // This runs on every click, so each test adds another OnRead handler to the same
-                // port.
+                // This runs on every click; the handler is taken off first, so it is attached once.
+                com.OnRead -= new OnRead(com_OnRead);
                 com.OnRead += new OnRead(com_OnRead);
 
                 opened = 1;
@@ -1029,6 +1037,8 @@ namespace PhoneTest
             WriteLog(sOut);
         }
 
+        // The port's thread and the UI thread both log; one call at a time opens the file.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void WriteLog(string logEntry)
         {
             // The relative name places the log in the current working directory. OpenOrCreate

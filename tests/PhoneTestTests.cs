@@ -1,0 +1,315 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using PhoneTest;
+using SerialNET;
+using Xunit;
+
+namespace Suite.Tests
+{
+	/// <summary>The stand-in phone (stubs/Phone) on COM77, listed in the registry as a Bluetooth port.</summary>
+	public class PhoneOnCom77 : IDisposable
+	{
+		public const string SerialComm = @"Hardware\Devicemap\Serialcomm";
+		public readonly string Dir = TestFolder.Make();
+		public readonly string Log;
+		private readonly Process phone;
+
+		public PhoneOnCom77()
+		{
+			Log = Path.Combine(Dir, "phone.log");
+			Environment.SetEnvironmentVariable("SERIALNET_PORTS", Dir);
+			ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Ui.Repo("stubs/Phone/phone.py") + "\" 77 --log \"" + Log + "\"");
+			info.UseShellExecute = false;
+			info.EnvironmentVariables["SERIALNET_PORTS"] = Dir;
+			info.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(Dir, "registry");
+			phone = Process.Start(info);
+			for (int i = 0; i < 100 && !File.Exists(Path.Combine(Dir, "COM77")); i++)
+				Thread.Sleep(50);
+			Registry.LocalMachine.CreateSubKey(SerialComm).SetValue(@"\Device\BtPort76", "COM77");
+		}
+
+		public string[] Received()
+		{
+			return File.Exists(Log) ? File.ReadAllLines(Log) : new string[0];
+		}
+
+		public void Dispose()
+		{
+			phone.Kill();
+			Registry.LocalMachine.CreateSubKey(SerialComm).DeleteValue(@"\Device\BtPort76", false);
+		}
+	}
+
+	/// <summary>Builds Form1 as Main does, on its own UI thread, answering its message boxes.</summary>
+	static class Ui
+	{
+		public static string Repo(string path)
+		{
+			for (string dir = AppDomain.CurrentDomain.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+				if (File.Exists(Path.Combine(dir, path)))
+					return Path.Combine(dir, path);
+			throw new FileNotFoundException(path);
+		}
+
+		[DllImport("__Internal")]
+		static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+		/// <summary>
+		/// Under Mono Application.StartupPath is the folder of the process's first argument (the
+		/// test host's); it is pointed at a new folder with the text file and the AT command list.
+		/// </summary>
+		public static void Folder(string atCommands)
+		{
+			string dir = TestFolder.Make();
+			string texts = Path.Combine(dir, "Localization", "PhoneTest");
+			Directory.CreateDirectory(texts);
+			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Localization", "PhoneTest", "en-EN.xml"), Path.Combine(texts, "en-EN.xml"));
+			if (atCommands != null)
+				File.WriteAllText(Path.Combine(dir, "AT-Commands.txt"), atCommands);
+			mono_runtime_set_main_args(1, new[] { Path.Combine(dir, "PhoneTest.exe") });
+		}
+
+		public static void Run(Action body)
+		{
+			Exception error = null;
+			Thread thread = new Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			thread.Join();
+			if (error != null)
+				throw new Exception(error.ToString());
+		}
+
+		/// <summary>Answers each message box with No (or OK) and keeps its text.</summary>
+		public static System.Windows.Forms.Timer Answer(System.Collections.Generic.List<string> texts)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form box in Application.OpenForms)
+				{
+					FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					if (text == null)
+						continue;
+					texts.Add((string)text.GetValue(box));
+					box.DialogResult = DialogResult.No;
+					break;
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		public static object Field(object form, string name)
+		{
+			return typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		public static object Call(object form, string name, params object[] args)
+		{
+			try
+			{
+				return typeof(Form1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+			}
+			catch (TargetInvocationException ex)
+			{
+				throw ex.InnerException;
+			}
+		}
+
+		public static void Click(Form1 form, string button)
+		{
+			Call(form, button + "_Click", form, EventArgs.Empty);
+		}
+	}
+
+	public class PhoneTestTests : IClassFixture<PhoneOnCom77>
+	{
+		private readonly PhoneOnCom77 phone;
+
+		public PhoneTestTests(PhoneOnCom77 phone)
+		{
+			this.phone = phone;
+		}
+
+		private static int Count(string text, string part)
+		{
+			int n = 0;
+			for (int i = text.IndexOf(part); i > -1; i = text.IndexOf(part, i + 1))
+				n++;
+			return n;
+		}
+
+		private static Form1 Start(System.Collections.Generic.List<string> boxes, string atCommands, params string[] args)
+		{
+			Ui.Answer(boxes);
+			Ui.Folder(atCommands);
+			Form1 form = new Form1(args);
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		private static ListViewItem Item(ListView ports, string port)
+		{
+			foreach (ListViewItem item in ports.Items)
+				if (item.Text == port)
+					return item;
+			throw new Exception(port + " is not listed");
+		}
+
+		private static void Select(Form1 form, string port)
+		{
+			foreach (ListViewItem item in ((ListView)Ui.Field(form, "lvwPorts")).Items)
+				item.Selected = item.Text == port;
+			Application.DoEvents();
+		}
+
+		[Fact]
+		public void PortListShowsNamesAndHintsAndRefreshRereadsIt()
+		{
+			RegistryKey apps = Registry.LocalMachine.CreateSubKey(@"Software\Widcomm\BTConfig\Applications\PhoneTestDun");
+			apps.SetValue("UUID", 4355);
+			apps.SetValue("ComPortNumber", 79);
+			apps.SetValue("Name", "Dial-up Networking");
+			apps.Close();
+			Ui.Run(() =>
+			{
+				var boxes = new System.Collections.Generic.List<string>();
+				Form1 form = Start(boxes, null, "-baud:230400");
+				ListView ports = (ListView)Ui.Field(form, "lvwPorts");
+				ListViewItem com77 = Item(ports, "COM77");
+				Assert.Equal("BtPort76", com77.SubItems[1].Text);
+				Assert.Equal(3, com77.ImageIndex);
+				Assert.Equal("Dial-up Networking", Item(ports, "COM79").SubItems[1].Text);
+				Assert.Equal("230400", ((StatusBar)Ui.Field(form, "stbMain")).Panels[2].Text);
+				Assert.Contains("FendetiaOS phone?", boxes[0]);
+
+				Registry.LocalMachine.CreateSubKey(PhoneOnCom77.SerialComm).SetValue(@"\Device\BtPort77", "COM78");
+				Ui.Click(form, "btnRefresh");
+				Assert.Equal("Recommended for PhoneControl.NET", Item(ports, "COM78").SubItems[2].Text);
+				form.Dispose();
+			});
+			Registry.LocalMachine.CreateSubKey(PhoneOnCom77.SerialComm).DeleteValue(@"\Device\BtPort77", false);
+			Registry.LocalMachine.DeleteSubKeyTree(@"Software\Widcomm\BTConfig\Applications\PhoneTestDun");
+		}
+	
+		private static void Esc(Form form)
+		{
+			typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(Keys.Escape) });
+		}
+
+		[Fact]
+		public void TestRunsTheAtDialogueOnceEachRunAndEscInterruptsIt()
+		{
+			Ui.Run(() =>
+			{
+				var boxes = new System.Collections.Generic.List<string>();
+				Form1 form = Start(boxes, "+CGMI;+CSCS?\r\n+XYZ;+CGMM\r\n");
+				Port port = new Port();
+				port.MarkLicensed();
+				typeof(Form1).GetField("com", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, port);
+				Select(form, "COM77");
+				TextBox output = (TextBox)Ui.Field(form, "txtOutput");
+				string log = Path.Combine(Environment.CurrentDirectory, "PhoneTestLog.txt");
+				File.Delete(log);
+				int before = phone.Received().Length;
+
+				Ui.Click(form, "btnTest");
+				Ui.Click(form, "btnTest");
+
+				Assert.Equal(new[] { "AT+CGMI", "AT+CSCS?", "AT+XYZ", "AT+CGMI", "AT+CSCS?", "AT+XYZ" }, phone.Received().Skip(before));
+				Assert.Equal(2, Count(output.Text, "Stand-in"));
+				Assert.Equal(2, Count(output.Text, "+CSCS: \"GSM\""));
+				Assert.Equal(2, Count(output.Text, "+CME ERROR: 4"));
+				Assert.Equal(2, Count(File.ReadAllText(log), "Stand-in"));
+
+				// Esc is pressed once the first reply is in.
+				port.OnRead += data => { if (data.Contains("Stand-in")) Esc(form); };
+				Ui.Click(form, "btnTest");
+				Assert.Equal("AT+CGMI", phone.Received().Last());
+				Assert.Contains("*** Interrupted ***", output.Text);
+				Assert.Empty(boxes.Skip(1));
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void UserTestStopsAtTheLicenceCheckAndSendsNothing()
+		{
+			Ui.Run(() =>
+			{
+				var boxes = new System.Collections.Generic.List<string>();
+				Form1 form = Start(boxes, null);
+				Select(form, "COM77");
+				int before = phone.Received().Length;
+
+				Assert.Throws<FormatException>(() => Ui.Click(form, "btnTest"));
+				Ui.Click(form, "btnTest");
+
+				Assert.Contains("No valid license key", ((TextBox)Ui.Field(form, "txtOutput")).Text);
+				Assert.Equal("The phone does not respond.", boxes.Last());
+				Thread.Sleep(300);
+				Assert.Equal(before, phone.Received().Length);
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void DeviceManagerWithoutMmcShowsItsMessageAndClearEmptiesTheOutput()
+		{
+			Ui.Run(() =>
+			{
+				var boxes = new System.Collections.Generic.List<string>();
+				Form1 form = Start(boxes, null);
+				Ui.Click(form, "btnDevMgr");
+				Assert.Equal("The device manager (mmc) could not be started.", boxes.Last());
+
+				TextBox output = (TextBox)Ui.Field(form, "txtOutput");
+				output.Text = "AT\r\nOK\r\n";
+				Ui.Click(form, "btnClear");
+				Assert.Equal("", output.Text);
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void OnlyFinalResultCodesEndTheWaitAndRawModeShowsControlCharacters()
+		{
+			Ui.Run(() =>
+			{
+				Form1 form = Start(new System.Collections.Generic.List<string>(), null);
+				ManualResetEvent wait = (ManualResetEvent)Ui.Field(form, "waitForData");
+				foreach (string chunk in new[] { "+CSQ: 20,99\r\n", "RING\r\n", "OK" })
+				{
+					wait.Reset();
+					Ui.Call(form, "com_OnRead", chunk);
+					Assert.False(wait.WaitOne(0), chunk);
+				}
+				foreach (string chunk in new[] { "OK\r", "> ", "ERROR\r\n", "+CME ERROR: 10\r\n", "NO DIALTONE\r\n", "NO CARRIER\r\n", "NO ANSWER\r\n" })
+				{
+					wait.Reset();
+					Ui.Call(form, "com_OnRead", chunk);
+					Assert.True(wait.WaitOne(0), chunk);
+					Assert.Equal(chunk.Contains("ERROR"), (bool)Ui.Field(form, "isError"));
+				}
+
+				TextBox output = (TextBox)Ui.Field(form, "txtOutput");
+				output.Text = "";
+				Ui.Call(form, "SetOutput", "AT\rOK\r\n");
+				((CheckBox)Ui.Field(form, "checkBox1")).Checked = true;
+				Ui.Call(form, "SetOutput", "AT\rOK\r\n");
+				Assert.Equal("AT\r\nOK\r\nAT<cr>OK<cr><lf>\r\n", output.Text);
+				form.Close();
+			});
+		}
+}
+}
