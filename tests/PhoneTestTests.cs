@@ -81,8 +81,10 @@ namespace Suite.Tests
 			Exception error = null;
 			Thread thread = new Thread(() => { try { body(); } catch (Exception ex) { error = ex; } });
 			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
 			thread.Start();
-			thread.Join();
+			if (!thread.Join(60000))
+				throw new TimeoutException("The form hangs");
 			if (error != null)
 				throw new Exception(error.ToString());
 		}
