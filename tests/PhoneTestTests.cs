@@ -7,19 +7,24 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using lanleVo;
 using PhoneTest;
 using SerialNET;
 using Xunit;
 
 namespace Suite.Tests
 {
-	/// <summary>The stand-in phone (stubs/Phone) on COM77, listed in the registry as a Bluetooth port.</summary>
+	/// <summary>
+	/// The stand-in phone (stubs/Phone) on COM77, listed in the registry as a Bluetooth port, and
+	/// the stand-in Bluetooth stack (stubs/BtStack) with its tray, holding the phone and a headset.
+	/// </summary>
 	public class PhoneOnCom77 : IDisposable
 	{
 		public const string SerialComm = @"Hardware\Devicemap\Serialcomm";
 		public readonly string Dir = TestFolder.Make();
 		public readonly string Log;
 		private readonly Process phone;
+		private readonly Process tray;
 
 		public PhoneOnCom77()
 		{
@@ -33,6 +38,15 @@ namespace Suite.Tests
 			for (int i = 0; i < 100 && !File.Exists(Path.Combine(Dir, "COM77")); i++)
 				Thread.Sleep(50);
 			Registry.LocalMachine.CreateSubKey(SerialComm).SetValue(@"\Device\BtPort76", "COM77");
+
+			File.WriteAllLines(Path.Combine(Dir, "devices.txt"), new[] {
+				"00:11:22:33:44:55;Phone;5a020c;Serial Port=1101=77;Dial-up Networking=1103=77",
+				"00:0a:0b:0c:0d:0e;Headset;200404;Headset=1108=0" });
+			Environment.SetEnvironmentVariable("BTSTACK_DEVICES", Path.Combine(Dir, "devices.txt"));
+			Environment.SetEnvironmentVariable("BTSTACKSERVER", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BtStack.dll"));
+			tray = Process.Start("sh", "\"" + Ui.Repo("stubs/BtStack/bttray.sh") + "\" \"" + Dir + "\"");
+			for (int i = 0; i < 100 && Process.GetProcessesByName("BtTray").Length == 0; i++)
+				Thread.Sleep(50);
 		}
 
 		public string[] Received()
@@ -43,6 +57,7 @@ namespace Suite.Tests
 		public void Dispose()
 		{
 			phone.Kill();
+			tray.Kill();
 			Registry.LocalMachine.CreateSubKey(SerialComm).DeleteValue(@"\Device\BtPort76", false);
 		}
 	}
@@ -89,6 +104,9 @@ namespace Suite.Tests
 				throw new Exception(error.ToString());
 		}
 
+		/// <summary>The device picked in the Bluetooth wizard; null cancels.</summary>
+		public static string Pick;
+
 		/// <summary>Answers each message box with No (or OK) and keeps its text.</summary>
 		public static System.Windows.Forms.Timer Answer(System.Collections.Generic.List<string> texts)
 		{
@@ -98,6 +116,13 @@ namespace Suite.Tests
 			{
 				foreach (Form box in Application.OpenForms)
 				{
+					if (box is frmBTManager && box.Visible)
+					{
+						foreach (ListViewItem device in box.Controls.OfType<ListView>().First().Items)
+							device.Selected = device.Text.StartsWith(Pick + " ");
+						(Pick == null ? box.CancelButton : box.AcceptButton).PerformClick();
+						break;
+					}
 					FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					if (text == null)
 						continue;
@@ -133,6 +158,7 @@ namespace Suite.Tests
 		}
 	}
 
+	[Collection("PhoneTest")]
 	public class PhoneTestTests : IClassFixture<PhoneOnCom77>
 	{
 		private readonly PhoneOnCom77 phone;
@@ -312,6 +338,73 @@ namespace Suite.Tests
 				Assert.Equal("AT\r\nOK\r\nAT<cr>OK<cr><lf>\r\n", output.Text);
 				form.Close();
 			});
+		}
+
+		[Fact]
+		public void BluetoothWizardConnectsThePhoneSelectsItsPortAndDisconnects()
+		{
+			Ui.Run(() =>
+			{
+				var boxes = new System.Collections.Generic.List<string>();
+				Form1 form = Start(boxes, null);
+				Ui.Pick = "Phone";
+				Ui.Click(form, "btnBTWiz");
+
+				Assert.Equal("Please use the port COM77.", boxes.Last());
+				Assert.True(Item((ListView)Ui.Field(form, "lvwPorts"), "COM77").Selected);
+				BTDevice phone = BTDevice.FindDevice("Phone");
+				Assert.Equal("Serial Port", phone.FindService(BTHelper.GuidSPP).Name);
+				Assert.Equal(BTHelper.GuidDUN, phone.FindService("Dial-up Networking").Guid);
+				((BTHelper)Ui.Field(form, "btHelper")).GetApplicationState(phone, "Serial Port");
+				Assert.Equal(0, phone.FindService("Serial Port").OpParam);
+
+				Ui.Pick = null;
+				Ui.Click(form, "btnBTWiz");
+				Assert.Equal(2, boxes.Count);
+				Ui.Pick = "Headset";
+				Ui.Click(form, "btnBTWiz");
+				Assert.Equal("The device offers no serial port and no dial-up networking service.", boxes.Last());
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void WithTheRadioDownTheWizardIsHidden()
+		{
+			Ui.Run(() =>
+			{
+				string devices = Environment.GetEnvironmentVariable("BTSTACK_DEVICES");
+				Environment.SetEnvironmentVariable("BTSTACK_DEVICES", devices + ".absent");
+				var boxes = new System.Collections.Generic.List<string>();
+				Form1 form = Start(boxes, null);
+				Environment.SetEnvironmentVariable("BTSTACK_DEVICES", devices);
+				Assert.StartsWith("The Bluetooth stack is not running.", boxes[0]);
+				Assert.False(((Button)Ui.Field(form, "btnBTWiz")).Visible);
+				form.Close();
+			});
+		}
+	}
+
+	[Collection("PhoneTest")]
+	public class LanleVoTests
+	{
+		[Fact]
+		public void BTDeviceReadsRawBytesAndKeepsOneEntryPerAddress()
+		{
+			byte[] name = new byte[248];
+			System.Text.Encoding.GetEncoding(1252).GetBytes("H\u00e4ndy").CopyTo(name, 0);
+			BTDevice device = new BTDevice(new byte[] { 0x00, 0x1a, 0x2b, 0x3c, 0x4d, 0x5e }, name, new byte[] { 0x0c, 0x02, 0x5a });
+			Assert.Equal("H\u00e4ndy", device.NameString);
+			Assert.Equal("00:1A:2B:3C:4D:5E", device.BDAString);
+			Assert.Equal(0x5a020c, device.BDADevClassInt);
+			Assert.Equal(BTMajorDevClass.Phone, device.DevClassMajor);
+
+			Assert.Same(device, BTDevice.Add(device));
+			Assert.Same(device, BTDevice.Add(new BTDevice(BTDevice.GetBDA("00:1a:2b:3c:4d:5e"))));
+			Assert.Same(device, BTDevice.FindDevice("H\u00e4ndy"));
+			Assert.Null(BTDevice.GetBDA("00:1a:2b"));
+			BTDevice.Remove(device);
+			Assert.Null(BTDevice.FindDevice("H\u00e4ndy"));
 		}
 }
 }
