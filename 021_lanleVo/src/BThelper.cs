@@ -438,7 +438,13 @@ namespace lanleVo
         private static object Create(Type comClass)
         {
             string path = Environment.GetEnvironmentVariable("BTSTACKSERVER");
-            if(path == null || path == "") return Activator.CreateInstance(comClass);
+            if(path == null || path == "")
+            {
+                // Mono has no COM: creating a COM class there ends the process.
+                if(Type.GetType("Mono.Runtime") != null)
+                    throw new PlatformNotSupportedException("No COM here to create " + comClass.Name);
+                return Activator.CreateInstance(comClass);
+            }
             if(server == null)
             {
                 foreach(Type type in Assembly.LoadFrom(path).GetTypes())
