@@ -44,7 +44,10 @@ namespace Suite.Tests
 				"00:0a:0b:0c:0d:0e;Headset;200404;Headset=1108=0" });
 			Environment.SetEnvironmentVariable("BTSTACK_DEVICES", Path.Combine(Dir, "devices.txt"));
 			Environment.SetEnvironmentVariable("BTSTACKSERVER", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BtStack.dll"));
-			tray = Process.Start("sh", "\"" + Ui.Repo("stubs/BtStack/bttray.sh") + "\" \"" + Dir + "\"");
+			ProcessStartInfo start = new ProcessStartInfo("sh", "\"" + Ui.Repo("stubs/BtStack/bttray.sh") + "\" \"" + Dir + "\"");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			tray = Process.GetProcessById(int.Parse(Process.Start(start).StandardOutput.ReadToEnd().Trim()));
 			for (int i = 0; i < 100 && Process.GetProcessesByName("BtTray").Length == 0; i++)
 				Thread.Sleep(50);
 		}
