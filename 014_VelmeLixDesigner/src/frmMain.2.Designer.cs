@@ -760,7 +760,7 @@ namespace VelmeLixDesigner
 
 					case ContentAlignment.MiddleCenter:
 					case ContentAlignment.BottomCenter:
-						if (controlT > maxT || maxT == -1)
+						if (controlT < maxT || maxT == -1)
 							maxT = controlT;
 
 						if (controlH > maxH || maxH == -1)

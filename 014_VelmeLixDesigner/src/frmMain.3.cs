@@ -637,6 +637,35 @@ namespace VelmeLixDesigner {
 			}
 		}
 
+		// selects the controls the rubber band drawn in pnlWindow_MouseMove touches
+		private void ApplySelection() {
+			Rectangle r = Rectangle.FromLTRB(Math.Min(selectionRectangle.Left, selectionRectangle.Right),
+				Math.Min(selectionRectangle.Top, selectionRectangle.Bottom),
+				Math.Max(selectionRectangle.Left, selectionRectangle.Right),
+				Math.Max(selectionRectangle.Top, selectionRectangle.Bottom));
+			selectionRectangle = Rectangle.Empty;
+			if (r.Width == 0 || r.Height == 0) {
+				return;
+			}
+			if (!isCtrlKeyPressed) {
+				UnselectControls();
+			}
+			zCtlContainer last = null;
+			foreach (zCtlContainer zCtl in currentPanel.Controls) {
+				if (zCtl.Visible && zCtl.Bounds.IntersectsWith(r)) {
+					if (last != null && last.ContainedControl.GetType() != zCtl.ContainedControl.GetType()) {
+						grdProps.Enabled = false;
+					}
+					zCtl.Selected = true;
+					last = zCtl;
+				}
+			}
+			if (last != null) {
+				grdProps.SelectedObject = last.PropertyObject;
+				lastSelected = last;
+			}
+		}
+
 		private void pnlWindow_BackgroundImageChanged(object sender, EventArgs e) {
 			// Setting BackgroundImage raises this event again, so the flag stops the resize from
 			// recursing forever.

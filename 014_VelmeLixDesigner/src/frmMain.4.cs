@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using System.Resources;
-using VelmeLix;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Chilkat;

@@ -55,6 +55,43 @@ namespace VelmeLixDesigner
 
 		#endregion
 
+		#region Constructors
+
+		/// <summary>
+		/// A new button looks like a zButton of the design container's size: visible, with the
+		/// control's own colours, transparencies, radius and outline, and the default font.
+		/// </summary>
+		public zButtonProps()
+		{
+			type = "Button";
+			size = new Size(100, 50);
+			isVisible = true;
+			font = System.Windows.Forms.Control.DefaultFont;
+			fillColor = Color.SteelBlue;
+			focusColor = Color.Silver;
+			fontColor = Color.White;
+			transparency = 200;
+			focusTransparency = 200;
+			radius = 8;
+			imageAlign = ContentAlignment.MiddleCenter;
+			captionAlign = ContentAlignment.MiddleCenter;
+			canExport = true;
+			textDrawingOption = TextDrawingOption.Outline;
+			outlineColor = Color.Gray;
+			outlineWidth = 1;
+		}
+
+		/// <summary>
+		/// Sets the kind of control (for example "Button"); null keeps "Button".
+		/// </summary>
+		public zButtonProps(string type) : this()
+		{
+			if (type != null)
+				this.type = type;
+		}
+
+		#endregion
+
 		#region Properties
 
 		[Category("Design"), Description("Gives you an information of what kind this control is. (Read only)")]

@@ -44,6 +44,41 @@ namespace VelmeLixDesigner
 		private int					outlineWidth;
  
  
+		#region Constructors
+ 
+		/// <summary>
+		/// A new panel looks like a zPanel of the design container's size: visible, with the
+		/// control's own colours, transparency, radius and outline, and the default font.
+		/// </summary>
+		public zPanelProps ()
+		{
+			type = "Panel";
+			size = new Size(100, 50);
+			isVisible = true;
+			font = System.Windows.Forms.Control.DefaultFont;
+			fillColor = Color.SteelBlue;
+			fontColor = Color.White;
+			transparency = 200;
+			radius = 8;
+			imageAlign = ContentAlignment.MiddleCenter;
+			captionAlign = ContentAlignment.MiddleCenter;
+			canExport = true;
+			textDrawingOption = TextDrawingOption.Outline;
+			outlineColor = Color.Gray;
+			outlineWidth = 1;
+		}
+ 
+		/// <summary>
+		/// Sets the kind of control ("Panel", "Label", "Image", "Slider"); null keeps "Panel".
+		/// </summary>
+		public zPanelProps (string type) : this()
+		{
+			if (type != null)
+				this.type = type;
+		}
+ 
+		#endregion
+ 
 		#region Properties
  
  

@@ -1,0 +1,255 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using VelmeLixDesigner;
+using Xunit;
+
+namespace Suite.Tests
+{
+	/// <summary>Drives the skin designer's main window as Main builds it, through its toolbar tools.</summary>
+	static class Designer
+	{
+		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		/// <summary>Runs a scenario in its own process and fails with its error.</summary>
+		public static void Run(string type, string scenario)
+		{
+			string dir = Path.GetDirectoryName(new Uri(typeof(Designer).Assembly.CodeBase).LocalPath);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "DesignerHost.exe") + "\" " + type + " " + scenario);
+			start.UseShellExecute = false;
+			start.RedirectStandardError = true;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["MONO_IOMAP"] = "all";
+			using (Process p = Process.Start(start))
+			{
+				System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+				string error = p.StandardError.ReadToEnd();
+				Assert.True(p.WaitForExit(120000), scenario + " timed out");
+				Assert.True(p.ExitCode == 0, error + output.Result);
+			}
+		}
+
+		public static frmMain Start(params string[] argv)
+		{
+			frmMain f = new frmMain(argv);
+			f.Show();
+			Application.DoEvents();
+			return f;
+		}
+
+		public static void Stop(frmMain f)
+		{
+			Set(f, "isDirty", false);
+			f.Dispose();
+		}
+
+		public static object Get(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }
+		public static void Set(object o, string name, object value) { o.GetType().GetField(name, Any).SetValue(o, value); }
+		public static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
+
+		/// <summary>Clicks the first enabled toolbar or menu item of that tool key.</summary>
+		public static void Click(frmMain f, string key)
+		{
+			ToolStripItem item = Find(f.Controls, key);
+			Assert.NotNull(item);
+			if (item is ToolStripSplitButton)
+				((ToolStripSplitButton)item).PerformButtonClick();
+			else
+				item.PerformClick();
+		}
+
+		static ToolStripItem Find(IEnumerable items, string key)
+		{
+			foreach (object o in items)
+			{
+				ToolStripItem item = o as ToolStripItem;
+				if (item != null && item.Name == key && item.Enabled)
+					return item;
+				IEnumerable inner = o is ToolStrip ? ((ToolStrip)o).Items : o is ToolStripDropDownItem ? ((ToolStripDropDownItem)o).DropDownItems : o is Control ? (IEnumerable)((Control)o).Controls : null;
+				ToolStripItem found = inner == null ? null : Find(inner, key);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		public static zCtlContainer[] Controls(frmMain f)
+		{
+			Control panel = (Control)Get(f, "pnlWindow");
+			zCtlContainer[] result = new zCtlContainer[panel.Controls.Count];
+			panel.Controls.CopyTo(result, 0);
+			Array.Reverse(result);
+			return result;
+		}
+
+		/// <summary>Adds a button at the given bounds, selected alone.</summary>
+		public static zCtlContainer Add(frmMain f, int left, int top, int width, int height)
+		{
+			Click(f, "Button");
+			zCtlContainer c = Controls(f)[Controls(f).Length - 1];
+			c.SetProperty("Left", left);
+			c.SetProperty("Top", top);
+			c.SetProperty("Width", width);
+			c.SetProperty("Height", height);
+			return c;
+		}
+	}
+
+	public class DesignerTests
+	{
+		[Theory]
+		[InlineData("AddsEachKindOfControlAndNewRepeatsTheLast")]
+		[InlineData("SelectsByListAndRubberBand")]
+		[InlineData("AlignsNudgesAndSnapsASelection")]
+		[InlineData("OrdersLocksUndoesAndShowsTabIndex")]
+		[InlineData("CutsCopiesPastesAndDeletesInOtherSkinMode")]
+		[InlineData("SwitchesModeAndTheViewToolbarAndCutFollow")]
+		public void DesignerJob(string scenario)
+		{
+			Designer.Run("Suite.Tests.DesignerScenarios", scenario);
+		}
+	}
+
+	/// <summary>Each runs in DesignerHost.exe, whose folder holds the designer's data files.</summary>
+	public static class DesignerScenarios
+	{
+		public static void AddsEachKindOfControlAndNewRepeatsTheLast()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				foreach (string kind in new[] { "Button", "Panel", "Listbox", "Label", "Image", "Slider", "New" })
+					Designer.Click(f, kind);
+				zCtlContainer[] all = Designer.Controls(f);
+				Assert.Equal(new[] { "Button", "Panel", "Listbox", "Label", "Image", "Slider", "Slider" }, Array.ConvertAll(all, c => (string)c.GetProperty("Type")));
+				foreach (zCtlContainer c in all)
+				{
+					Assert.Equal(new Size(100, 50), c.Size);
+					Assert.True((bool)c.GetProperty("Visible"));
+					Assert.NotNull(c.GetProperty("Font"));
+				}
+				Assert.Equal(7, ((CheckedListBox)Designer.Get(f, "lstControls")).Items.Count);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void SelectsByListAndRubberBand()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				zCtlContainer a = Designer.Add(f, 0, 0, 40, 40);
+				zCtlContainer b = Designer.Add(f, 200, 0, 40, 40);
+				zCtlContainer c = Designer.Add(f, 200, 200, 40, 40);
+				Designer.Set(f, "selectionRectangle", new Rectangle(250, 250, -60, -260));
+				Designer.Call(f, "ApplySelection");
+				Assert.Equal(new[] { false, true, true }, new[] { a.Selected, b.Selected, c.Selected });
+				((CheckedListBox)Designer.Get(f, "lstControls")).SelectedItem = a.GetProperty("Id");
+				Assert.Equal(new[] { true, false, false }, new[] { a.Selected, b.Selected, c.Selected });
+				((CheckedListBox)Designer.Get(f, "lstControls")).SetItemChecked(0, false);
+				Assert.False(a.Visible);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void AlignsNudgesAndSnapsASelection()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				zCtlContainer a = Designer.Add(f, 13, 21, 100, 50);
+				zCtlContainer b = Designer.Add(f, 40, 30, 60, 20);
+				a.Selected = true;
+				Designer.Click(f, "Align right");
+				Assert.Equal(new[] { 13, 53 }, new[] { a.Left, b.Left });
+				Designer.Click(f, "Align center");
+				Assert.Equal(33, b.Left);
+				Designer.Click(f, "Align left");
+				Assert.Equal(13, b.Left);
+				Designer.Click(f, "Align top");
+				Assert.Equal(new[] { 21, 21 }, new[] { a.Top, b.Top });
+				Designer.Click(f, "Align bottom");
+				Assert.Equal(new[] { 21, 51 }, new[] { a.Top, b.Top });
+				Designer.Click(f, "Align middle");
+				Assert.Equal(36, b.Top);
+				Designer.Click(f, "Nudge right");
+				Assert.Equal(new[] { 21, 21 }, new[] { a.Left, b.Left });
+				Designer.Call(f, "frmMain_KeyUp", f, new KeyEventArgs(Keys.Up | Keys.Control));
+				Assert.Equal(20, a.Top);
+				Designer.Call(f, "frmMain_KeyUp", f, new KeyEventArgs(Keys.Down));
+				Assert.Equal(28, a.Top);
+				b.Selected = false;
+				Designer.Click(f, "Snap on Grid");
+				Assert.Equal(new Point(16, 24), a.Location);
+				a.SetProperty("Width", 30);
+				Designer.Click(f, "Align to Grid");
+				Assert.Equal(new Size(32, 56), a.Size);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void OrdersLocksUndoesAndShowsTabIndex()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				zCtlContainer a = Designer.Add(f, 0, 0, 40, 40);
+				zCtlContainer b = Designer.Add(f, 10, 10, 40, 40);
+				b.Selected = false;
+				a.Selected = true;
+				Designer.Click(f, "Bring2front");
+				Assert.Equal(0, a.Parent.Controls.GetChildIndex(a));
+				Designer.Click(f, "Send2back");
+				Assert.Equal(1, a.Parent.Controls.GetChildIndex(a));
+				Designer.Click(f, "Lock position");
+				Assert.True(a.Locked);
+				Designer.Click(f, "Nudge down");
+				Assert.Equal(8, a.Top);
+				Designer.Click(f, "Undo");
+				Assert.Equal(0, a.Top);
+				Designer.Click(f, "TabIndex");
+				Assert.True(a.ShowTabIndex && b.ShowTabIndex);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void CutsCopiesPastesAndDeletesInOtherSkinMode()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				zCtlContainer a = Designer.Add(f, 30, 30, 40, 40);
+				a.SetProperty("Caption", "Hello");
+				Designer.Click(f, "Copy");
+				Designer.Click(f, "Paste");
+				zCtlContainer copy = Designer.Controls(f)[1];
+				Assert.Equal("Hello", copy.GetProperty("Caption"));
+				Assert.NotEqual(a.GetProperty("Id"), copy.GetProperty("Id"));
+				Designer.Click(f, "Cut");
+				Assert.Single(Designer.Controls(f));
+				Designer.Click(f, "Paste");
+				Designer.Call(f, "frmMain_KeyUp", f, new KeyEventArgs(Keys.Delete));
+				Assert.Single(Designer.Controls(f));
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void SwitchesModeAndTheViewToolbarAndCutFollow()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				Designer.Click(f, "Switch mode");
+				Assert.False((bool)Designer.Get(f, "isOtherSkin"));
+				Assert.IsType<WindowProps>(Designer.Get(f, "windowProperties"));
+				Assert.False(((Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Designer.Get(f, "ultbMain")).Toolbars["Standard"].Tools["Cut"].SharedProps.Enabled);
+				Assert.True(((Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Designer.Get(f, "ultbMain")).Toolbars["View"].Visible);
+			}
+			finally { Designer.Stop(f); }
+		}
+	}
+}
