@@ -17,7 +17,7 @@ namespace VelmeLixDesigner
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
 			ClientSize = new Size(300, 110);
-			Label lblName = new Label() { Text = "PhoneControl.NET VisualDesigner\r\nVersion " + Application.ProductVersion, Location = new Point(12, 14), Size = new Size(276, 50) };
+			Label lblName = new Label() { Text = "PhoneControl.NET VisualDesigner\r\nVersion " + typeof(frmAbout).Assembly.GetName().Version, Location = new Point(12, 14), Size = new Size(276, 50) };
 			Button btnOk = new Button() { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(213, 74) };
 			AcceptButton = btnOk;
 			CancelButton = btnOk;

@@ -322,6 +322,8 @@ namespace VelmeLixDesigner
 			if (CheckForSave())
 			{
 				SaveConfig();
+				// answered: Application.Exit raises Closing, which must not ask again
+				isDirty = false;
 				Application.Exit();
 			}
 		}
