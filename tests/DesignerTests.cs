@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -27,10 +28,71 @@ namespace Suite.Tests
 			using (Process p = Process.Start(start))
 			{
 				System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
-				string error = p.StandardError.ReadToEnd();
-				Assert.True(p.WaitForExit(120000), scenario + " timed out");
-				Assert.True(p.ExitCode == 0, error + output.Result);
+				System.Threading.Tasks.Task<string> error = p.StandardError.ReadToEndAsync();
+				if (!p.WaitForExit(120000))
+					p.Kill();
+				Assert.True(p.HasExited && p.ExitCode == 0, scenario + ": " + error.Result + output.Result);
 			}
+		}
+
+		/// <summary>Answers every dialog the designer opens while the action runs; gives their titles.</summary>
+		public static string Answer(DialogResult answer, Action action)
+		{
+			string titles = "";
+			Timer timer = new Timer { Interval = 300 };
+			timer.Tick += delegate
+			{
+				foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+					if (open.Modal && open.DialogResult == DialogResult.None)
+					{
+						titles += open.Text + ";";
+						open.DialogResult = answer;
+					}
+			};
+			timer.Start();
+			try { action(); }
+			finally { timer.Dispose(); }
+			return titles;
+		}
+
+		public static void Save(frmMain f, string file)
+		{
+			Set(f, "currentFile", file);
+			Call(f, "SaveFile");
+		}
+
+		public static string Open(frmMain f, string file)
+		{
+			((FileDialog)Get(f, "dlgOpen")).FileName = file;
+			string dialogs = Answer(DialogResult.OK, () => Call(f, "LoadFile"));
+			Set(f, "currentFile", file);
+			return dialogs;
+		}
+
+		/// <summary>Saves, reopens in a new designer and saves again: both files must be the same.</summary>
+		public static void RoundTrip(frmMain f, string dir, params string[] argv)
+		{
+			Save(f, Path.Combine(dir, "skin.xml"));
+			Stop(f);
+			f = Start(argv);
+			try
+			{
+				Open(f, Path.Combine(dir, "skin.xml"));
+				Save(f, Path.Combine(dir, "again.xml"));
+				Assert.Equal(File.ReadAllText(Path.Combine(dir, "skin.xml")), File.ReadAllText(Path.Combine(dir, "again.xml")));
+			}
+			finally { Stop(f); }
+		}
+
+		public static string Picture(string dir)
+		{
+			string file = Path.Combine(dir, "back.png");
+			using (Bitmap b = new Bitmap(8, 8))
+			{
+				b.SetPixel(1, 1, Color.Red);
+				b.Save(file);
+			}
+			return file;
 		}
 
 		public static frmMain Start(params string[] argv)
@@ -108,6 +170,11 @@ namespace Suite.Tests
 		[InlineData("OrdersLocksUndoesAndShowsTabIndex")]
 		[InlineData("CutsCopiesPastesAndDeletesInOtherSkinMode")]
 		[InlineData("SwitchesModeAndTheViewToolbarAndCutFollow")]
+		[InlineData("SavesAndReopensTheSameOtherSkin")]
+		[InlineData("SavesAndReopensTheSamePhoneControlSkin")]
+		[InlineData("ExportsStateImagesAndXslAndTakesAScreenshot")]
+		[InlineData("BuildZipRefusesWhileLockedAndPacksTheSkinUnlocked")]
+		[InlineData("ReportsAFileThatIsNoSkinAndStaysUsable")]
 		public void DesignerJob(string scenario)
 		{
 			Designer.Run("Suite.Tests.DesignerScenarios", scenario);
@@ -248,6 +315,110 @@ namespace Suite.Tests
 				Assert.IsType<WindowProps>(Designer.Get(f, "windowProperties"));
 				Assert.False(((Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Designer.Get(f, "ultbMain")).Toolbars["Standard"].Tools["Cut"].SharedProps.Enabled);
 				Assert.True(((Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Designer.Get(f, "ultbMain")).Toolbars["View"].Visible);
+			}
+			finally { Designer.Stop(f); }
+		}
+		public static void SavesAndReopensTheSameOtherSkin()
+		{
+			string dir = TestFolder.Make();
+			frmMain f = Designer.Start("-other=Remote");
+			foreach (string kind in new[] { "Button", "Panel", "Listbox", "Label", "Image", "Slider" })
+				Designer.Click(f, kind);
+			zCtlContainer button = Designer.Controls(f)[0];
+			button.SetProperty("FillColor", Color.FromArgb(255, 18, 52, 86));
+			button.SetProperty("CutOff", zControls.CutOff.Top | zControls.CutOff.Left);
+			button.SetProperty("TextDrawingOption", zControls.TextDrawingOption.DropShadow);
+			button.SetProperty("Font", new Font("Arial", 11f, FontStyle.Bold | FontStyle.Italic));
+			button.SetProperty("CaptionAlign", ContentAlignment.BottomRight);
+			button.SetProperty("NormalImage", new zBitmap(Designer.Picture(dir)));
+			Designer.Controls(f)[4].SetProperty("Image", new zBitmap(Designer.Picture(dir)));
+			Designer.Controls(f)[5].SetProperty("Image", new zBitmap(Designer.Picture(dir)));
+			Designer.Controls(f)[1].SetProperty("FillColor", Color.Red);
+			Designer.RoundTrip(f, dir, "-other=Remote");
+			string saved = File.ReadAllText(Path.Combine(dir, "skin.xml"));
+			Assert.Contains("<FillColor>ff123456</FillColor>", saved);
+			Assert.Contains("<CutOff>Top, Left</CutOff>", saved);
+			Assert.Contains("<TextDrawingOption>DropShadow</TextDrawingOption>", saved);
+			Assert.Contains("<Style>Bold, Italic</Style>", saved);
+			Assert.Contains("back.png", saved);
+		}
+
+		public static void SavesAndReopensTheSamePhoneControlSkin()
+		{
+			string dir = TestFolder.Make();
+			File.WriteAllText(Path.Combine(dir, "start.xml"), "<PhoneControl><MainWindow size=\"240,320\"><Font id=\"MainWindow\"><Name>Arial</Name><Size>9</Size><Style>Bold</Style><Color>Yellow</Color></Font></MainWindow>"
+				+ "<Panels><Panel id=\"Dial\"><Position id=\"Left\">10</Position><Size id=\"Width\">120</Size><FillColor>ff102030</FillColor><CutOff>Bottom, Right</CutOff></Panel></Panels>"
+				+ "<Buttons><Button id=\"Close\"><Caption>X</Caption><TextDrawingOption>None</TextDrawingOption></Button></Buttons></PhoneControl>");
+			frmMain f = Designer.Start();
+			Designer.Open(f, Path.Combine(dir, "start.xml"));
+			WindowProps window = (WindowProps)Designer.Get(f, "windowProperties");
+			Assert.Equal(new Size(240, 320), window.Size);
+			Assert.Null(window.BatteryVeryLow);
+			Assert.Equal(0, window.PaddingLeft);
+			zCtlContainer[] all = Designer.Controls(f);
+			zCtlContainer dial = Array.Find(all, c => (string)c.GetProperty("Id") == "Dial");
+			Assert.Equal(Color.FromArgb(unchecked((int)0xff102030)), dial.GetProperty("FillColor"));
+			Assert.Equal(zControls.CutOff.Bottom | zControls.CutOff.Right, dial.GetProperty("CutOff"));
+			Assert.NotNull(Array.Find(all, c => (string)c.GetProperty("Id") == "BatteryLevel"));
+			Designer.RoundTrip(f, dir);
+		}
+
+		public static void ExportsStateImagesAndXslAndTakesAScreenshot()
+		{
+			string dir = TestFolder.Make();
+			Environment.CurrentDirectory = dir;
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				Designer.Click(f, "Button");
+				Designer.Save(f, Path.Combine(dir, "skin.xml"));
+				Designer.Answer(DialogResult.OK, () => Designer.Click(f, "Export"));
+				foreach (string state in new[] { "_off", "_empty", "_on", "_down" })
+					Assert.True(File.Exists(Path.Combine(dir, "skin" + state + ".jpg")), state);
+				Assert.Contains("<Control id=\"zButton1\"", File.ReadAllText(Path.Combine(dir, "skin.xslt")));
+				Designer.Answer(DialogResult.OK, () => Designer.Click(f, "Screenshot"));
+				using (Image shot = Image.FromFile(Path.Combine(dir, "skin.jpg")))
+					Assert.Equal(new Size(120, 160), shot.Size);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void BuildZipRefusesWhileLockedAndPacksTheSkinUnlocked()
+		{
+			string dir = TestFolder.Make();
+			string zip = Path.Combine(Application.StartupPath, "zipped.zip");
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				Designer.Click(f, "Button");
+				Designer.Controls(f)[0].SetProperty("Image", new zBitmap(Designer.Picture(dir)));
+				Designer.Save(f, Path.Combine(dir, "zipped.xml"));
+				Designer.Answer(DialogResult.OK, () => Designer.Click(f, "BuildZip"));
+				Assert.False(File.Exists(zip));
+				Assert.Contains("locked", File.ReadAllText(Path.Combine(Application.StartupPath, "Zip.log.xml")));
+				Chilkat.Zip.Unlocked = true;
+				Designer.Answer(DialogResult.OK, () => Designer.Click(f, "BuildZip"));
+				using (System.IO.Compression.ZipArchive archive = System.IO.Compression.ZipFile.OpenRead(zip))
+					Assert.Equal(new[] { "back.png", "zipped.jpg", "zipped.xml" }, archive.Entries.Select(e => e.FullName).OrderBy(n => n).ToArray());
+			}
+			finally
+			{
+				Designer.Stop(f);
+				File.Delete(zip);
+			}
+		}
+
+		public static void ReportsAFileThatIsNoSkinAndStaysUsable()
+		{
+			string dir = TestFolder.Make();
+			File.WriteAllText(Path.Combine(dir, "other.xml"), "<Something><Else/></Something>");
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				Assert.NotEqual("", Designer.Open(f, Path.Combine(dir, "other.xml")));
+				Assert.False((bool)Designer.Get(f, "isLoadInProcess"));
+				Designer.Click(f, "Panel");
+				Assert.Single(Designer.Controls(f));
 			}
 			finally { Designer.Stop(f); }
 		}

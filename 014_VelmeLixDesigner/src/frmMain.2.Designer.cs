@@ -513,8 +513,14 @@ namespace VelmeLixDesigner
 
 			try
 			{
-				z.WriteZipAndClose();
-				MessageBox.Show(this, GetResString("msgZipCreated"), appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				// Chilkat reports a failure by returning false, not by throwing
+				if (z.WriteZipAndClose())
+					MessageBox.Show(this, GetResString("msgZipCreated"), appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				else
+				{
+					z.SaveLastError("Zip.log.xml");
+					MessageBox.Show(this, GetResString("msgZipError") + File.ReadAllText("Zip.log.xml"), appName);
+				}
 			}
 			catch (Exception ex)
 			{

@@ -73,9 +73,13 @@ namespace VelmeLixDesigner
 
                 MainWindow = AddNode("Font", null, NewChild, document);
                 AddAttribute("id", "MainWindow", MainWindow, document);
-                AddNode("Name", ((WindowProps)windowProperties).Font.Name.ToString(), MainWindow, document);
-                AddNode("Size", ((WindowProps)windowProperties).Font.Size.ToString(), MainWindow, document);
-                AddNode("Style", ((WindowProps)windowProperties).Font.Style.ToString(), MainWindow, document);
+                // a skin without a title font has none to write
+                if (((WindowProps)windowProperties).Font != null)
+                {
+                    AddNode("Name", ((WindowProps)windowProperties).Font.Name.ToString(), MainWindow, document);
+                    AddNode("Size", ((WindowProps)windowProperties).Font.Size.ToString(), MainWindow, document);
+                    AddNode("Style", ((WindowProps)windowProperties).Font.Style.ToString(), MainWindow, document);
+                }
                 AddNode("Color", ((WindowProps)windowProperties).FontColor.Name, MainWindow, document);
 
                 AddNode("SMSTextColor", ((WindowProps)windowProperties).SMSTextColor.Name, NewChild, document);
@@ -102,6 +106,8 @@ namespace VelmeLixDesigner
                 ControlNode = AddNode("Controls", null, RootNode, document);
             }
             ArrayList controls = GetAllControls();
+            // written back to front: loading brings each control to the front in file order
+            controls.Reverse();
 
 			foreach (zCtlContainer control in controls)
 			{
@@ -272,9 +278,12 @@ namespace VelmeLixDesigner
             AddNode("Code", (string)container.GetProperty("Code"), CurrentNode, document);
             AddNode("Export", container.GetProperty("Export").ToString(), CurrentNode, document);
             CurrNode = AddNode("Font", null, CurrentNode, document);
-            AddNode("Name", ((Font)container.GetProperty("Font")).Name, CurrNode, document);
-            AddNode("Size", ((Font)container.GetProperty("Font")).Size.ToString(), CurrNode, document);
-            AddNode("Style", ((Font)container.GetProperty("Font")).Style.ToString(), CurrNode, document);
+            if (container.GetProperty("Font") != null)
+            {
+                AddNode("Name", ((Font)container.GetProperty("Font")).Name, CurrNode, document);
+                AddNode("Size", ((Font)container.GetProperty("Font")).Size.ToString(), CurrNode, document);
+                AddNode("Style", ((Font)container.GetProperty("Font")).Style.ToString(), CurrNode, document);
+            }
             AddNode("Color", ((Color)container.GetProperty("FontColor")).Name, CurrNode, document);
             AddNode("ImageAlign", ((ContentAlignment)container.GetProperty("ImageAlign")).ToString(), CurrentNode, document);
             AddNode("CaptionAlign", ((ContentAlignment)container.GetProperty("CaptionAlign")).ToString(), CurrentNode, document);
@@ -443,21 +452,21 @@ namespace VelmeLixDesigner
 
 				FileInfo file = new FileInfo(currentFile);
 				string baseFilename = System.IO.Path.GetFileNameWithoutExtension(file.Name);
-				pictureFile = file.DirectoryName + "\\" + baseFilename + "_off" + pictureExt;
+				pictureFile = System.IO.Path.Combine(file.DirectoryName, baseFilename + "_off" + pictureExt);
 				// --- off state --- no image and empty image ---
 				System.Drawing.Image currentPicture = DrawScreen(1, true);
 				stbMain.Panels[1].Text = pictureFile;
 				// encFormat stays null if the dialog returns a format other than JPEG, PNG or BMP,
 				// and pictureExt stays null too. Only those three names produce a usable file.
 				currentPicture.Save(pictureFile, encFormat, encParams);
-				pictureFile = file.DirectoryName + "\\" + baseFilename + "_empty" + pictureExt;
+				pictureFile = System.IO.Path.Combine(file.DirectoryName, baseFilename + "_empty" + pictureExt);
 				currentPicture.Save(pictureFile, encFormat, encParams);
 				// --- on state ---
 				currentPicture = DrawScreen(2, true);
-				pictureFile = file.DirectoryName + "\\" + baseFilename + "_on" + pictureExt;
+				pictureFile = System.IO.Path.Combine(file.DirectoryName, baseFilename + "_on" + pictureExt);
 				stbMain.Panels[1].Text = pictureFile;
 				currentPicture.Save(pictureFile, encFormat, encParams);
-				pictureFile = file.DirectoryName + "\\" + baseFilename + "_down" + pictureExt;
+				pictureFile = System.IO.Path.Combine(file.DirectoryName, baseFilename + "_down" + pictureExt);
 				currentPicture.Save(pictureFile, encFormat, encParams);
 				// make sure everything has been painted
 				Application.DoEvents();

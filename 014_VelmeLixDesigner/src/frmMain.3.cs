@@ -734,6 +734,8 @@ namespace VelmeLixDesigner {
 			} else {
 				windowProperties = new WindowProps();
 			}
+			// the new window starts with the size of the design surface
+			windowProperties.Size = currentPanel.Size;
 			pnlMode.Text=currentMode;
 			InitToolbars();
 			

@@ -106,6 +106,8 @@ namespace VelmeLixDesigner
 			{
 				if(!this.isOtherSkin)
 					MessageBox.Show(this, this.GetResString("msgNoConfig"), this.appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.isLoadInProcess	= false;
+				this.Cursor				= Cursors.Default;
 				return;
 			}
 
@@ -154,9 +156,10 @@ namespace VelmeLixDesigner
 						this.grdProps.Refresh();
 					}
 				}
-				else return;
+				else
+					throw new XmlException("The file has no MainWindow element, so it is no skin.");
 			
-				// Without a MainWindow element the method has already returned. Everything below
+				// Without a MainWindow element the reading has already stopped. Everything below
 				// therefore assumes the window size has been applied.
 				tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/BackgroundImage"), ref itemValue);
 				try
@@ -174,6 +177,7 @@ namespace VelmeLixDesigner
 					#region Items for the vdPhoCO skin only
 
 					// SMSBackgroundImage
+					itemValue	= null;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/SMSBackgroundImage"), ref itemValue);
 					try
 					{
@@ -185,8 +189,10 @@ namespace VelmeLixDesigner
 					catch(Exception){}
 
 					// BatteryLowImage
+					itemValue	= null;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/BatteryLowImage"), ref itemValue);
 					// BatteryVeryLowImage
+					itemSize	= null;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/BatteryVeryLowImage"), ref itemSize);
 					try
 					{
@@ -202,46 +208,60 @@ namespace VelmeLixDesigner
 					catch(Exception){}
 
 					// ShowNumberInButton
+					itemLock	= false;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/ShowNumberInButton"), ref itemLock);
 					((WindowProps)this.windowProperties).ShowNumberInButton	= itemLock;
 
 					// ResizePhonebook
+					itemLock	= false;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/ResizePhonebook"), ref itemLock);
 					((WindowProps)this.windowProperties).ResizePhonebook	= itemLock;
 
 					// Padding - Top
+					itemPos	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Padding[@id='Top']"), ref itemPos);
 					((WindowProps)this.windowProperties).PaddingTop			= itemPos;
 
 					// Padding - Left
+					itemPos	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Padding[@id='Left']"), ref itemPos);
 					((WindowProps)this.windowProperties).PaddingLeft		= itemPos;
 
 					// Padding - Right
+					itemPos	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Padding[@id='Right']"), ref itemPos);
 					((WindowProps)this.windowProperties).PaddingRight		= itemPos;
 
 					// Padding - Bottom
+					itemPos	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Padding[@id='Bottom']"), ref itemPos);
 					((WindowProps)this.windowProperties).PaddingBottom		= itemPos;
 
 					// Font Color
+					itemValue	= null;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Font[@id='MainWindow']/Color"), ref itemValue);
-					((WindowProps)this.windowProperties).FontColor			= Color.FromName(itemValue);
+					if(itemValue != null)
+						((WindowProps)this.windowProperties).FontColor		= ColorFromName(itemValue);
 
 					// Font
+					itemValue	= null;
+					itemSize	= null;
+					floatValue	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Font[@id='MainWindow']/Name"), ref itemValue);
 					// The font style is read into itemSize as text, such as "Bold,Italic", and
 					// turned into flags by GetFontStyle.
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Font[@id='MainWindow']/Style"), ref itemSize);
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Font[@id='MainWindow']/Size"), ref floatValue);
-					((WindowProps)this.windowProperties).Font	= new Font(itemValue, floatValue, GetFontStyle(itemSize));
+					if(itemValue != null && floatValue > 0)
+						((WindowProps)this.windowProperties).Font	= new Font(itemValue, floatValue, GetFontStyle(itemSize));
 
 					// Title - Top
+					itemPos	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Title/Position[@id='Top']"), ref itemPos);
 					((WindowProps)this.windowProperties).TitleTop			= itemPos;
 
 					// Title- Left
+					itemPos	= 0;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/Title/Position[@id='Left']"), ref itemPos);
 					((WindowProps)this.windowProperties).TitleLeft			= itemPos;
 
@@ -249,11 +269,11 @@ namespace VelmeLixDesigner
 					itemValue = null;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/SMSTextColor"), ref itemValue);
 					if(itemValue != null)
-						((WindowProps)this.windowProperties).SMSTextColor	= Color.FromName(itemValue);
+						((WindowProps)this.windowProperties).SMSTextColor	= ColorFromName(itemValue);
 					itemValue = null;
 					tools.ApplySetting(document.SelectSingleNode("descendant::MainWindow/SMSTextBackColor"), ref itemValue);
 					if(itemValue != null)
-						((WindowProps)this.windowProperties).SMSTextBackColor	= Color.FromName(itemValue);
+						((WindowProps)this.windowProperties).SMSTextBackColor	= ColorFromName(itemValue);
 
 					#endregion
 				}
@@ -524,7 +544,7 @@ namespace VelmeLixDesigner
 				itemValue	= null;
 				tools.ApplySetting(document.SelectSingleNode(nodeName+"FillColor"), ref itemValue);
 				if(itemValue != null)
-					ctl.SetProperty("FillColor", (itemValue == null? Color.Empty: Color.FromName(itemValue)), false);
+					ctl.SetProperty("FillColor", (itemValue == null? Color.Empty: ColorFromName(itemValue)), false);
 
 				#endregion
 				#region FocusColor
@@ -532,7 +552,7 @@ namespace VelmeLixDesigner
 				itemValue	= null;
 				tools.ApplySetting(document.SelectSingleNode(nodeName+"FocusColor"), ref itemValue);
 				if(itemValue != null)
-					ctl.SetProperty("FocusColor", (itemValue == null? Color.Empty: Color.FromName(itemValue)), false);
+					ctl.SetProperty("FocusColor", (itemValue == null? Color.Empty: ColorFromName(itemValue)), false);
 	
 				#endregion
 				#region OutlineColor
@@ -540,7 +560,7 @@ namespace VelmeLixDesigner
 				itemValue	= null;
 				tools.ApplySetting(document.SelectSingleNode(nodeName+"OutlineColor"), ref itemValue);
 				if(itemValue != null)
-					ctl.SetProperty("OutlineColor", (itemValue == null? Color.Empty: Color.FromName(itemValue)), false);
+					ctl.SetProperty("OutlineColor", (itemValue == null? Color.Empty: ColorFromName(itemValue)), false);
 
 				#endregion
 				#region Selection special for a listbox
@@ -550,7 +570,7 @@ namespace VelmeLixDesigner
 					itemValue	= null;
 					tools.ApplySetting(document.SelectSingleNode(nodeName+"BarColor"), ref itemValue);
 					if(itemValue != null)
-						ctl.SetProperty("SelectbarColor", (itemValue == null? Color.Empty: Color.FromName(itemValue)), false);
+						ctl.SetProperty("SelectbarColor", (itemValue == null? Color.Empty: ColorFromName(itemValue)), false);
 
 					itemLock	= true;
 					tools.ApplySetting(document.SelectSingleNode(nodeName+"ScrollButtons"), ref itemLock);
@@ -601,7 +621,7 @@ namespace VelmeLixDesigner
 				itemValue	= null;
 				tools.ApplySetting(document.SelectSingleNode(nodeName+"Font/Color"), ref itemValue);
 				if(itemValue != null)
-					ctl.SetProperty("FontColor", (itemValue == null? Color.Empty: Color.FromName(itemValue)), false);
+					ctl.SetProperty("FontColor", (itemValue == null? Color.Empty: ColorFromName(itemValue)), false);
 
 				#endregion
 				#region Font
@@ -777,24 +797,12 @@ namespace VelmeLixDesigner
 				{
 					// Unknown or empty values map to CutOff.None.
 					zControls.CutOff itemCutOff	= CutOff.None;
-					switch(itemValue)
+					// written as the flags' text, e.g. "Top, Left"
+					try
 					{
-						case XML_LEFT:
-							itemCutOff	= CutOff.Left;
-							break;
-						case "Bottom":
-							itemCutOff	= CutOff.Bottom;
-							break;
-						case XML_TOP:
-							itemCutOff	= CutOff.Top;
-							break;
-						case "Right":
-							itemCutOff	= CutOff.Right;
-							break;
-						default:
-							itemCutOff	= CutOff.None;
-							break;
+						itemCutOff	= (CutOff)Enum.Parse(typeof(CutOff), itemValue);
 					}
+					catch(Exception){}
 					try
 					{
 						switch(type)
@@ -900,6 +908,19 @@ namespace VelmeLixDesigner
 		/// </summary>
 		/// <param name="fontStyleName">Names of the FontStyle enumerations, seperated by ","</param>
 		/// <returns>Font Style value enumeration</returns>
+		/// <summary>
+		/// Reads a colour written with Color.Name: a known name, or the ARGB value in hex
+		/// (for example "ff336699") that Color.Name gives a colour without a name.
+		/// </summary>
+		private Color ColorFromName(string name)
+		{
+			Color color	= Color.FromName(name);
+			int argb;
+			if(!color.IsKnownColor && int.TryParse(name, System.Globalization.NumberStyles.HexNumber, null, out argb))
+				color	= Color.FromArgb(argb);
+			return color;
+		}
+
 		private FontStyle GetFontStyle(string	fontStyleName)
 		{
 			if(fontStyleName == null)

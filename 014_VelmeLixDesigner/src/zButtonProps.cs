@@ -652,9 +652,10 @@ namespace VelmeLixDesigner
 				case "Code" : return "";
 				case "Export": return "";
 				case "CutOff" : return "ButtonCutOff";
-				// These names are the same in both places, but they must still be listed, or the
-				// default branch would return null for them.
-				case "TextDrawingOption": return "TextDrawingOption";
+				// The control calls the drawing option TextDrawingMode; the outline names are the
+				// same in both places, but they must still be listed, or the default branch would
+				// return null for them.
+				case "TextDrawingOption": return "TextDrawingMode";
 				case "OutlineColor" : return "OutlineColor";
 				case "OutlineWidth" : return "OutlineWidth";
 			}

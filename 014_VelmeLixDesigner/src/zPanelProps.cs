@@ -478,10 +478,10 @@ namespace VelmeLixDesigner
 					return "";
 				case "CutOff":
 					return "PanelCutOff";
-				// These three keep the same name on export but still need a case, since unlisted
-				// names fall through to null.
+				// The control calls the drawing option TextDrawingMode; the other two keep their
+				// name but still need a case, since unlisted names fall through to null.
 				case "TextDrawingOption":
-					return "TextDrawingOption";
+					return "TextDrawingMode";
 				case "OutlineColor":
 					return "OutlineColor";
 				case "OutlineWidth":
