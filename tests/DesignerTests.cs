@@ -161,6 +161,11 @@ namespace Suite.Tests
 		}
 	}
 
+	/// <summary>The designer's windows take the focus, so these run apart from other tests.</summary>
+	[CollectionDefinition("Designer", DisableParallelization = true)]
+	public class DesignerCollection { }
+
+	[Collection("Designer")]
 	public class DesignerTests
 	{
 		[Theory]
