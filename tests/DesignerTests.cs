@@ -174,7 +174,7 @@ namespace Suite.Tests
 		[InlineData("AlignsNudgesAndSnapsASelection")]
 		[InlineData("OrdersLocksUndoesAndShowsTabIndex")]
 		[InlineData("CutsCopiesPastesAndDeletesInOtherSkinMode")]
-		[InlineData("SwitchesModeAndTheViewToolbarAndCutFollow")]
+		[InlineData("SwitchesModeShowsOptionsAndAbout")]
 		[InlineData("SavesAndReopensTheSameOtherSkin")]
 		[InlineData("SavesAndReopensTheSamePhoneControlSkin")]
 		[InlineData("ExportsStateImagesAndXslAndTakesAScreenshot")]
@@ -310,7 +310,7 @@ namespace Suite.Tests
 			finally { Designer.Stop(f); }
 		}
 
-		public static void SwitchesModeAndTheViewToolbarAndCutFollow()
+		public static void SwitchesModeShowsOptionsAndAbout()
 		{
 			frmMain f = Designer.Start("-other");
 			try
@@ -320,6 +320,10 @@ namespace Suite.Tests
 				Assert.IsType<WindowProps>(Designer.Get(f, "windowProperties"));
 				Assert.False(((Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Designer.Get(f, "ultbMain")).Toolbars["Standard"].Tools["Cut"].SharedProps.Enabled);
 				Assert.True(((Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Designer.Get(f, "ultbMain")).Toolbars["View"].Visible);
+				DateTime before = DateTime.Now.AddSeconds(-2);
+				Assert.Equal("Options;", Designer.Answer(DialogResult.OK, () => Designer.Click(f, "Config")));
+				Assert.True(File.GetLastWriteTime(Path.Combine(Application.StartupPath, "VelmeLixDesigner.Config.xml")) > before);
+				Assert.Equal("About;", Designer.Answer(DialogResult.OK, () => Designer.Click(f, "About")));
 			}
 			finally { Designer.Stop(f); }
 		}
