@@ -355,7 +355,7 @@ namespace Suite.Tests
 		public static void SavesAndReopensTheSamePhoneControlSkin()
 		{
 			string dir = TestFolder.Make();
-			File.WriteAllText(Path.Combine(dir, "start.xml"), "<PhoneControl><MainWindow size=\"240,320\"><Font id=\"MainWindow\"><Name>Arial</Name><Size>9</Size><Style>Bold</Style><Color>Yellow</Color></Font></MainWindow>"
+			File.WriteAllText(Path.Combine(dir, "start.xml"), "<PhoneControl><MainWindow size=\"240,320\"><BatteryLowImage>low.png</BatteryLowImage></MainWindow>"
 				+ "<Panels><Panel id=\"Dial\"><Position id=\"Left\">10</Position><Size id=\"Width\">120</Size><FillColor>ff102030</FillColor><CutOff>Bottom, Right</CutOff></Panel></Panels>"
 				+ "<Buttons><Button id=\"Close\"><Caption>X</Caption><TextDrawingOption>None</TextDrawingOption></Button></Buttons></PhoneControl>");
 			frmMain f = Designer.Start();
@@ -363,6 +363,7 @@ namespace Suite.Tests
 			WindowProps window = (WindowProps)Designer.Get(f, "windowProperties");
 			Assert.Equal(new Size(240, 320), window.Size);
 			Assert.Null(window.BatteryVeryLow);
+			Assert.Null(window.Font);
 			Assert.Equal(0, window.PaddingLeft);
 			zCtlContainer[] all = Designer.Controls(f);
 			zCtlContainer dial = Array.Find(all, c => (string)c.GetProperty("Id") == "Dial");

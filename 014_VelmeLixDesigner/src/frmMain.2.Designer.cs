@@ -233,7 +233,11 @@ namespace VelmeLixDesigner
 			ArrayList controls = GetAllControls();
 
 			foreach (zCtlContainer control in controls)
+			{
 				control.UseGrid = applicationProperties.UseGrid;
+				control.GridX = applicationProperties.Grid.X;
+				control.GridY = applicationProperties.Grid.Y;
+			}
 
 			ultbMain.Toolbars["Tools"].Tools["Align to Grid"].SharedProps.Enabled = applicationProperties.UseGrid;
 			ultbMain.Toolbars["Tools"].Tools["Snap on Grid"].SharedProps.Enabled = applicationProperties.UseGrid;
