@@ -233,7 +233,11 @@ namespace VelmeLixDesigner
 			ArrayList controls = GetAllControls();
 
 			foreach (zCtlContainer control in controls)
+			{
 				control.UseGrid = applicationProperties.UseGrid;
+				control.GridX = applicationProperties.Grid.X;
+				control.GridY = applicationProperties.Grid.Y;
+			}
 
 			ultbMain.Toolbars["Tools"].Tools["Align to Grid"].SharedProps.Enabled = applicationProperties.UseGrid;
 			ultbMain.Toolbars["Tools"].Tools["Snap on Grid"].SharedProps.Enabled = applicationProperties.UseGrid;
@@ -322,6 +326,8 @@ namespace VelmeLixDesigner
 			if (CheckForSave())
 			{
 				SaveConfig();
+				// answered: Application.Exit raises Closing, which must not ask again
+				isDirty = false;
 				Application.Exit();
 			}
 		}
@@ -511,8 +517,14 @@ namespace VelmeLixDesigner
 
 			try
 			{
-				z.WriteZipAndClose();
-				MessageBox.Show(this, GetResString("msgZipCreated"), appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				// Chilkat reports a failure by returning false, not by throwing
+				if (z.WriteZipAndClose())
+					MessageBox.Show(this, GetResString("msgZipCreated"), appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				else
+				{
+					z.SaveLastError("Zip.log.xml");
+					MessageBox.Show(this, GetResString("msgZipError") + File.ReadAllText("Zip.log.xml"), appName);
+				}
 			}
 			catch (Exception ex)
 			{
@@ -760,7 +772,7 @@ namespace VelmeLixDesigner
 
 					case ContentAlignment.MiddleCenter:
 					case ContentAlignment.BottomCenter:
-						if (controlT > maxT || maxT == -1)
+						if (controlT < maxT || maxT == -1)
 							maxT = controlT;
 
 						if (controlH > maxH || maxH == -1)
