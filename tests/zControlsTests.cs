@@ -241,6 +241,12 @@ namespace Suite.Tests
 				Application.DoEvents();
 
 			Assert.Equal("Anna", list.SelectedItem.Text);
+
+			list.Items.Add(new zListboxItem("2 Bert"));
+			Call(list, "OnKeyDown", new KeyEventArgs(Keys.D2));
+			for (DateTime end = DateTime.Now.AddSeconds(3); list.SelectedIndex == 0 && DateTime.Now < end; Thread.Sleep(20))
+				Application.DoEvents();
+			Assert.Equal("2 Bert", list.SelectedItem.Text);
 		}
 
 		[Fact]

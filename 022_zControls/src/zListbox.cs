@@ -897,7 +897,7 @@ namespace zControls
 			{
 				timerSearch.Stop();
 				timerSearch.Start();
-				directSearch += Convert.ToString(e.KeyData);
+				directSearch += Convert.ToString((char)e.KeyData);
 				e.Handled = true;
 			}
 			base.OnKeyDown (e);
