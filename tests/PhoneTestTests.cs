@@ -36,7 +36,8 @@ namespace Suite.Tests
 			phone = Process.Start(info);
 			for (int i = 0; i < 100 && !File.Exists(Path.Combine(Dir, "COM77")); i++)
 				Thread.Sleep(50);
-			Registry.LocalMachine.CreateSubKey(SerialComm).SetValue(@"\Device\BtPort76", "COM77");
+			using (RegistryKey ports = Registry.LocalMachine.CreateSubKey(SerialComm))
+				ports.SetValue(@"\Device\BtPort76", "COM77");
 
 			File.WriteAllLines(Path.Combine(Dir, "devices.txt"), new[] {
 				"00:11:22:33:44:55;Phone;5a020c;Serial Port=1101=77;Dial-up Networking=1103=77",
@@ -60,7 +61,8 @@ namespace Suite.Tests
 		{
 			phone.Kill();
 			tray.Kill();
-			Registry.LocalMachine.CreateSubKey(SerialComm).DeleteValue(@"\Device\BtPort76", false);
+			using (RegistryKey ports = Registry.LocalMachine.CreateSubKey(SerialComm))
+				ports.DeleteValue(@"\Device\BtPort76", false);
 		}
 	}
 
@@ -213,12 +215,24 @@ namespace Suite.Tests
 				Assert.Equal("230400", ((StatusBar)Ui.Field(form, "stbMain")).Panels[2].Text);
 				Assert.Contains("FendetiaOS phone?", boxes[0]);
 
-				Registry.LocalMachine.CreateSubKey(PhoneOnCom77.SerialComm).SetValue(@"\Device\BtPort77", "COM78");
-				Ui.Click(form, "btnRefresh");
-				Assert.Equal("Recommended for PhoneControl.NET", Item(ports, "COM78").SubItems[2].Text);
+				// A second stand-in phone lists COM78 in the registry from its own process.
+				ProcessStartInfo info = new ProcessStartInfo("python3", "\"" + Ui.Repo("stubs/Phone/phone.py") + "\" 78");
+				info.UseShellExecute = false;
+				Process second = Process.Start(info);
+				try
+				{
+					for (int i = 0; i < 50 && !ports.Items.Cast<ListViewItem>().Any(p => p.Text == "COM78"); i++)
+					{
+						Thread.Sleep(100);
+						Ui.Click(form, "btnRefresh");
+					}
+					Assert.Equal("Recommended for PhoneControl.NET", Item(ports, "COM78").SubItems[2].Text);
+				}
+				finally { second.Kill(); }
 				form.Dispose();
 			});
-			Registry.LocalMachine.CreateSubKey(PhoneOnCom77.SerialComm).DeleteValue(@"\Device\BtPort77", false);
+			using (RegistryKey ports = Registry.LocalMachine.CreateSubKey(PhoneOnCom77.SerialComm))
+				ports.DeleteValue(@"\Device\BtPort77", false);
 			Registry.LocalMachine.DeleteSubKeyTree(@"Software\Widcomm\BTConfig\Applications\PhoneTestDun");
 		}
 	

@@ -366,6 +366,8 @@ namespace PhoneTest
                     }
                 }
 
+                COMs.Close();
+
                 //
                 // Possible BT Endpoints
                 //
@@ -412,7 +414,9 @@ namespace PhoneTest
                                 }
                             }
                         }
+                        COMApp.Close();
                     }
+                    COMs.Close();
                 }
 
 
