@@ -277,6 +277,13 @@ namespace Suite.Tests
 				Assert.Equal(0, a.Parent.Controls.GetChildIndex(a));
 				Designer.Click(f, "Send2back");
 				Assert.Equal(1, a.Parent.Controls.GetChildIndex(a));
+				foreach (zCtlContainer clicked in new[] { b, a })
+					Designer.Call(clicked, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
+				Assert.Same(a, Designer.Get(f, "lastSelected"));
+				string dir = TestFolder.Make();
+				Designer.Save(f, Path.Combine(dir, "skin.xml"));
+				string saved = File.ReadAllText(Path.Combine(dir, "skin.xml"));
+				Assert.True(saved.IndexOf("\"zButton1\"") < saved.IndexOf("\"zButton2\""));
 				Designer.Click(f, "Lock position");
 				Assert.True(a.Locked);
 				Designer.Click(f, "Nudge down");

@@ -257,8 +257,8 @@ namespace VelmeLixDesigner {
 			// Clicking the only control that is already selected does nothing, so a single click
 			// does not toggle it off.
 			if (selected.Count == 1 && selected[0].Equals(zCtl) ) { return; }
-			// event stack is cleared to avoid concurrences
-			userControlGotFocus = false; 
+			// event stack is set to avoid concurrences
+			userControlGotFocus = true; 
 			// control has to be unselected only if ctrl is not pressed 
 			// or the current control is of a different type
 			if (!isCtrlKeyPressed) {
