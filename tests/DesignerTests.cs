@@ -173,6 +173,7 @@ namespace Suite.Tests
 		[InlineData("SelectsByListAndRubberBand")]
 		[InlineData("AlignsNudgesAndSnapsASelection")]
 		[InlineData("OrdersLocksUndoesAndShowsTabIndex")]
+		[InlineData("ScalesTheWindowOnce")]
 		[InlineData("CutsCopiesPastesAndDeletesInOtherSkinMode")]
 		[InlineData("SwitchesModeShowsOptionsAndAbout")]
 		[InlineData("SavesAndReopensTheSameOtherSkin")]
@@ -292,6 +293,23 @@ namespace Suite.Tests
 				Assert.Equal(0, a.Top);
 				Designer.Click(f, "TabIndex");
 				Assert.True(a.ShowTabIndex && b.ShowTabIndex);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void ScalesTheWindowOnce()
+		{
+			string dir = TestFolder.Make();
+			frmMain f = Designer.Start("-other=Remote");
+			try
+			{
+				zCtlContainer c = Designer.Add(f, 152, 72, 104, 56);
+				Designer.Answer(DialogResult.Yes, () => Designer.Click(f, "Scale window"));
+				Assert.Equal(new Size(208, 112), ((Control)c.ContainedControl).Size);
+				Designer.Save(f, Path.Combine(dir, "skin.xml"));
+				string saved = File.ReadAllText(Path.Combine(dir, "skin.xml"));
+				foreach (string value in new[] { "\"Left\">304<", "\"Top\">144<", "\"Width\">208<", "\"Height\">112<" })
+					Assert.Contains(value, saved);
 			}
 			finally { Designer.Stop(f); }
 		}

@@ -363,10 +363,14 @@ namespace VelmeLixDesigner
 					{
                         control.ContainedControl.GetType().InvokeMember("Invalidate", BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, control.ContainedControl, null);
 
-                        control.Size = (Size)control.ContainedControl.GetType().GetProperty("Size").GetValue(control.ContainedControl, null);
+                        // the hosted control was scaled again as the container's child, so it takes the container's size
+                        control.ContainedControl.GetType().GetProperty("Size").SetValue(control.ContainedControl, control.Size, null);
                         f = (Font)control.ContainedControl.GetType().GetProperty("Font").GetValue(control.ContainedControl, null);
                         control.SetProperty("Font", new Font(f.FontFamily, f.Size * scaleHeight));
+                        control.SetProperty("Location", control.Location);
+                        control.SetProperty("Size", control.Size);
 					}
+					grdProps.Refresh();
 					ultbMain.Toolbars["Tools"].Tools["Scale window"].SharedProps.Enabled = false;
 				}
 				catch (Exception ex)
