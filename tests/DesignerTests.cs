@@ -291,6 +291,16 @@ namespace Suite.Tests
 				Assert.Equal(8, a.Top);
 				Designer.Click(f, "Undo");
 				Assert.Equal(0, a.Top);
+				a.SetProperty("Caption", "Hello");
+				PropertyGrid grid = (PropertyGrid)Designer.Get(f, "grdProps");
+				GridItem root = grid.SelectedGridItem;
+				while (root.Parent != null)
+					root = root.Parent;
+				grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == "Caption");
+				Designer.Call(grid.SelectedGridItem, "SetValue", "Bye", null);
+				Assert.Equal("Bye", a.GetProperty("Caption"));
+				Designer.Click(f, "Undo");
+				Assert.Equal("Hello", a.GetProperty("Caption"));
 				Designer.Click(f, "TabIndex");
 				Assert.True(a.ShowTabIndex && b.ShowTabIndex);
 			}

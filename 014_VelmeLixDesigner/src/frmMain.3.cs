@@ -27,6 +27,9 @@ namespace VelmeLixDesigner {
 		private Panel currentPanel = null;
 		private zCtlContainer lastSelected = null;
 		private Stack selectionBuffer = null;
+		// the grid item selected in the property grid and its value then, for the undo of a grid edit
+		private GridItem selectedGridItem = null;
+		private object selectedGridValue = null;
 		private ApplicationProps applicationProperties = new ApplicationProps();
 		private System.Resources.ResourceManager m_oResMgr = new System.Resources.ResourceManager("VelmeLixDesigner.Resource", Assembly.GetExecutingAssembly());
 
@@ -711,9 +714,25 @@ namespace VelmeLixDesigner {
 						return;
 					}
 				}
-				SetPropertyOnSelected(e.ChangedItem.Label.ToString(), e.ChangedItem.Value);
+				// The grid has already written the new value into its object (under Mono e.OldValue
+				// holds it too), so the value kept when the item was selected is put back for the
+				// undo snapshot that SetProperty takes.
+				object value = e.ChangedItem.Value;
+				if (e.ChangedItem == selectedGridItem) {
+					try {
+						grdProps.SelectedObject.GetType().GetProperty(e.ChangedItem.Label).SetValue(grdProps.SelectedObject, selectedGridValue, null);
+					} catch (Exception) {
+					}
+					selectedGridValue = value;
+				}
+				SetPropertyOnSelected(e.ChangedItem.Label.ToString(), value);
 			}
 			Screenshot(false); 
+		}
+
+		private void grdProps_SelectedGridItemChanged(object sender, SelectedGridItemChangedEventArgs e) {
+			selectedGridItem = e.NewSelection;
+			selectedGridValue = e.NewSelection.Value;
 		}
 
 		private void grdProps_Enter(object sender, System.EventArgs e) {
