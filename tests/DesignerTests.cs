@@ -173,6 +173,7 @@ namespace Suite.Tests
 		[InlineData("SelectsByListAndRubberBand")]
 		[InlineData("AlignsNudgesAndSnapsASelection")]
 		[InlineData("OrdersLocksUndoesAndShowsTabIndex")]
+		[InlineData("ScalesTheWindowOnce")]
 		[InlineData("CutsCopiesPastesAndDeletesInOtherSkinMode")]
 		[InlineData("SwitchesModeShowsOptionsAndAbout")]
 		[InlineData("SavesAndReopensTheSameOtherSkin")]
@@ -277,14 +278,48 @@ namespace Suite.Tests
 				Assert.Equal(0, a.Parent.Controls.GetChildIndex(a));
 				Designer.Click(f, "Send2back");
 				Assert.Equal(1, a.Parent.Controls.GetChildIndex(a));
+				foreach (zCtlContainer clicked in new[] { b, a })
+					Designer.Call(clicked, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
+				Assert.Same(a, Designer.Get(f, "lastSelected"));
+				string dir = TestFolder.Make();
+				Designer.Save(f, Path.Combine(dir, "skin.xml"));
+				string saved = File.ReadAllText(Path.Combine(dir, "skin.xml"));
+				Assert.True(saved.IndexOf("\"zButton1\"") < saved.IndexOf("\"zButton2\""));
 				Designer.Click(f, "Lock position");
 				Assert.True(a.Locked);
 				Designer.Click(f, "Nudge down");
 				Assert.Equal(8, a.Top);
 				Designer.Click(f, "Undo");
 				Assert.Equal(0, a.Top);
+				a.SetProperty("Caption", "Hello");
+				PropertyGrid grid = (PropertyGrid)Designer.Get(f, "grdProps");
+				GridItem root = grid.SelectedGridItem;
+				while (root.Parent != null)
+					root = root.Parent;
+				grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == "Caption");
+				Designer.Call(grid.SelectedGridItem, "SetValue", "Bye", null);
+				Assert.Equal("Bye", a.GetProperty("Caption"));
+				Designer.Click(f, "Undo");
+				Assert.Equal("Hello", a.GetProperty("Caption"));
 				Designer.Click(f, "TabIndex");
 				Assert.True(a.ShowTabIndex && b.ShowTabIndex);
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void ScalesTheWindowOnce()
+		{
+			string dir = TestFolder.Make();
+			frmMain f = Designer.Start("-other=Remote");
+			try
+			{
+				zCtlContainer c = Designer.Add(f, 152, 72, 104, 56);
+				Designer.Answer(DialogResult.Yes, () => Designer.Click(f, "Scale window"));
+				Assert.Equal(new Size(208, 112), ((Control)c.ContainedControl).Size);
+				Designer.Save(f, Path.Combine(dir, "skin.xml"));
+				string saved = File.ReadAllText(Path.Combine(dir, "skin.xml"));
+				foreach (string value in new[] { "\"Left\">304<", "\"Top\">144<", "\"Width\">208<", "\"Height\">112<" })
+					Assert.Contains(value, saved);
 			}
 			finally { Designer.Stop(f); }
 		}
