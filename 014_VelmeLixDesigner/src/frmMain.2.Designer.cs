@@ -367,8 +367,8 @@ namespace VelmeLixDesigner
                         control.ContainedControl.GetType().GetProperty("Size").SetValue(control.ContainedControl, control.Size, null);
                         f = (Font)control.ContainedControl.GetType().GetProperty("Font").GetValue(control.ContainedControl, null);
                         control.SetProperty("Font", new Font(f.FontFamily, f.Size * scaleHeight));
-                        control.SetProperty("Location", control.Location);
-                        control.SetProperty("Size", control.Size);
+                        control.SetProperty("Location", control.Location, false);
+                        control.SetProperty("Size", control.Size, false);
 					}
 					grdProps.Refresh();
 					ultbMain.Toolbars["Tools"].Tools["Scale window"].SharedProps.Enabled = false;
