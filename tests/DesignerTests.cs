@@ -272,6 +272,11 @@ namespace Suite.Tests
 			{
 				zCtlContainer a = Designer.Add(f, 0, 0, 40, 40);
 				zCtlContainer b = Designer.Add(f, 10, 10, 40, 40);
+				PropertyGrid grid = (PropertyGrid)Designer.Get(f, "grdProps");
+				Designer.Call(grid.SelectedGridItem, "SetValue", 5, null);
+				Assert.Equal(new object[] { 0, 5 }, new[] { a.GetProperty("AdjustX"), b.GetProperty("AdjustX") });
+				Designer.Click(f, "Undo");
+				Assert.Equal(0, b.GetProperty("AdjustX"));
 				b.Selected = false;
 				a.Selected = true;
 				Designer.Click(f, "Bring2front");
@@ -292,15 +297,18 @@ namespace Suite.Tests
 				Designer.Click(f, "Undo");
 				Assert.Equal(0, a.Top);
 				a.SetProperty("Caption", "Hello");
-				PropertyGrid grid = (PropertyGrid)Designer.Get(f, "grdProps");
 				GridItem root = grid.SelectedGridItem;
 				while (root.Parent != null)
 					root = root.Parent;
-				grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == "Caption");
+				Func<string, GridItem> row = label => root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
+				grid.SelectedGridItem = row("Caption");
 				Designer.Call(grid.SelectedGridItem, "SetValue", "Bye", null);
 				Assert.Equal("Bye", a.GetProperty("Caption"));
 				Designer.Click(f, "Undo");
 				Assert.Equal("Hello", a.GetProperty("Caption"));
+				grid.SelectedGridItem = row("Id");
+				Designer.Call(grid.SelectedGridItem, "SetValue", "OkButton", null);
+				Assert.Equal(new object[] { "OkButton", "zButton2" }, ((CheckedListBox)Designer.Get(f, "lstControls")).Items.Cast<object>().ToArray());
 				Designer.Click(f, "TabIndex");
 				Assert.True(a.ShowTabIndex && b.ShowTabIndex);
 			}

@@ -572,6 +572,7 @@ namespace VelmeLixDesigner
 
 			if (selectControl)
 			{
+				UnselectControls();
 				cc.Selected = true;
 				grdProps.SelectedObject = cc.PropertyObject;
 			}

@@ -699,12 +699,14 @@ namespace VelmeLixDesigner {
 				SetWindowProperty(e.ChangedItem.Label.ToString(),e.ChangedItem.Value);
 			} else {
 				// In PhoneControl mode a changed Id is not passed on to the controls and no
-				// screenshot is taken; in the other mode the list entry with the old Id is
-				// renamed.
+				// screenshot is taken; in the other mode the list entry with the old Id (the
+				// value kept for the selected item, as e.OldValue holds the new one under Mono)
+				// is renamed.
 				if (e.ChangedItem.Label.ToString() == "Id") {
 					if (isOtherSkin) {
+					    object oldId = e.ChangedItem == selectedGridItem ? selectedGridValue : e.OldValue;
 					    for(int i=0 ; i < lstControls.Items.Count ; i ++) {
-						if(lstControls.Items[i].ToString() == e.OldValue.ToString()) {
+						if(lstControls.Items[i].ToString() == oldId.ToString()) {
 							lstControls.Items[i] = e.ChangedItem.Value;
 						}
 					  }
@@ -728,6 +730,13 @@ namespace VelmeLixDesigner {
 				SetPropertyOnSelected(e.ChangedItem.Label.ToString(), value);
 			}
 			Screenshot(false); 
+		}
+
+		// Under Mono the grid highlights a row of a newly shown object without raising
+		// SelectedGridItemChanged, so that row and its value are kept here.
+		private void grdProps_SelectedObjectsChanged(object sender, EventArgs e) {
+			selectedGridItem = grdProps.SelectedGridItem;
+			selectedGridValue = selectedGridItem == null ? null : selectedGridItem.Value;
 		}
 
 		private void grdProps_SelectedGridItemChanged(object sender, SelectedGridItemChangedEventArgs e) {
