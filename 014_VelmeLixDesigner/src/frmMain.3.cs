@@ -732,16 +732,11 @@ namespace VelmeLixDesigner {
 			Screenshot(false); 
 		}
 
-		// Under Mono the grid highlights a row of a newly shown object without raising
-		// SelectedGridItemChanged, so that row and its value are kept here.
-		private void grdProps_SelectedObjectsChanged(object sender, EventArgs e) {
+		// Also handles SelectedObjectsChanged: under Mono the grid highlights a row of a newly
+		// shown object without raising SelectedGridItemChanged.
+		private void grdProps_SelectedGridItemChanged(object sender, EventArgs e) {
 			selectedGridItem = grdProps.SelectedGridItem;
 			selectedGridValue = selectedGridItem == null ? null : selectedGridItem.Value;
-		}
-
-		private void grdProps_SelectedGridItemChanged(object sender, SelectedGridItemChangedEventArgs e) {
-			selectedGridItem = e.NewSelection;
-			selectedGridValue = e.NewSelection.Value;
 		}
 
 		private void grdProps_Enter(object sender, System.EventArgs e) {

@@ -256,7 +256,7 @@ namespace VelmeLixDesigner
 			this.grdProps.Enter += new System.EventHandler(this.grdProps_Enter);
 			this.grdProps.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.grdProps_PropertyValueChanged);
 			this.grdProps.SelectedGridItemChanged += new System.Windows.Forms.SelectedGridItemChangedEventHandler(this.grdProps_SelectedGridItemChanged);
-			this.grdProps.SelectedObjectsChanged += new System.EventHandler(this.grdProps_SelectedObjectsChanged);
+			this.grdProps.SelectedObjectsChanged += new System.EventHandler(this.grdProps_SelectedGridItemChanged);
 			this.grdProps.Leave += new System.EventHandler(this.grdProps_Leave);
 			// 
 			// pnlPreview
