@@ -170,7 +170,7 @@ namespace Suite.Tests
 			return n;
 		}
 
-		private static Form1 Start(System.Collections.Generic.List<string> boxes, string atCommands, params string[] args)
+		internal static Form1 Start(System.Collections.Generic.List<string> boxes, string atCommands, params string[] args)
 		{
 			Ui.Answer(boxes);
 			Ui.Folder(atCommands);
@@ -248,9 +248,9 @@ namespace Suite.Tests
 			{
 				var boxes = new System.Collections.Generic.List<string>();
 				Form1 form = Start(boxes, "+CGMI;+CSCS?\r\n+XYZ;+CGMM\r\n");
-				Port port = new Port();
-				port.MarkLicensed();
-				typeof(Form1).GetField("com", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, port);
+				// Each run disposes the port of the one before and opens a new one.
+				Port.MarkLicensed(true);
+				typeof(Form1).GetField("com", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, new Port());
 				Select(form, "COM77");
 				TextBox output = (TextBox)Ui.Field(form, "txtOutput");
 				string log = Path.Combine(Environment.CurrentDirectory, "PhoneTestLog.txt");
@@ -267,8 +267,10 @@ namespace Suite.Tests
 				Assert.Equal(2, Count(File.ReadAllText(log), "Stand-in"));
 
 				// Esc is pressed once the first reply is in.
-				port.OnRead += data => { if (data.Contains("Stand-in")) Esc(form); };
+				output.Text = "";
+				output.TextChanged += delegate { if (output.Text.Contains("Stand-in")) Esc(form); };
 				Ui.Click(form, "btnTest");
+				Port.MarkLicensed(false);
 				Assert.Equal("AT+CGMI", phone.Received().Last());
 				Assert.Contains("*** Interrupted ***", output.Text);
 				Assert.Empty(boxes.Skip(1));
@@ -388,6 +390,38 @@ namespace Suite.Tests
 				Assert.False(((Button)Ui.Field(form, "btnBTWiz")).Visible);
 				form.Close();
 			});
+		}
+	}
+
+	/// <summary>PhoneTest while no Bluetooth stack process runs.</summary>
+	[Collection("PhoneTest")]
+	public class PhoneTestWithoutStackTests
+	{
+		[Fact]
+		public void AStackConfigurationWithoutItsProcessLeavesTheWizardDisabled()
+		{
+			for (int i = 0; i < 100 && Process.GetProcessesByName("BtTray").Length > 0; i++)
+				Thread.Sleep(50);
+			Assert.Empty(Process.GetProcessesByName("BtTray"));
+			Registry.LocalMachine.CreateSubKey(PhoneOnCom77.SerialComm).Close();
+			Registry.LocalMachine.CreateSubKey(@"Software\Widcomm\BTConfig\Applications").Close();
+			Ui.Run(() =>
+			{
+				Form1 form = PhoneTestTests.Start(new System.Collections.Generic.List<string>(), null);
+				Assert.False(((Button)Ui.Field(form, "btnBTWiz")).Enabled);
+				form.Close();
+			});
+		}
+
+		[Fact]
+		public void Rc2TextReadsBackAsStandardCbcDataWithAZeroIV()
+		{
+			Type crypting = typeof(Form1).Assembly.GetType("VelmeLix.NET.Crypting");
+			// RC2-CBC of the text, key MD5("secret"), IV 0, as `openssl enc -rc2-cbc` writes it.
+			const string cbc = "62F7BEC2205E866E35E121B949884E50BA9A86EF9A25807F";
+			byte[] encrypted = (byte[])crypting.GetMethod("EncryptStringRC2").Invoke(null, new object[] { "Port COM5 at 19200 baud", "secret" });
+			Assert.Equal(cbc, BitConverter.ToString(encrypted).Replace("-", ""));
+			Assert.Equal("Port COM5 at 19200 baud", crypting.GetMethod("DecryptStringRC2").Invoke(null, new object[] { cbc, "secret" }));
 		}
 	}
 

@@ -6,5 +6,5 @@
 dir=${1:-/tmp/bttray}
 mkdir -p "$dir"
 cp "$(command -v sleep)" "$dir/BtTray"
-PATH="$dir:$PATH" BtTray infinity >/dev/null 2>&1 &
-echo $!
+# A subshell waits for it, so that a killed BtTray is reaped and no longer listed as a process.
+(PATH="$dir:$PATH" BtTray infinity >/dev/null 2>&1 & echo $!; exec >/dev/null; wait) &

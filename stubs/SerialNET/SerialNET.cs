@@ -33,7 +33,8 @@ namespace SerialNET
 		private int fd = -1;
 		private Thread reader;
 		private volatile bool running;
-		private bool licensed;
+		private bool disposed;
+		private static bool licensed;
 
 		public int ComPort;
 		public int BaudRate = 9600;
@@ -47,10 +48,10 @@ namespace SerialNET
 
 		public event OnRead OnRead;
 
-		/// <summary>Only a test's own call marks a port licensed.</summary>
-		internal void MarkLicensed()
+		/// <summary>Only a test's own call marks the ports licensed, or unlicensed again.</summary>
+		internal static void MarkLicensed(bool on)
 		{
-			licensed = true;
+			licensed = on;
 		}
 
 		public static string DeviceOf(int comPort)
@@ -73,6 +74,8 @@ namespace SerialNET
 					Close();
 					return;
 				}
+				if (disposed)
+					throw new ObjectDisposedException("Port");
 				if (!licensed)
 					throw new Exception("No valid license key");
 				int handle = open(DeviceOf(ComPort), O_RDWR | O_NOCTTY | O_NONBLOCK);
@@ -173,6 +176,7 @@ namespace SerialNET
 		public void Dispose()
 		{
 			Close();
+			disposed = true;
 		}
 
 		private const int O_RDWR = 2, O_NOCTTY = 0x100, O_NONBLOCK = 0x800;

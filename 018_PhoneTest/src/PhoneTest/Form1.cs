@@ -375,7 +375,7 @@ namespace PhoneTest
 
                 if (COMs != null)
                 {
-                    btnBTWiz.Enabled = true;
+                    btnBTWiz.Enabled = btHelper != null;
                     strCOMList = COMs.GetSubKeyNames();
 
                     foreach (string strCOM in strCOMList)
@@ -849,13 +849,14 @@ namespace PhoneTest
                 {
                     com.Enabled = false;
                     com.Dispose();
+                    com = new Port();
                 }
                 else
                 {
                     com = new Port();
 
 
-                    // The license key is derived only once, when the Port object is first created.
+                    // The license key is derived only once, when the first Port object is created.
                     license.LicenseKey = VelmeLix.NET.Crypting.DecryptString(String.Concat(lic), pkt);
                 }
 

@@ -36,9 +36,10 @@ namespace VelmeLix.NET
 			MD5CryptoServiceProvider mdu = new MD5CryptoServiceProvider();
 			RC2CryptoServiceProvider csp = new RC2CryptoServiceProvider();
 
-			// set key and mode
+			// set key, mode and IV as DecryptStringRC2 reads them
 			csp.Key = mdu.ComputeHash(Encoding.ASCII.GetBytes(key));
-			csp.Mode = CipherMode.ECB;
+			csp.Mode = CipherMode.CBC;
+			csp.IV = new byte[8];
 
 			// get the text into an array
 			byte[] buff = Encoding.ASCII.GetBytes(text);
@@ -77,9 +78,10 @@ namespace VelmeLix.NET
 
 			// set key and mode
 			csp.BlockSize = 64;
-			csp.Key = mdu.ComputeHash(Encoding.ASCII.GetBytes(key));
 			csp.KeySize = 40;
+			csp.Key = mdu.ComputeHash(Encoding.ASCII.GetBytes(key));
 			csp.Mode = CipherMode.CBC;
+			csp.IV = new byte[8];
 
 			// get the text into an array
 			byte[] buff = ConvertFromIntelHex(cryptText);
