@@ -24,6 +24,22 @@ namespace Suite.Tests
 			return file;
 		}
 
+		/// <summary>The layer's event providers (001, 004) take a remove of a handler that was never added as a no-op.</summary>
+		[Fact]
+		public void EventProvidersIgnoreARemoveBeforeAnyAdd()
+		{
+			foreach (string[] call in new[] {
+				new[] { "ValteVan.ISCEvents_EventProvider", "remove_DeviceCopyStorageFileComplete" },
+				new[] { "ValteVanBAL.ISCBALSequentialStreamSink_EventProvider", "remove_OnWrite" },
+				new[] { "ValteVanBAL.ISCBALSequentialStreamSink_EventProvider", "remove_OnRead" },
+				new[] { "ValteVanBAL.ISCBALEvents_EventProvider", "remove_OnDeviceListChanged" } })
+			{
+				Type provider = (call[0].StartsWith("ValteVan.") ? typeof(ValteVan.ApplicationClass) : typeof(ValteVanBAL.ISCBALEvents_SinkHelper)).Assembly.GetType(call[0]);
+				object instance = Activator.CreateInstance(provider, new object[] { null });
+				provider.GetMethod(call[1]).Invoke(instance, new object[] { null });
+			}
+		}
+
 		[Fact]
 		public void DeviceListFollowsAttachAndDetach()
 		{

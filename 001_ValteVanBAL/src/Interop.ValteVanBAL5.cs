@@ -54,7 +54,7 @@ namespace ValteVanBAL
       {
          lock (this)
          {
-            int eventSinkCount = m_aEventSinkHelpers.Count;
+            int eventSinkCount = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
             for (int i = 0; i < eventSinkCount; i++)
             {
                            ISCBALSequentialStreamSink_SinkHelper sinkHelper = (ISCBALSequentialStreamSink_SinkHelper)(m_aEventSinkHelpers[i]);
@@ -101,7 +101,7 @@ namespace ValteVanBAL
       {
          lock (this)
          {
-            int eventSinkCount = m_aEventSinkHelpers.Count;
+            int eventSinkCount = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
             for (int i = 0; i < eventSinkCount; i++)
             {
                            ISCBALSequentialStreamSink_SinkHelper sinkHelper = (ISCBALSequentialStreamSink_SinkHelper)(m_aEventSinkHelpers[i]);
@@ -175,7 +175,7 @@ namespace ValteVanBAL
       {
          lock (this)
          {
-            int eventSinkCount = m_aEventSinkHelpers.Count;
+            int eventSinkCount = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
             for (int i = 0; i < eventSinkCount; i++)
             {
                ISCBALEvents_SinkHelper sinkHelper = (ISCBALEvents_SinkHelper)(m_aEventSinkHelpers[i]);

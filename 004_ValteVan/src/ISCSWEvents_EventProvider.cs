@@ -75,7 +75,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					// The bound is the count taken before any removal. This holds only because the
 					// loop ends at the first RemoveAt.
 					for (Int32 i = 0; i < nKeys; i++)
@@ -139,7 +139,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -184,7 +184,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -229,7 +229,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -274,7 +274,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -319,7 +319,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -364,7 +364,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -409,7 +409,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -454,7 +454,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -499,7 +499,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -544,7 +544,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -589,7 +589,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -634,7 +634,7 @@ namespace ValteVan
 				lock (this)
 				{
 					// Find the key in the ArrayList and remove it
-					Int32 nKeys = m_aEventSinkHelpers.Count;
+					Int32 nKeys = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 					for (Int32 i = 0; i < nKeys; i++)
 					{
 						ISCSWEvents_SinkHelper pSink = (ISCSWEvents_SinkHelper)m_aEventSinkHelpers[i];

@@ -145,7 +145,7 @@ namespace ValteVan
             {
                 // Only the first helper whose delegate equals the one given is removed; a delegate
                 // added twice needs two removes.
-                int tempCount = m_aEventSinkHelpers.Count;
+                int tempCount = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int tempIndex = 0;
                 for (
                 ; (tempIndex < tempCount); 
@@ -209,7 +209,7 @@ namespace ValteVan
             try
             {
                 // Same matching and teardown rules as remove_OnWrite, applied to read handlers.
-                int tempCount = m_aEventSinkHelpers.Count;
+                int tempCount = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int tempIndex = 0;
                 for (
                 ; (tempIndex < tempCount); 

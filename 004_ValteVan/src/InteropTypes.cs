@@ -111,7 +111,7 @@ namespace ValteVan
                 // stale bound is never used past it. numHelpers == 1 therefore means the list has
                 // just become empty. Example: with 3 helpers and a match at index 1, the list
                 // drops to 2 and the loop ends.
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -169,7 +169,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -215,7 +215,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -261,7 +261,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -305,7 +305,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -349,7 +349,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -393,7 +393,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -437,7 +437,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -482,7 +482,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -526,7 +526,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -570,7 +570,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -614,7 +614,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -658,7 +658,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -702,7 +702,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -746,7 +746,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
@@ -790,7 +790,7 @@ namespace ValteVan
         {
             lock (this)
             {
-                int numHelpers = m_aEventSinkHelpers.Count;
+                int numHelpers = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (int index = 0; index < numHelpers; index++)
                 {
                     ISCEvents_SinkHelper helper = (ISCEvents_SinkHelper)m_aEventSinkHelpers[index];
