@@ -40,6 +40,8 @@ namespace Suite.Tests
 			Assert.Equal(2, book.PbEntries.Rows.Count);
 			Assert.Equal(new object[] { "Jo", "jo@x.org", "/@" }, book.PbEntries.Rows[1].ItemArray);
 
+			book.FolderPath = "S\\Missing";
+			Assert.False(provider.GetPhoneBook(book));
 			book.FolderPath = null;
 			Assert.False(provider.GetPhoneBook(book));
 		}
@@ -59,16 +61,26 @@ namespace Suite.Tests
 		}
 
 		[Fact]
-		public void AMissingStoreOrFolderAddsNoRows()
+		public void AMissingStoreOrFolderAddsNoRowsAndGivesNull()
 		{
 			OutlookHolds("<Contact FullName='A' MobileTelephoneNumber='1' />");
 			DataTable table = Table();
 
-			new zContacts("S\\Missing").GetContacts(ref table);
-			new zContacts("Missing\\C").GetContacts(ref table);
-			new zContacts("S").GetContacts(ref table);
+			Assert.Null(new zContacts("S\\Missing").GetContacts(ref table));
+			Assert.Null(new zContacts("Missing\\C").GetContacts(ref table));
+			Assert.Null(new zContacts("S").GetContacts(ref table));
 
 			Assert.Equal(0, table.Rows.Count);
+		}
+
+		[Fact]
+		public void ADistributionListIsPassedOver()
+		{
+			OutlookHolds("<Contact FullName='A' MobileTelephoneNumber='1' /><DistList Name='L' /><Contact FullName='B' MobileTelephoneNumber='2' />");
+			DataTable table = Table();
+
+			Assert.NotNull(new zContacts("S\\C").GetContacts(ref table));
+			Assert.Equal("A B", string.Join(" ", Array.ConvertAll(table.Select(), row => (string)row["Name"])));
 		}
 	}
 }

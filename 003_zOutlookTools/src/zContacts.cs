@@ -19,7 +19,7 @@ namespace zOutlookTools
 			string[] l_sPath;
 			// The path must be "Store\Folder" with exactly one backslash, e.g. "Personal
 			// Folders\Contacts"; any other shape leaves store and folder null, and GetContacts
-			// then fails inside its try and adds no rows.
+			// then fails inside its try, adds no rows and returns null.
 			l_sPath = pi_sFolderPath.Split('\\');
 			if (l_sPath.Length==2)
 			{
@@ -35,7 +35,7 @@ namespace zOutlookTools
 		/// Récupération des contacts du dossier transmis à l'initialisation de la classe
 		/// </summary>
 		/// <param name="pio_oDTDest">Datatable de contacts qui va contenir les contacts récupérés</param>
-		/// <returns>Contenu XML du DataSet de la table de contacts</returns>
+		/// <returns>Contenu XML du DataSet de la table de contacts, null si la lecture a échoué</returns>
         public string GetContacts(ref System.Data.DataTable pio_oDTDest)
         {
             Outlook.Application l_oOLApp = new Outlook.Application();
@@ -57,11 +57,12 @@ namespace zOutlookTools
                         // Only one level below the store is reached; a nested folder cannot be
                         // named by the constructor's path.
                         l_oItems = (Outlook.Items) l_oMAPI.Folders[m_sStore].Folders[m_sFolder].Items;
-                        // The foreach casts every item to ContactItem; a distribution list or
-                        // other non-contact item in the folder throws, and the catch below stops
-                        // the loop, keeping only the rows added so far.
-                        foreach(Outlook.ContactItem l_oItem in l_oItems)
+                        // A distribution list or other non-contact item in the folder is passed over.
+                        foreach(object l_oEntry in l_oItems)
                         {
+                            Outlook.ContactItem l_oItem = l_oEntry as Outlook.ContactItem;
+                            if (l_oItem == null)
+                                continue;
                             // One contact gives up to six rows, one for each non-empty field, all
                             // with the same name; a contact with no number or e-mail adds none.
                             l_sName = l_oItem.FullName;
@@ -69,8 +70,8 @@ namespace zOutlookTools
                             if (l_oItem.MobileTelephoneNumber !=null && l_oItem.MobileTelephoneNumber !="")
                             {
                                 // The destination table must already have columns named by
-                                // NameField, NumberField and TypeField, or the assignment throws
-                                // and reading stops.
+                                // NameField, NumberField and TypeField, or the assignment throws,
+                                // reading stops and null is returned.
                                 l_oDataRow = pio_oDTDest.NewRow();
                                 l_oDataRow[m_sNameField] = l_sName;
                                 l_oDataRow[m_sNumberField] = l_oItem.MobileTelephoneNumber;
@@ -125,12 +126,13 @@ namespace zOutlookTools
                     }
                     catch (System.Exception )
                     {
+                        // Reading failed: the rows added so far stay, and null tells the caller.
+                        return null;
                     }
                 }
             }
             // DataSet is read without a check, so the table must belong to a DataSet or this line
-            // throws; rows are added even when the folder path was invalid or reading failed, in
-            // which case the XML holds only what the table already had.
+            // throws.
             return pio_oDTDest.DataSet.GetXml();
         }
 		#endregion

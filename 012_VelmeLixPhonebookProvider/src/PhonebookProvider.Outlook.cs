@@ -100,8 +100,9 @@ namespace VelmeLix.PhonebookProvider
                 DataTable contactsDT = phoneBook.PbEntries;
                 // GetContacts fills the table that InitializePBEntries just set up on the
                 // phonebook. Reading PbEntries before that call could hand over a table that is
-                // stale or missing.
-                outlookContacts.GetContacts(ref contactsDT);
+                // stale or missing. It returns null when reading failed.
+                if (outlookContacts.GetContacts(ref contactsDT) == null)
+                    return false;
 
                 // Success
                 return true;

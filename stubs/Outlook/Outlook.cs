@@ -11,9 +11,11 @@
 //   </Outlook>
 // A Contact takes the attributes FullName, MobileTelephoneNumber, HomeTelephoneNumber,
 // BusinessTelephoneNumber, BusinessFaxNumber, OtherTelephoneNumber and Email1Address.
+// A <DistList Name="..."/> among the contacts is a distribution list, an item that is no contact.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace Microsoft.Office.Interop.Outlook
@@ -88,11 +90,11 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public Items Items
 		{
-			get { return new Items(m_oFolder.Elements("Contact")); }
+			get { return new Items(m_oFolder.Elements().Where(e => e.Name == "Contact" || e.Name == "DistList")); }
 		}
 	}
 
-	/// <summary>The items of a folder; here only contacts.</summary>
+	/// <summary>The items of a folder: contacts and distribution lists.</summary>
 	public class Items : IEnumerable
 	{
 		private IEnumerable<XElement> m_oContacts;
@@ -105,7 +107,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public IEnumerator GetEnumerator()
 		{
 			foreach (XElement l_oContact in m_oContacts)
-				yield return new ContactItem(l_oContact);
+				yield return l_oContact.Name == "DistList" ? (object)new DistListItem() : new ContactItem(l_oContact);
 		}
 	}
 
@@ -126,5 +128,10 @@ namespace Microsoft.Office.Interop.Outlook
 		public string BusinessFaxNumber { get { return (string)m_oContact.Attribute("BusinessFaxNumber"); } }
 		public string OtherTelephoneNumber { get { return (string)m_oContact.Attribute("OtherTelephoneNumber"); } }
 		public string Email1Address { get { return (string)m_oContact.Attribute("Email1Address"); } }
+	}
+
+	/// <summary>A distribution list; only its type matters here.</summary>
+	public class DistListItem
+	{
 	}
 }
