@@ -264,5 +264,22 @@ namespace Suite.Tests
 				Assert.Equal("operator Full", run.Next("operator"));
 			}
 		}
+
+		[Fact]
+		public void TwoFramesInOneReadBothArriveAndAClosedConnectionRaisesOneError()
+		{
+			Socket s;
+			using (PhoCoRun run = Raw(out s))
+			{
+				int errors = 0;
+				run.Pc.Error += (x, e) => errors++;
+				Write(s, Encoding.UTF8, "<R><Operator>A</Operator></R>\r<R><Operator>B</Operator></R>\r");
+				Assert.Equal("operator A", run.Next());
+				Assert.Equal("operator B", run.Next());
+				s.Close();
+				Thread.Sleep(500);
+				Assert.Equal(1, errors);
+			}
+		}
 	}
 }

@@ -405,14 +405,15 @@ namespace PhoneControl
 
 		/// <summary>
 		/// Runs on its own thread, so every event is raised on this thread and not on the caller's.
-		/// Messages are framed by a single CR byte (13). Bytes after the first CR stay in rcvBytes
-		/// for the next pass, and only the first complete line is parsed per Receive call.
+		/// Messages are framed by a single CR byte (13). Every complete message in rcvBytes is
+		/// parsed before the next Receive; the bytes after the last CR stay for the next pass.
+		/// A closed or failed connection raises Error once and ends the receiver.
 		/// </summary>
 		private void ReceiverThread()
 		{
 			int maxBytes = 0,rcv,pos=0;
 			// 2048 * 64 = 131072 bytes, which is the most one unterminated message can occupy
-			// before Receive is handed a zero-length window.
+			// before Receive is handed a zero-length window, which ends the receiver as below.
 			byte[] rcvBytes = new Byte[2048*CHARSIZE];
 			String xml = null;
 			bool utf16 = false;
@@ -424,6 +425,9 @@ namespace PhoneControl
 					// Appends after any leftover bytes from the previous message, which sit at the
 					// front of the buffer.
 					rcv = client.Receive(rcvBytes , maxBytes , rcvBytes.Length-maxBytes , SocketFlags.None);
+					// Zero bytes: the server has closed the connection.
+					if (rcv == 0)
+						throw new SocketException((int)SocketError.ConnectionReset);
 					pos = -1;
 					// Scans the leftover bytes as well as the new ones, because a CR may have
 					// arrived in an earlier read.
@@ -439,7 +443,7 @@ namespace PhoneControl
 					maxBytes += rcv;
 					// Nothing is parsed until a CR has been seen, so partial messages keep
 					// accumulating.
-					if(maxBytes > 0 && pos > -1)
+					while(maxBytes > 0 && pos > -1)
 					{
 						string charset = "utf-8";
 						// The first line is decoded as UTF-8 only to read its declaration. It is
@@ -492,6 +496,9 @@ namespace PhoneControl
 						{
 							maxBytes = 0;
 						}
+						// The rest may already hold further complete messages.
+						pos = Array.IndexOf(rcvBytes, CR, 0, maxBytes);
+						utf16 = false;
 					}
 				}
 				catch (SocketException se)
@@ -500,10 +507,11 @@ namespace PhoneControl
 					{
 						Error(this, se);
 					}
+					// The connection is lost; Deinit still closes the socket.
+					break;
 				}
 
-				// The short pause keeps the loop from spinning when Receive keeps failing and
-				// raising Error.
+				// A short pause between reads.
 				Thread.Sleep(10);
 			}
 		}

@@ -4,8 +4,8 @@
 // requests from that phone; a Quit request ends it. Unsolicited events are typed at its console
 // ("help" lists them; "exit" ends it).
 //
-// Frames: one XML document + CR, UTF-8, one frame per write, spaced so that the client parses
-// each one. Data file (root element and children; attributes as in the replies):
+// Frames: one XML document + CR, UTF-8, one frame per write, spaced 50 ms apart.
+// Data file (root element and children; attributes as in the replies):
 //   <Phone operator="Net" signal="20" bars="3" battery="80" charging="1">
 //     <PhoneBook id="SM" static="false" sorted="true" showTime="false" showDate="false">
 //       <PhoneBookEntry><Name>Bob</Name><Number>+4930123</Number><Type>145</Type></PhoneBookEntry>
@@ -144,7 +144,7 @@ namespace PhoneControlServer
 			{
 				try { s.Send(frame); }
 				catch (Exception) { }
-				Thread.Sleep(50);   // the client parses one frame per read
+				Thread.Sleep(50);   // frames spaced apart
 			}
 		}
 
