@@ -42,6 +42,16 @@ namespace Suite.Tests
 		}
 
 		[Fact]
+		public void FoldedTextIsUnfoldedAndOnlyQuotedPrintableIsDecoded()
+		{
+			vCard card = new vCard("BEGIN:VCARD\r\nNOTE:call after\r\n  six\r\nURL:http://x.org/?id=4142\r\nTITLE;QUOTED-PRINTABLE:a=3Db\r\nEND:VCARD");
+
+			Assert.Equal("call after six", card.GetNote());
+			Assert.Equal("http://x.org/?id=4142", card.GetUrl());
+			Assert.Equal("a=b", card.GetTitle());
+		}
+
+		[Fact]
 		public void MissingEndOrPropertiesGiveNull()
 		{
 			vCard card = new vCard("BEGIN:VCARD\nVERSION:2.1\nPHOTO;ENCODING=BASE64:bm90IGFuIGltYWdl\n");

@@ -302,6 +302,14 @@ namespace vCardTools
 
 							return base64.ToString();
 						}
+
+						// A text value folds the same way; each fold (line end and one space) is
+						// removed.
+						for(;
+							index+1<vCardData.Length &&
+							vCardData[index+1].StartsWith(" ");
+							index++)
+							value+=vCardData[index+1].Substring(1);
 	
 						return ConvertCharset(value,parameters);
 					}
@@ -315,20 +323,24 @@ namespace vCardTools
 
 		/// <summary>
 		/// Picks the charset from a CHARSET= parameter, defaulting to ISO-8859-1, then decodes =XX
-		/// escapes. Every branch leaves the value unchanged, whatever the ENCODING.
+		/// escapes of a QUOTED-PRINTABLE value only (ENCODING=QUOTED-PRINTABLE, or the bare
+		/// QUOTED-PRINTABLE that vCard 2.1 allows). Every branch leaves the value unchanged.
 		/// </summary>
 		private string ConvertCharset(string value,string[] parameters)
 		{
 			string result=value;
 			string charset="ISO-8859-1";
+			bool quoted=false;
 
 			if(	parameters!=null && parameters.Length>0 )
 			{
 				foreach(string parameter in parameters)
 				{
 					// "CHARSET=UTF-8" splits into "CHARSET" and "UTF-8". Entries without '=' have
-					// one part and are ignored.
+					// one part and are ignored, but for a bare QUOTED-PRINTABLE.
 					string[] keyvalue=parameter.Split(TokenValue.ToCharArray());
+					if(keyvalue[keyvalue.Length-1].Equals(Encodings[QPRINTABLE]))
+						quoted=true;
 					if(keyvalue.Length>1)
 					{
 						if(keyvalue[0].Equals(Params[ENCODING]))
@@ -352,18 +364,19 @@ namespace vCardTools
 					}
 				}
 			}
-			return ParseBinary(result,charset);
+			return ParseBinary(result,charset,quoted);
 		}
 
 		/// <summary>
-		/// Replaces each =XX hex escape with the character of that code, then reinterprets the text
-		/// in the given encoding. For example, "=41" becomes "A".
+		/// When quoted, replaces each =XX hex escape with the character of that code; then
+		/// reinterprets the text in the given encoding. For example, "=41" becomes "A".
 		/// </summary>
 		private string ParseBinary(	string	data,
-									string	encoding)
+									string	encoding,
+									bool	quoted)
 		{
 			int pos=0;
-			while((pos=data.IndexOf(TokenValue,pos))>-1)
+			while(quoted && (pos=data.IndexOf(TokenValue,pos))>-1)
 			{	//	extract special
 				// pos+3<=Length makes sure both hex digits exist, so a trailing "=" or "=4" is
 				// left alone.
