@@ -104,6 +104,10 @@ namespace Suite.Tests
 				Assert.Equal(byName, ProcessHelper.FindProcessByName(null, "Winamp"));
 				Assert.Equal(IntPtr.Zero, ProcessHelper.FindProcessByName(null, "no such window"));
 				Assert.Equal(IntPtr.Zero, ProcessHelper.FindProcessByName("nosuchprocess", null));
+				// By name, another program's window on top is never taken for the process's own.
+				Process other = StartPlayer("frodoplayer");
+				try { Assert.Contains(ProcessHelper.FindProcessByName("WinAmp"), new[] { IntPtr.Zero, byName }); }
+				finally { End(other); }
 			}
 			finally { End(player); }
 		}

@@ -90,9 +90,14 @@ namespace ProcessHelperTools
                     }
                     if (name.ToLower().Equals(strTmpProcessName))
                     {
-                        // When the process has no main window, MainWindowTitle is empty, so the
-                        // handle found may not belong to this process or may be zero.
+                        // When the process has no main window, MainWindowTitle is empty, and
+                        // another window may share the title, so a window found that does not
+                        // belong to this process gives way to the process's main window handle
+                        // (zero when it has none, and always under Mono).
                         hWnd = User.FindWindow(null, processes[i].MainWindowTitle);
+                        int pid = 0;
+                        User.GetWindowThreadProcessId((IntPtr)hWnd, ref pid);
+                        if (pid != processes[i].Id) hWnd = (int)processes[i].MainWindowHandle;
                         // Because of the null check, a caller who passes a null process never gets
                         // the match back; only a caller who passes a non-null process has it
                         // replaced.
