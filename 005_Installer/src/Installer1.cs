@@ -61,7 +61,8 @@ namespace Installer
 					{
 						// Process.Start does not wait, so each precompile runs alongside the file
 						// deletions below.
-						Process.Start(gac_ngen_dir + "\\ngen.exe", "\"" + dir + assembly + "\"");
+						using (Process.Start(gac_ngen_dir + "\\ngen.exe", "\"" + dir + assembly + "\""))
+						{}
 					}
 					catch (Exception)
 					{}
