@@ -68,10 +68,11 @@ namespace Suite.Tests
 		{
 			File.Copy(Path.Combine(dir, "Localization/Configurator/en-EN.xml"), Path.Combine(dir, "Localization/Configurator/de-DE.xml"));
 			string tags = Path.Combine(dir, "VelmeLix.Tags.xml");
-			File.WriteAllText(tags, File.ReadAllText(tags).Replace("</Tags>", "<Culture id=\"de-DE\"><VelmeLix><Design>Aussehen\r\n</Design></VelmeLix></Culture></Tags>"));
+			File.WriteAllText(tags, File.ReadAllText(tags).Replace("</Tags>", "<Culture id=\"de-DE\"><VelmeLix><Design>Aussehen\n<Sound /></Design></VelmeLix></Culture></Tags>"));
 			Start("de-DE");
 			Select("VelmeLix/Design");
 			Assert.Equal("Aussehen", Get<Label>("lblDesc").Text);
+			Assert.Equal(new[] { "Sound", "-", "Free text" }, Items("mnuPopupAppend"));
 			Select("VelmeLix/Communication");
 			Assert.Equal("Communication settings", Get<Label>("lblDesc").Text);
 			form.Dispose();
@@ -179,6 +180,8 @@ namespace Suite.Tests
 			Assert.True(Get<Button>("btnAppendChild").Enabled);
 			ProgramFolder.Answer(DialogResult.OK, f => ((frmInput)f).Input = "My New.Item:1");
 			Click("mnuPopupAppend", "Free text");
+			ProgramFolder.Answer(DialogResult.OK, f => { ((frmInput)f).Input = "1abc"; ProgramFolder.Answer(DialogResult.OK); });
+			Click("mnuPopupAppend", "Free text");
 			ProgramFolder.Answer(DialogResult.Cancel, f => ((frmInput)f).Input = "Other");
 			Click("mnuPopupAppend", "Free text");
 			Assert.Equal("<MyNewItem1 />", Doc.SelectSingleNode("//LogFile").InnerXml);
@@ -222,6 +225,10 @@ namespace Suite.Tests
 			Assert.Equal(other, Get<Label>("lblText1").Text);
 			Select("Other  [2]/Item");
 			Call("DeleteItem");
+			Get<OpenFileDialog>("dlgOpen").FileName = Path.Combine(dir, "VelmeLix.Config.xml");
+			ProgramFolder.Answer(DialogResult.OK, f => ProgramFolder.Answer(DialogResult.Cancel));
+			Call("btnSelInput_Click", null, null);
+			Assert.Equal("Other  [2]", Get<TreeView>("tvwMain").Nodes[0].Text);
 			ProgramFolder.Answer(DialogResult.Cancel);
 			Call("btnSelInput_Click", null, null);
 			Call("btnSave_Click", null, null);

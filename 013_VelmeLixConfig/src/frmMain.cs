@@ -1077,8 +1077,8 @@ namespace VelmeLixConfig
 					if(desc != "")
 					{
 						// InnerText also holds the text of the child descriptions, so only the
-						// text before the first line break is shown.
-						desc			= desc.Substring(0, desc.IndexOf("\r\n"));
+						// text before the first line break (CR LF or LF) is shown.
+						desc			= desc.Split('\n')[0].TrimEnd('\r');
 					}
 					// The element children of the description are the item names offered for
 					// appending.
@@ -1614,7 +1614,17 @@ namespace VelmeLixConfig
 				string itemName		= name.Replace(" ", "");
 				itemName			= itemName.Replace(":", "");
 				itemName			= itemName.Replace(".", "");
-				XmlNode node		= configurationXml.CreateElement(itemName);
+				XmlNode node;
+				try
+				{
+					// A name that is still no element name, e.g. "1abc" or "a/b", is refused.
+					node			= configurationXml.CreateElement(XmlConvert.VerifyName(itemName));
+				}
+				catch(Exception ie)
+				{
+					MessageBox.Show(this, ie.Message, appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
 				((XmlNode)activeTreeNode.Tag).AppendChild(node);
 				Dirty				= true;
 				// The path is taken before the rebuild because SetupTreeView replaces every
@@ -1813,6 +1823,12 @@ namespace VelmeLixConfig
 			this.dlgOpen.Filter		= "XML files|*.xml|All files|*.*";
 			if(dlgOpen.ShowDialog(this) == DialogResult.OK && dlgOpen.FileName != "")
 			{
+				// Unsaved changes are asked for as on exit: Yes drops them, No saves them first.
+				DialogResult savePrompt = this.Dirty ? MessageBox.Show(this, GetResString("strOpen"), appName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) : DialogResult.Yes;
+				if(savePrompt == DialogResult.Cancel || (savePrompt == DialogResult.No && !SaveXmlFile()))
+				{
+					return;
+				}
 				this.cfgName		= dlgOpen.FileName;
 				LoadXmlFile();
 				this.lblText1.Text	= cfgName;
