@@ -75,6 +75,28 @@ namespace Suite.Tests
 			Assert.Equal(new[] { wav, wav }, File.ReadAllLines(log));
 		}
 
+		[Fact]
+		public void HeldRepeatButtonClicksOnTheUiThreadAndAHandlerErrorIsNotSwallowed()
+		{
+			zButton button = new zButton(0, 0, 80, 30, "+");
+			button.RepeatOnClick = true;
+			int thread = -1;
+			EventArgs args = null;
+			button.Click += (sender, e) => { thread = Thread.CurrentThread.ManagedThreadId; args = e; };
+			Form form = Show(button, 700, 300);
+			Call(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+			Pump(() => thread != -1, 5000);
+			Call(button, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+			form.Close();
+			Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread);
+			Assert.NotNull(args);
+
+			zButton failing = new zButton(0, 0, 80, 30, "!");
+			failing.Click += delegate { throw new InvalidOperationException("handler"); };
+			Exception thrown = Assert.Throws<TargetInvocationException>(() => Call(failing, "OnKeyUp", new KeyEventArgs(Keys.Space)));
+			Assert.IsType<InvalidOperationException>(thrown.InnerException);
+		}
+
 		// Shows the control on a form of its own at the given screen place until the form is drawn.
 		static Form Show(Control control, int x, int y)
 		{
@@ -247,6 +269,14 @@ namespace Suite.Tests
 			for (DateTime end = DateTime.Now.AddSeconds(3); list.SelectedIndex == 0 && DateTime.Now < end; Thread.Sleep(20))
 				Application.DoEvents();
 			Assert.Equal("2 Bert", list.SelectedItem.Text);
+
+			// Items removed below the selection, then a search that finds nothing: it ends.
+			list.Items.RemoveRange(5, 14);
+			typeof(zListbox).GetField("directSearch", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(list, "Z");
+			Thread search = new Thread(() => Call(list, "SearchEntry"));
+			search.IsBackground = true;
+			search.Start();
+			Assert.True(search.Join(5000));
 		}
 
 		[Fact]

@@ -155,6 +155,7 @@ namespace zControls
 				{
 					components.Dispose();
 				}
+				KillRepeatTimer();
 			}
 			base.Dispose( disposing );
 		}
@@ -435,10 +436,16 @@ namespace zControls
 
 		/// <summary>
 		/// Fires a click with a null argument so OnClick keeps this timer alive, then re-arms it
-		/// for 300 ms; the first repeat comes 1200 ms after the press.
+		/// for 300 ms; the first repeat comes 1200 ms after the press. The timer's thread hands
+		/// the call to the UI thread, where a release cannot interleave with it.
 		/// </summary>
 		private void RepeatClick(object state)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new TimerCallback(RepeatClick), state);
+				return;
+			}
 
 			if (mouseEventArgs != null)
 			{
@@ -498,40 +505,36 @@ namespace zControls
 
 		protected override void OnClick(EventArgs e)
 		{
-			try
+			if (!DesignMode)
 			{
-				if (!DesignMode)
+				// Only real clicks stop the repeat timer; repeated clicks pass null, and the Click
+				// handlers get EventArgs.Empty for them.
+				if (e!=null) KillRepeatTimer();
+
+				isClicked = true;
+
+
+				animationCounter=AnimationCount; 
+
+				if (isAnimateOnClick )
 				{
-					// Only real clicks stop the repeat timer; repeated clicks pass null.
-					if (e!=null) KillRepeatTimer();
-
-					isClicked = true;
-
-
-					animationCounter=AnimationCount; 
-
-					if (isAnimateOnClick )
-					{
-						// While an animation is running, a further click returns here without
-						// sound or the Click event.
-						if (timerAnimate == null)
-							timerAnimate = new System.Threading.Timer( new TimerCallback(Animate), null, 30, 30);
-						else
-							return;
-					}
+					// While an animation is running, a further click returns here without
+					// sound or the Click event.
+					if (timerAnimate == null)
+						timerAnimate = new System.Threading.Timer( new TimerCallback(Animate), null, 30, 30);
 					else
-					{
-						DisposeBackgoundBuffer();
-						Invalidate();
-					}
-
-					PlaySound(soundBufferClick);
-
-					base.OnClick (e);
+						return;
 				}
+				else
+				{
+					DisposeBackgoundBuffer();
+					Invalidate();
+				}
+
+				PlaySound(soundBufferClick);
+
+				base.OnClick (e != null ? e : EventArgs.Empty);
 			}
-			catch (Exception)
-			{}
 		}
 
 		protected override void OnKeyUp ( KeyEventArgs e)

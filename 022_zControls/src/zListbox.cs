@@ -558,6 +558,7 @@ namespace zControls
 					currentIndexChar = null;
 					this.Invalidate();
 					SearchEntry();
+					directSearch = null;
 				}
 			}
 			base.OnMouseUp (e);
@@ -1365,10 +1366,11 @@ namespace zControls
 			if (listItems.Count > 0 && Enabled)
 			{
 				// The search wraps around starting after the current item and stops when it comes
-				// back to it, so the current item itself is never matched. Item text is
-				// upper-cased before comparing, so the search text is expected in upper case.
+				// back to it, so the current item itself is never matched, or after one pass when
+				// the selection lies past the last item. Item text is upper-cased before
+				// comparing, so the search text is expected in upper case.
 				int myIndex = selectedIndex + 1;
-				while (true)
+				for (int searched = 0; searched < listItems.Count; searched++)
 				{
 					if (myIndex >= listItems.Count)
 					{

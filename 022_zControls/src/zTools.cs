@@ -266,7 +266,8 @@ namespace zControls
 						// The outline is drawn before the fill so the fill covers the inner half
 						// of the pen stroke; only the outer half of fontOutlineWidth stays
 						// visible.
-						graphics.DrawPath(new Pen(sb, fontOutlineWidth), gp);
+						using (Pen pen = new Pen(sb, fontOutlineWidth))
+							graphics.DrawPath(pen, gp);
 					}
 					graphics.FillPath(brush, gp);
 				} else {
@@ -319,14 +320,13 @@ namespace zControls
 					roundedRect = new RoundedRect(r2, ref path, radius, CutOff.Bottom | cutOff);
 					// A 270 degree angle runs the gradient upward, from almost clear at the bottom
 					// of the gloss to stronger white at the top.
-					graphics.FillPath(new LinearGradientBrush(r2, Color.FromArgb(10, Color.White), Color.FromArgb(100, Color.White), 270f, false), path);
+					using (LinearGradientBrush glossBrush = new LinearGradientBrush(r2, Color.FromArgb(10, Color.White), Color.FromArgb(100, Color.White), 270f, false))
+						graphics.FillPath(glossBrush, path);
                     using (Pen pen = new Pen(Color.FromArgb(60, Color.White), 2))
 					{
 						if (roundedRect.IsRound) {
-							// The arc rectangle adds Location to its width and height, so its size
-							// matches the client size less 4 only when the rectangle sits at the
-							// origin.
-							graphics.DrawArc(pen, new Rectangle(Location.X + 2, Location.Y + 2, Location.X + clientRect.Width - 4, Location.Y + clientRect.Height - 4), 225f, 90f);
+							// The arc rectangle is inset 2 pixels on each side of the client rectangle.
+							graphics.DrawArc(pen, new Rectangle(Location.X + 2, Location.Y + 2, clientRect.Width - 4, clientRect.Height - 4), 225f, 90f);
 						} else {
 							path.Reset();
                             // For square corners the highlight is an inset border one pixel inside
