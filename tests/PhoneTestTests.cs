@@ -438,13 +438,25 @@ namespace Suite.Tests
 			Assert.Equal("00:1A:2B:3C:4D:5E", device.BDAString);
 			Assert.Equal(0x5a020c, device.BDADevClassInt);
 			Assert.Equal(BTMajorDevClass.Phone, device.DevClassMajor);
+			Assert.Equal(BTMinorDevClassPhone.Smartphone, device.DevClassPhone);
 
 			Assert.Same(device, BTDevice.Add(device));
 			Assert.Same(device, BTDevice.Add(new BTDevice(BTDevice.GetBDA("00:1a:2b:3c:4d:5e"))));
 			Assert.Same(device, BTDevice.FindDevice("H\u00e4ndy"));
 			Assert.Null(BTDevice.GetBDA("00:1a:2b"));
+			device.NameString = "Tel";
+			Assert.Equal("Tel", device.NameString);
+			Assert.Equal(248, device.Name.Length);
+			Assert.Same(device, BTDevice.FindDevice("Tel"));
 			BTDevice.Remove(device);
-			Assert.Null(BTDevice.FindDevice("H\u00e4ndy"));
+			Assert.Null(BTDevice.FindDevice("Tel"));
+
+			// A connected device the stack holds no link key for is not paired.
+			new BTGapSink().DeviceFound(new byte[] { 0, 1, 2, 3, 4, 5 }, new byte[3], new byte[248], 1);
+			BTDevice found = (BTDevice)BTDevice.BTDevices()["00:01:02:03:04:05"];
+			BTDevice.Remove(found);
+			Assert.True(found.Connected);
+			Assert.False(found.IsPaired);
 		}
 }
 }

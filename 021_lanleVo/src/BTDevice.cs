@@ -34,15 +34,14 @@ namespace lanleVo
 		public Byte[] Name
 		{
 			get { return name; }
-			set { value.CopyTo(name, 0); }
+			set { Array.Clear(name, 0, name.Length); value.CopyTo(name, 0); SetName(); }
 		}
 
 		public string NameString
 		{
 			get { return nameString; }
-			// Replaces the byte buffer but leaves nameString unchanged, so NameString keeps
-			// returning the old name.
-			set { this.name = Encoding.ASCII.GetBytes(value); }
+			// Writes the name into the 248-byte buffer in the code page that SetName reads.
+			set { Name = Encoding.GetEncoding(1252).GetBytes(value); }
 		}
 
 		public Byte[] BDA
@@ -75,8 +74,8 @@ namespace lanleVo
 
 		public int DevClassMinor
 		{
-			// The minor class is the upper six bits of byte 2, so its values run from 0 to 63.
-			get { return (int)(deviceClass[2] >> 2); }
+			// The minor class is the upper six bits of byte 0, so its values run from 0 to 63.
+			get { return (int)(deviceClass[0] >> 2); }
 		}
 
 		public BTMinorDevClassComputer DevClassComputer

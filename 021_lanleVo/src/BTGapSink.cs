@@ -41,7 +41,7 @@ namespace lanleVo
         {
             // The stack marks a connection with the value 1, and any other value counts as not
             // connected.
-            BTDevice bluetoothDevice = new BTDevice(bda as byte[], deviceName as byte[], deviceClass as byte[], (isConnected == 1));
+            BTDevice bluetoothDevice = new BTDevice(bda as byte[], deviceName as byte[], deviceClass as byte[], (isConnected == 1), false);
 
             bluetoothDevice = BTDevice.Add(bluetoothDevice);
 
@@ -57,7 +57,7 @@ namespace lanleVo
         //This fires instead of DeviceFound when user calls discovery with no filters
         public void DeviceFoundNoFilters(object bda, object deviceClass, object deviceName, int isConnected)
         {
-            BTDevice bluetoothDevice = new BTDevice(bda as byte[], deviceName as byte[], deviceClass as byte[], (isConnected == 1));
+            BTDevice bluetoothDevice = new BTDevice(bda as byte[], deviceName as byte[], deviceClass as byte[], (isConnected == 1), false);
 
             bluetoothDevice = BTDevice.Add(bluetoothDevice);
 
