@@ -181,9 +181,22 @@ namespace Suite.Tests
 		[InlineData("ExportsStateImagesAndXslAndTakesAScreenshot")]
 		[InlineData("BuildZipRefusesWhileLockedAndPacksTheSkinUnlocked")]
 		[InlineData("ReportsAFileThatIsNoSkinAndStaysUsable")]
+		[InlineData("KeepsTheDesignWhenItCannotBeSavedOrTheControlConfigurationIsMissing")]
+		[InlineData("NumbersAControlAfterADeleteAndSortsByZOrder")]
+		[InlineData("MovesResizesAndCopiesImageAndLabelContainers")]
+		[InlineData("PictureEditorKeepsThePictureOnCancelAndPaintsNone")]
 		public void DesignerJob(string scenario)
 		{
 			Designer.Run("Suite.Tests.DesignerScenarios", scenario);
+		}
+
+		[Fact]
+		public void PictureGoesToXmlByItsFileName()
+		{
+			System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(zBitmap));
+			StringWriter xml = new StringWriter();
+			serializer.Serialize(xml, new zBitmap("back.png"));
+			Assert.Equal("back.png", ((zBitmap)serializer.Deserialize(new StringReader(xml.ToString()))).FileName);
 		}
 	}
 
@@ -281,6 +294,7 @@ namespace Suite.Tests
 				a.Selected = true;
 				Designer.Click(f, "Bring2front");
 				Assert.Equal(0, a.Parent.Controls.GetChildIndex(a));
+				Assert.True(a.InFront);
 				Designer.Click(f, "Send2back");
 				Assert.Equal(1, a.Parent.Controls.GetChildIndex(a));
 				foreach (zCtlContainer clicked in new[] { b, a })
@@ -406,6 +420,7 @@ namespace Suite.Tests
 			WindowProps window = (WindowProps)Designer.Get(f, "windowProperties");
 			Assert.Equal(new Size(240, 320), window.Size);
 			Assert.Null(window.BatteryVeryLow);
+			Assert.Equal("", window.TranslatePropName("BatteryVeryLow"));
 			Assert.Null(window.Font);
 			Assert.Equal(0, window.PaddingLeft);
 			zCtlContainer[] all = Designer.Controls(f);
@@ -424,8 +439,13 @@ namespace Suite.Tests
 			try
 			{
 				Designer.Click(f, "Button");
+				Designer.Click(f, "Label");
+				zCtlContainer label = Designer.Controls(f)[1];
+				label.SetProperty("Caption", "Hello");
 				Designer.Save(f, Path.Combine(dir, "skin.xml"));
 				Designer.Answer(DialogResult.OK, () => Designer.Click(f, "Export"));
+				Designer.Click(f, "Undo");
+				Assert.Equal("Label", label.GetProperty("Caption"));
 				foreach (string state in new[] { "_off", "_empty", "_on", "_down" })
 					Assert.True(File.Exists(Path.Combine(dir, "skin" + state + ".jpg")), state);
 				Assert.Contains("<Control id=\"zButton1\"", File.ReadAllText(Path.Combine(dir, "skin.xslt")));
@@ -472,6 +492,89 @@ namespace Suite.Tests
 				Assert.False((bool)Designer.Get(f, "isLoadInProcess"));
 				Designer.Click(f, "Panel");
 				Assert.Single(Designer.Controls(f));
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void KeepsTheDesignWhenItCannotBeSavedOrTheControlConfigurationIsMissing()
+		{
+			string dir = TestFolder.Make();
+			string config = Path.Combine(Application.StartupPath, "VDesigner.CtlConfig.xml");
+			File.WriteAllText(Path.Combine(dir, "other.xml"), "<Remote><MainWindow size=\"100,100\"/></Remote>");
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				Designer.Click(f, "Button");
+				object goOn = null;
+				Designer.Answer(DialogResult.Yes, () => goOn = Designer.Call(f, "CheckForSave"));
+				Assert.Equal(false, goOn);
+				Designer.Set(f, "currentFile", Path.Combine(dir, "missing", "skin.xml"));
+				Designer.Answer(DialogResult.Yes, () => goOn = Designer.Call(f, "CheckForSave"));
+				Assert.Equal(false, goOn);
+				File.Move(config, config + ".away");
+				((FileDialog)Designer.Get(f, "dlgOpen")).FileName = Path.Combine(dir, "other.xml");
+				Assert.Equal(false, Designer.Call(f, "LoadFile"));
+				Assert.Single(Designer.Controls(f));
+			}
+			finally
+			{
+				if (File.Exists(config + ".away"))
+					File.Move(config + ".away", config);
+				Designer.Stop(f);
+			}
+		}
+
+		public static void NumbersAControlAfterADeleteAndSortsByZOrder()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				zCtlContainer a = Designer.Add(f, 0, 0, 40, 40);
+				Designer.Add(f, 50, 0, 40, 40).Selected = false;
+				a.Selected = true;
+				Designer.Call(f, "DeleteSelectedControls");
+				zCtlContainer c = Designer.Add(f, 100, 0, 40, 40);
+				zCtlContainer d = Designer.Add(f, 150, 0, 40, 40);
+				Assert.Equal(new[] { "zButton2", "zButton3", "zButton4" }, Array.ConvertAll(Designer.Controls(f), x => (string)x.GetProperty("Id")));
+				c.SetProperty("ZOrder", 1);
+				d.SetProperty("ZOrder", 2);
+				Designer.Call(f, "SortZOrder");
+				Assert.Equal(new[] { "zButton4", "zButton3", "zButton2" }, Array.ConvertAll(Designer.Controls(f), x => (string)x.GetProperty("Id")));
+			}
+			finally { Designer.Stop(f); }
+		}
+
+		public static void MovesResizesAndCopiesImageAndLabelContainers()
+		{
+			foreach (string type in new[] { "Image", "Label" })
+			{
+				zCtlContainer c = new zCtlContainer();
+				c.CreateControl(type, "", null);
+				Designer.Call(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+				c.Width = 120;
+				Assert.Same(c.PropertyObject.GetType(), c.CopyControl().PropertyObject.GetType());
+			}
+		}
+
+		public static void PictureEditorKeepsThePictureOnCancelAndPaintsNone()
+		{
+			frmMain f = Designer.Start("-other");
+			try
+			{
+				Designer.Click(f, "Button");
+				PropertyGrid grid = (PropertyGrid)Designer.Get(f, "grdProps");
+				GridItem row = grid.SelectedGridItem;
+				while (row.Parent != null)
+					row = row.Parent;
+				row = row.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == "NormalImage");
+				System.ComponentModel.ITypeDescriptorContext context = (System.ComponentModel.ITypeDescriptorContext)row;
+				System.Drawing.Design.UITypeEditor editor = (System.Drawing.Design.UITypeEditor)row.PropertyDescriptor.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
+				object before = row.Value, picture = null;
+				Designer.Answer(DialogResult.Cancel, () => picture = editor.EditValue(context, context, before));
+				Assert.Same(before, picture);
+				using (Bitmap b = new Bitmap(8, 8))
+				using (Graphics g = Graphics.FromImage(b))
+					editor.PaintValue(new System.Drawing.Design.PaintValueEventArgs(context, null, g, new Rectangle(0, 0, 8, 8)));
 			}
 			finally { Designer.Stop(f); }
 		}

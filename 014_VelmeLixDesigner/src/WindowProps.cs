@@ -310,7 +310,7 @@ namespace VelmeLixDesigner
 					return "";
 				case "BatteryLow":
 					return "";
-				case "BatterVeryLow":
+				case "BatteryVeryLow":
 					return "";
 				// Title is the only entry that maps to a different non-empty name.
 				case "Title":

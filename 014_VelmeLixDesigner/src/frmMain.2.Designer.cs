@@ -591,8 +591,10 @@ namespace VelmeLixDesigner
 			container.Selected = false;
 			container.LockedImage = GetEmbeddedImage("Locked.png");
 			currentPanel.Controls.Add(container);
+			// the first free number from the control count on, so a deleted control's id is not taken twice
 			if (id == null)
-				id = control + (currentPanel.Controls.Count);
+				for (int n = currentPanel.Controls.Count; id == null || FindControl(id) != null; n++)
+					id = control + n;
 			container.SetProperty("Id", id);
 			container.BringToFront();
 

@@ -606,8 +606,9 @@ namespace VelmeLixDesigner
 				}
 				comObject.GetType().InvokeMember("IExportProvider_Terminate", comInvoke, null, comObject, null);
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(this, GetResString("msgNoProvider") + "\r\n" + ex.ToString(), appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -649,18 +650,18 @@ namespace VelmeLixDesigner
 					{
 						// For export, label captions and slider images are blanked and list boxes
 						// leave design mode so the state images show only the skin background;
-						// each change is undone after painting.
+						// each change is undone after painting, without undo snapshots.
 						if(export)
 						{
 							switch (cont.GetProperty("Type").ToString())
 							{
 								case "Label":
 									store = cont.GetProperty("Caption").ToString();
-									cont.SetProperty("Caption", "");
+									cont.SetProperty("Caption", "", false);
 									break;
 								case "Slider":
 									bitmap = (zBitmap)cont.GetProperty("Image");
-									cont.SetProperty("Image", new zBitmap(""));
+									cont.SetProperty("Image", new zBitmap(""), false);
 									break;
 								case "Listbox":
 									cont.ContainedControl.GetType().GetProperty("DesignMode").SetValue(cont.ContainedControl, false, null);
@@ -680,13 +681,13 @@ namespace VelmeLixDesigner
 							switch (cont.GetProperty("Type").ToString())
 							{
 								case "Label":
-									cont.SetProperty("Caption", store);
+									cont.SetProperty("Caption", store, false);
 									break;
 								case "Listbox":
 									cont.ContainedControl.GetType().GetProperty("DesignMode").SetValue(cont.ContainedControl, true, null);
 									break;
 								case "Slider":
-									cont.SetProperty("Image", bitmap);
+									cont.SetProperty("Image", bitmap, false);
 									break;
 							}
 						}
@@ -703,15 +704,20 @@ namespace VelmeLixDesigner
 		{
 			int newOrder;
 			int oldOrder;
+			SortedList sorted = new SortedList();
 			foreach(Control cntrl in currentPanel.Controls)
 			{
 				newOrder = (int)((zCtlContainer)cntrl).GetProperty("ZOrder");
 				oldOrder = currentPanel.Controls.GetChildIndex(cntrl, false);
-				// Multiplying by 100 lets ZOrder dominate while the current index breaks ties
-				// inside one ZOrder. For example, ZOrder 2 at index 5 asks for index 205. The
-				// ordering holds only while a panel has fewer than 100 controls.
-				currentPanel.Controls.SetChildIndex(cntrl, newOrder * 100 + oldOrder);
+				// Multiplying by the control count lets ZOrder dominate while the current index
+				// breaks ties inside one ZOrder. For example, with 10 controls ZOrder 2 at index 5
+				// sorts as 25.
+				sorted.Add(newOrder * currentPanel.Controls.Count + oldOrder, cntrl);
 			}
+			// Placing the controls front to back in sorted order leaves those already placed
+			// in front of each new one where they are.
+			for(int i = 0; i < sorted.Count; i++)
+				currentPanel.Controls.SetChildIndex((Control)sorted.GetByIndex(i), i);
 		}
 
 		private void dlgSave_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
@@ -728,10 +734,13 @@ namespace VelmeLixDesigner
             switch (answer)
 			{
 				case DialogResult.Yes:
-					// Answering Yes continues even if SaveFile reported an error, because SaveFile
-					// does not return a result.
-					SaveFile();
-					return true;
+					// A design never saved gets a file name first; the caller continues only when
+					// the save cleared the dirty flag.
+					if(currentFile == null)
+						SaveFileAs();
+					else
+						SaveFile();
+					return !isDirty;
 				case DialogResult.No:
 					return true;
 				default:

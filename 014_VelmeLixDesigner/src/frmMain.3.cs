@@ -456,15 +456,14 @@ namespace VelmeLixDesigner {
 						break;
 					}
 				case "Bring2front": {
-						// InFront is set to false after every control, including the selected one
-						// just set to true, so after this loop no control is left with InFront
-						// true.
+						// After bringing to front, only the selected controls are marked InFront.
 						foreach (zCtlContainer control in currentPanel.Controls) {
 							if (control.Selected) {
 								control.BringToFront();
 								control.InFront = true;
+							} else {
+								control.InFront = false;
 							}
-							control.InFront = false;
 						}
 						break;
 					}

@@ -33,9 +33,8 @@ namespace VelmeLixDesigner
 				dlgOpen.ShowDialog(this);
 				this.Refresh();				
 				
-				if(!this.dialogCancel)
+				if(!this.dialogCancel && LoadFile())
 				{
-					LoadFile();
 					// LoadFile reads dlgOpen.FileName directly, so currentFile can be set after
 					// loading without changing what gets loaded.
 					this.currentFile				= this.dlgOpen.FileName;
@@ -57,7 +56,8 @@ namespace VelmeLixDesigner
 		/// <summary>
 		/// Loads the selected file into the controls
 		/// </summary>
-		private void LoadFile()
+		/// <returns>false when the control configuration cannot be read</returns>
+		private bool LoadFile()
 		{
 			#region Load Configuration
 
@@ -86,6 +86,20 @@ namespace VelmeLixDesigner
 			document.XmlResolver	= null;
 			config.XmlResolver		= null;
 
+			try
+			{
+				// The control configuration always comes from VDesigner.CtlConfig.xml in the
+				// program folder. If it is missing, loading stops before anything is cleared, and
+				// the caller keeps the current design and file.
+				config.Load(Application.StartupPath + "\\VDesigner.CtlConfig.xml");
+			}
+			catch(Exception)
+			{
+				if(!this.isOtherSkin)
+					MessageBox.Show(this, this.GetResString("msgNoConfig"), this.appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
+			}
+
 			this.Cursor				= Cursors.WaitCursor;
 
 			this.currentPanel.Controls.Clear();
@@ -94,22 +108,6 @@ namespace VelmeLixDesigner
 			this.stbMain.Refresh();
 
 			this.ultbMain.Toolbars["Tools"].Tools["Scale window"].SharedProps.Enabled = true;
-
-			try
-			{
-				// The control configuration always comes from VDesigner.CtlConfig.xml in the
-				// program folder. If it is missing, loading stops and the panel and control list
-				// stay empty.
-				config.Load(Application.StartupPath + "\\VDesigner.CtlConfig.xml");
-			}
-			catch(Exception)
-			{
-				if(!this.isOtherSkin)
-					MessageBox.Show(this, this.GetResString("msgNoConfig"), this.appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				this.isLoadInProcess	= false;
-				this.Cursor				= Cursors.Default;
-				return;
-			}
 
 			#endregion
 
@@ -404,6 +402,7 @@ namespace VelmeLixDesigner
 			// This is done last so the changes made while loading are not counted as unsaved
 			// edits.
 			this.SetDirty(false);
+			return true;
 		}
 
 		/// <summary>

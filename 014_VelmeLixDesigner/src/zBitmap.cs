@@ -46,6 +46,13 @@ namespace VelmeLixDesigner
 		}
 
 		/// <summary>
+		/// For XmlSerializer, which needs a parameterless constructor: no file name, no picture.
+		/// </summary>
+		public zBitmap()
+		{
+		}
+
+		/// <summary>
 		/// Keeps the given name even when the file cannot be loaded, so the grid can still show it.
 		/// </summary>
 		public zBitmap(string filename)

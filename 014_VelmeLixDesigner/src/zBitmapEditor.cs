@@ -36,10 +36,9 @@ namespace VelmeLixDesigner
 				// The flag is set only through FileOk.
 				dlgOpen.FileOk += new CancelEventHandler(dlgOpen_FileOk);
 				dlgOpen.Filter = "All Picture files (*.bmp, *.jpg, *.jpeg, *.gif, *.tif, *.png)|*.bmp;*.jpg;*.jpeg;*.gif;*.tif;*.png|All files (*.*)|*.*";
-				dlgOpen.ShowDialog();
-				// A new zBitmap replaces the value only when the flag says the dialog was not
-				// canceled; otherwise the old value is returned as is.
-				if (!canceled)
+				// A new zBitmap replaces the value only when the dialog returns OK and the flag
+				// says it was not canceled; otherwise the old value is returned as is.
+				if (dlgOpen.ShowDialog() == DialogResult.OK && !canceled)
 				{ 
 					bitmap = dlgOpen.FileName;
 					value = new zBitmap(bitmap);
@@ -60,9 +59,9 @@ namespace VelmeLixDesigner
 		public override void PaintValue(PaintValueEventArgs e) 
 		{ 
 			base.PaintValue (e);
-			// A file that failed to load leaves Image null, so the preview becomes a white box
-			// instead of a picture.
-			if (((zBitmap)e.Value).Image != null)
+			// No picture yet, or a file that failed to load and left Image null, gives a white
+			// box instead of a picture.
+			if (e.Value != null && ((zBitmap)e.Value).Image != null)
 				e.Graphics.DrawImage(((zBitmap)e.Value).Image, e.Bounds);
 			else
 				e.Graphics.FillRectangle(new SolidBrush(Color.White), e.Bounds);

@@ -145,6 +145,7 @@ namespace VelmeLixDesigner
 					control.GetType().GetProperty("DesignMode").SetValue(control,true,null);
 					break;
 				case "Label":
+				case "System.Windows.Forms.Label":
 					control = new Label();
 					((Label)control).Size = new Size(base.Width,base.Height);
 					((Label)control).Text = captionText;
@@ -152,12 +153,14 @@ namespace VelmeLixDesigner
 					propertyObject = new LabelProps();
 					break;
 				case "Image":
+				case "System.Drawing.Bitmap":
 					// A Bitmap is not a Control, so the Controls.Add cast in SetupEvents throws
 					// and that catch swallows it; no mouse events get wired for this type.
 					control = new Bitmap(base.Width,base.Height);
 					propertyObject = new ImageProps();
 					break;
 				case "Textbox":
+				case "System.Windows.Forms.TextBox":
 					// No property object is created here, so SetAllProps in SetupEvents gets null
 					// and fails inside its try block.
 					control = new TextBox();
@@ -334,10 +337,11 @@ namespace VelmeLixDesigner
 		}
 		public zCtlContainer CopyControl() {
 			zCtlContainer copy = new zCtlContainer();
-			// The copy is built from the full type name, which the "zControls.*" cases accept,
-			// then takes a writable-property copy; the new container has no undo history beyond
-			// its creation.
-			copy.CreateControl(ContainedControl.GetType().ToString(),"",propertyObject.GetType().GetProperty("Type").GetValue(propertyObject,null).ToString());
+			// The copy is built from the full type name, which the "zControls.*" cases and those of
+			// Label, Bitmap and TextBox accept, with the Type of the property object (null when it
+			// has none), then takes a writable-property copy; the new container has no undo
+			// history beyond its creation.
+			copy.CreateControl(ContainedControl.GetType().ToString(),"",(string)GetProperty("Type"));
 			CopyProps(ref copy);
 			return copy;
 		}
@@ -405,9 +409,10 @@ namespace VelmeLixDesigner
 		protected override void OnMouseUp(MouseEventArgs e) {
 			base.OnMouseUp(e);
 			currentHandle = 0;
-			if(PropertyObject != null) {
+			if(PropertyObject != null && PropertyObject.GetType().GetProperty("Width") != null) {
 				// One snapshot per mouse-up, taken before the new geometry is written, so a whole
-				// drag undoes as one step.
+				// drag undoes as one step. Property objects without geometry, such as ImageProps,
+				// are left out.
 				CopyProps();
 				PropertyObject.GetType().GetProperty("Width").SetValue(propertyObject,Width,null);
 				PropertyObject.GetType().GetProperty("Height").SetValue(propertyObject,Height,null);
@@ -416,8 +421,10 @@ namespace VelmeLixDesigner
 			}
 			if(UpdateProperties != null)
 				UpdateProperties(this,new EventArgs());
-			// Moving hid the control to show only the outline; it is restored here.
-			control.GetType().GetProperty("Visible").SetValue(control,true,null);
+			// Moving hid the control to show only the outline; it is restored here. A Bitmap has
+			// no Visible and is never hidden.
+			if(control is Control)
+				control.GetType().GetProperty("Visible").SetValue(control,true,null);
 			isMoving = false;
 		}
 		protected override void OnMouseMove(MouseEventArgs e) {
@@ -483,7 +490,8 @@ namespace VelmeLixDesigner
 				SuspendLayout();
 
 				if(currentHandle == 0) {
-					control.GetType().GetProperty("Visible").SetValue(control,false,null);
+					if(control is Control)
+						control.GetType().GetProperty("Visible").SetValue(control,false,null);
 					isMoving = true;
 					if(newXNegitiveDelta && newX != 0) {
 						// The anchor is not updated while moving, because the panel moves under
@@ -566,7 +574,8 @@ namespace VelmeLixDesigner
 		}
 		protected override void OnResize(EventArgs e) {
 			base.OnResize (e);
-			if(control != null) {
+			// A Bitmap's size is read-only, so only a hosted control follows the panel.
+			if(control is Control) {
 				control.GetType().GetProperty("Width").SetValue(control,base.Width,null);
 				control.GetType().GetProperty("Height").SetValue(control,base.Height,null);
 			}
@@ -605,7 +614,8 @@ namespace VelmeLixDesigner
 			if(Selected)
 				rect = new Rectangle(handleWidth,handleHeight,ClientRectangle.Width - (handleWidth * 2),ClientRectangle.Height - (handleHeight * 2));
 			// CreateGraphics is drawn on the panel, not on pe.Graphics.
-			base.OnPaint(new PaintEventArgs(CreateGraphics(),rect));
+			using(Graphics g = CreateGraphics())
+				base.OnPaint(new PaintEventArgs(g,rect));
 
 			// The property object must have Visible, and it must not be null; otherwise this
 			// throws out of the Paint handler.
