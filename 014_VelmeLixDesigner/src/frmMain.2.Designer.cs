@@ -274,6 +274,8 @@ namespace VelmeLixDesigner
 			}
 			catch (Exception ex)
 			{
+				if (sr != null)
+					sr.Close();
 			}
 		}
 		private void LoadExportProviders()
@@ -348,8 +350,8 @@ namespace VelmeLixDesigner
 					picPreview.Scale(scaleWidth, scaleHeight);
 
 					//    'Scale the other windows
-					picPreview.Top = (int)(picPreview.Top * scaleWidth);
-					picPreview.Left = (int)(picPreview.Left * scaleHeight);
+					picPreview.Top = (int)(picPreview.Top * scaleHeight);
+					picPreview.Left = (int)(picPreview.Left * scaleWidth);
 
 					//    'This fixes the background image scaling:  'WindowProps' cannot be scaled due to invalid property values.
 					this.windowProperties.Size = this.currentPanel.Size;

@@ -670,12 +670,17 @@ namespace VelmeLixDesigner
 						}
 						if((bool)cont.GetProperty("Visible") && cont.Visible)
 						{
-							controlType.InvokeMember("DoPaintBackground", pubInst, null, cont.ContainedControl, invokeArgs2);
-							controlType.InvokeMember("DoPaint", pubInst, null, cont.ContainedControl, invokeArgs);
+							try
+							{
+								controlType.InvokeMember("DoPaintBackground", pubInst, null, cont.ContainedControl, invokeArgs2);
+								controlType.InvokeMember("DoPaint", pubInst, null, cont.ContainedControl, invokeArgs);
+							}
+							catch(System.Exception)
+							{
+							}
 						}
-						// The restore pass must mirror the blanking above. If DoPaint throws, the
-						// catch below skips this pass, so the caption, image or design mode stays
-						// in its export value.
+						// The restore pass must mirror the blanking above. It runs even when
+						// painting throws, so the caption, image or design mode gets back its value.
 						if(export)
 						{
 							switch (cont.GetProperty("Type").ToString())

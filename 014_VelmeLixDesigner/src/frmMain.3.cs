@@ -607,6 +607,7 @@ namespace VelmeLixDesigner {
 					String sTitle=((WindowProps)windowProperties).Title;
 					e.Graphics.TextRenderingHint=System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 					e.Graphics.DrawString(sTitle,f,sBsh,((WindowProps)windowProperties).TitleLeft+1,((WindowProps)windowProperties).TitleTop+2);
+					sBsh.Dispose();
 					sBsh=new SolidBrush((((WindowProps)windowProperties).FontColor));
 					e.Graphics.DrawString(sTitle,f,sBsh,((WindowProps)windowProperties).TitleLeft,((WindowProps)windowProperties).TitleTop);
 					sBsh.Dispose();
@@ -634,7 +635,8 @@ namespace VelmeLixDesigner {
                 Rectangle r2 = new Rectangle(mouseArgs.X + 2, mouseArgs.Y + 2, (e.X - mouseArgs.X - 4), (e.Y - mouseArgs.Y - 4));
 				selectionRectangle = r;
 				// paint it 
-				ControlPaint.DrawSelectionFrame(currentPanel.CreateGraphics(), false, r, r2, Color.White);
+				using (Graphics g = currentPanel.CreateGraphics())
+					ControlPaint.DrawSelectionFrame(g, false, r, r2, Color.White);
 
 			}
 		}
@@ -671,7 +673,7 @@ namespace VelmeLixDesigner {
 		private void pnlWindow_BackgroundImageChanged(object sender, EventArgs e) {
 			// Setting BackgroundImage raises this event again, so the flag stops the resize from
 			// recursing forever.
-			if (isBitmapChange == false) {
+			if (isBitmapChange == false && currentPanel.BackgroundImage != null) {
 				isBitmapChange = true;
 				// set back to saved size
 				currentPanel.BackgroundImage=new Bitmap(currentPanel.BackgroundImage,currentPanel.Size);

@@ -166,7 +166,7 @@ namespace VelmeLixDesigner
 						this.windowProperties.BackgroundImage	= null;
 					else
 						this.windowProperties.BackgroundImage	= new zBitmap(GetAbsolutePath(itemValue));
-					this.currentPanel.BackgroundImage	= this.windowProperties.BackgroundImage.Image;
+					this.currentPanel.BackgroundImage	= this.windowProperties.BackgroundImage == null ? null : this.windowProperties.BackgroundImage.Image;
 				}
 				catch(Exception){}
 
@@ -573,8 +573,7 @@ namespace VelmeLixDesigner
 
 					itemLock	= true;
 					tools.ApplySetting(document.SelectSingleNode(nodeName+"ScrollButtons"), ref itemLock);
-					if(itemValue != null)
-						ctl.SetProperty("ShowScrollButtons", itemLock, false);
+					ctl.SetProperty("ShowScrollButtons", itemLock, false);
 
 					itemSize	= 0;
 					tools.ApplySetting(document.SelectSingleNode(nodeName+"SelectionTransparency"), ref itemSize);

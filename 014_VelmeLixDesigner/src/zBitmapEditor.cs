@@ -71,9 +71,9 @@ namespace VelmeLixDesigner
 		{ 
 			if ((context != null) && (context.Instance != null)) 
 			{ 
-				// Only properties edited on a real instance get the drop-down style; anything else
-				// uses the base style.
-				return UITypeEditorEditStyle.DropDown; 
+				// Only properties edited on a real instance get the modal style, the "..." button
+				// that opens the dialog; anything else uses the base style.
+				return UITypeEditorEditStyle.Modal; 
 			} 
 			return base.GetEditStyle (context);
 		}     

@@ -33,13 +33,13 @@ namespace VelmeLixDesigner
 		}
  
 		/// <summary>
-		/// Reports DropDown only when there is an instance, which adds the arrow button that starts
-		/// EditValue.
+		/// Reports Modal only when there is an instance, which adds the "..." button that starts
+		/// EditValue and its dialog.
 		/// </summary>
 		public override UITypeEditorEditStyle GetEditStyle (ITypeDescriptorContext context)
 		{
 			if (context != null && context.Instance != null)
-				return UITypeEditorEditStyle.DropDown;
+				return UITypeEditorEditStyle.Modal;
 			return base.GetEditStyle (context);
 		}
  
