@@ -274,6 +274,8 @@ namespace VelmeLixDesigner
 			}
 			catch (Exception ex)
 			{
+				if (sr != null)
+					sr.Close();
 			}
 		}
 		private void LoadExportProviders()
@@ -348,8 +350,8 @@ namespace VelmeLixDesigner
 					picPreview.Scale(scaleWidth, scaleHeight);
 
 					//    'Scale the other windows
-					picPreview.Top = (int)(picPreview.Top * scaleWidth);
-					picPreview.Left = (int)(picPreview.Left * scaleHeight);
+					picPreview.Top = (int)(picPreview.Top * scaleHeight);
+					picPreview.Left = (int)(picPreview.Left * scaleWidth);
 
 					//    'This fixes the background image scaling:  'WindowProps' cannot be scaled due to invalid property values.
 					this.windowProperties.Size = this.currentPanel.Size;
@@ -591,8 +593,10 @@ namespace VelmeLixDesigner
 			container.Selected = false;
 			container.LockedImage = GetEmbeddedImage("Locked.png");
 			currentPanel.Controls.Add(container);
+			// the first free number from the control count on, so a deleted control's id is not taken twice
 			if (id == null)
-				id = control + (currentPanel.Controls.Count);
+				for (int n = currentPanel.Controls.Count; id == null || FindControl(id) != null; n++)
+					id = control + n;
 			container.SetProperty("Id", id);
 			container.BringToFront();
 
