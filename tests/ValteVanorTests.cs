@@ -29,12 +29,12 @@ namespace Suite.Tests
 		public void EventProvidersIgnoreARemoveBeforeAnyAdd()
 		{
 			foreach (string[] call in new[] {
-				new[] { "ValteVan.ISCEvents_EventProvider", "remove_DeviceCopyStorageFileComplete" },
-				new[] { "ValteVanBAL.ISCBALSequentialStreamSink_EventProvider", "remove_OnWrite" },
-				new[] { "ValteVanBAL.ISCBALSequentialStreamSink_EventProvider", "remove_OnRead" },
-				new[] { "ValteVanBAL.ISCBALEvents_EventProvider", "remove_OnDeviceListChanged" } })
+				new[] { "ValteVan.ISCEvents_EventProvider, ValteVan", "remove_DeviceCopyStorageFileComplete" },
+				new[] { "ValteVanBAL.ISCBALSequentialStreamSink_EventProvider, ValteVanBAL", "remove_OnWrite" },
+				new[] { "ValteVanBAL.ISCBALSequentialStreamSink_EventProvider, ValteVanBAL", "remove_OnRead" },
+				new[] { "ValteVanBAL.ISCBALEvents_EventProvider, ValteVanBAL", "remove_OnDeviceListChanged" } })
 			{
-				Type provider = (call[0].StartsWith("ValteVan.") ? typeof(ValteVan.ApplicationClass) : typeof(ValteVanBAL.ISCBALEvents_SinkHelper)).Assembly.GetType(call[0]);
+				Type provider = Type.GetType(call[0], true);
 				object instance = Activator.CreateInstance(provider, new object[] { null });
 				provider.GetMethod(call[1]).Invoke(instance, new object[] { null });
 			}

@@ -76,7 +76,7 @@ namespace VelmeLix.NET
 			MD5CryptoServiceProvider mdu = new MD5CryptoServiceProvider();
 			RC2CryptoServiceProvider csp = new RC2CryptoServiceProvider();
 
-			// set key and mode
+			// set key and mode; the 16-byte key sets KeySize to 128 again
 			csp.BlockSize = 64;
 			csp.KeySize = 40;
 			csp.Key = mdu.ComputeHash(Encoding.ASCII.GetBytes(key));
