@@ -3,7 +3,7 @@
  * There is no sound device here: a call checks that the named file is a RIFF/WAVE file and
  * answers as PlaySound does (nonzero when it would play), without making a sound. When the
  * environment names a file in WINMM_LOG, each played file name is appended there.
- * Built by 022_zControls/zControls.csproj with gcc as libwinmm.so; zControls.dll.config maps
+ * Built by zControls/zControls.csproj with gcc as libwinmm.so; zControls.dll.config maps
  * winmm.dll to it.
  */
 #include <stdio.h>
