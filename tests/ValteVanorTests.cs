@@ -24,7 +24,7 @@ namespace Suite.Tests
 			return file;
 		}
 
-		/// <summary>The layer's event providers (001, 004) take a remove of a handler that was never added as a no-op.</summary>
+		/// <summary>The layer's event providers (ValteVanBAL, ValteVan) take a remove of a handler that was never added as a no-op.</summary>
 		[Fact]
 		public void EventProvidersIgnoreARemoveBeforeAnyAdd()
 		{

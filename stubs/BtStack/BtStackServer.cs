@@ -1,4 +1,4 @@
-// Stand-in for the Widcomm Bluetooth stack's COM server (a host, not rebuilt): the 006 interfaces
+// Stand-in for the Widcomm Bluetooth stack's COM server (a host, not rebuilt): the BTSTACKSERVERLib interfaces
 // that lanleVo's BTHelper calls. The devices in range and their services come from the file that
 // the setting BTSTACK_DEVICES names, one device a line:
 //   <address>;<name>;<class of device, hex>;<service>=<16-bit UUID, hex>=<COM port>;...

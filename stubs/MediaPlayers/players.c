@@ -1,5 +1,5 @@
 /*
- * Stand-ins for the media players that the media-player plug-ins (008-011) drive: Winamp,
+ * Stand-ins for the media players that the media-player plug-ins drive: Winamp,
  * Windows Media Player and FrodoPlayer are Windows programs that can't run here. Built three
  * times from this file, as winamp, wmplayer and frodoplayer (the program's name picks the
  * player; the plug-ins find Winamp and WMP by process name). Each makes one window with the

@@ -1,7 +1,7 @@
 namespace iTunesLib
 {
 	// Stand-in for Interop.iTunesLib, the COM interop of iTunes' type library, and for the iTunes
-	// player behind it: iTunes and COM are not here. Holds the members the iTunes provider (009)
+	// player behind it: iTunes and COM are not here. Holds the members the iTunes provider
 	// calls. The player's state is shared by all iTunesAppClass objects of the process, as all
 	// COM clients share the one running iTunes.
 

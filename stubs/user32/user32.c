@@ -1,6 +1,6 @@
 /*
  * Stand-in for the user32.dll and kernel32.dll entries that the Win32 declarations
- * (ProcessHelperTools) and 017's ForegroundWindow call. There is no Windows desktop here;
+ * (ProcessHelperTools) and VelmeLixWizard's ForegroundWindow call. There is no Windows desktop here;
  * Mono maps user32.dll and kernel32.dll to this library (dllmap in <assembly>.dll.config).
  *
  * A window is a record shared between processes in the folder <temp>/user32-windows: the file
