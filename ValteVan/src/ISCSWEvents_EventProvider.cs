@@ -28,9 +28,8 @@ namespace ValteVan
 		private void Init()
 		{
 			System.Runtime.InteropServices.UCOMIConnectionPoint tempConnectionPoint = null;
-			// Interface ID of the outgoing event interface, given as its 16 raw bytes in the
-			// layout System.Guid(byte[]) expects.
-			System.Guid IID_ISCSWEvents = new System.Guid(new byte[] { 0xb7, 0xbe, 0x5E, 0xd3, 0xad, 0x3d, 0xa5, 0x47, 0xbe, 0x3a, 0x3F, 0x63, 0x93, 0x6f, 0x5a, 0x17 });
+			// Interface ID of the outgoing event interface, taken from its Guid attribute.
+			System.Guid IID_ISCSWEvents = typeof(ISCSWEvents).GUID;
 
 			// A failed lookup surfaces as an exception before m_ConnectionPoint is assigned. It
 			// then stays null, so the next add retries Init.

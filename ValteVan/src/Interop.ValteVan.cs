@@ -84,23 +84,7 @@ namespace ValteVan
             UCOMIConnectionPoint tempConnectionPoint = null;
             // Interface ID of the outgoing stream-sink interface whose connection point is looked
             // up in the container.
-            System.Guid g = new System.Guid(new byte[] {
-                        (byte)0x60,
-                        (byte)0x4,
-                        (byte)0xBB,
-                        (byte)0xFC,
-                        (byte)0xF1,
-                        (byte)0xEE,
-                        (byte)0xBC,
-                        (byte)0x43,
-                        (byte)0xB6,
-                        (byte)0x20,
-                        (byte)0xC1,
-                        (byte)0xDC,
-                        (byte)0x7C,
-                        (byte)0xE5,
-                        (byte)0x2F,
-                        (byte)0x28});
+            System.Guid g = typeof(ISCSequentialStreamSink).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tempConnectionPoint);
             m_ConnectionPoint = tempConnectionPoint;
             // A fresh list goes with each new connection point, so every stored cookie belongs to

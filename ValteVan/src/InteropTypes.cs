@@ -62,7 +62,7 @@ namespace ValteVan
             UCOMIConnectionPoint tmp;
             // The IID of the outgoing interface asked of the container. FindConnectionPoint fails
             // for an IID the container does not expose.
-            Guid srcGuid = new Guid(0x246E5551, 0x064A, 0x42DE, 0xA9, 0x2D, 0xB1, 0x82, 0x99, 0x55, 0xD2, 0xCC);
+            Guid srcGuid = typeof(ISCEvents).GUID;
             // The interop signature turns a failing HRESULT into an exception. In that case
             // m_ConnectionPoint stays null and the next add tries Init again.
             m_ConnectionPointContainer.FindConnectionPoint(ref srcGuid, out tmp);
