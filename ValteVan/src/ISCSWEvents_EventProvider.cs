@@ -27,15 +27,12 @@ namespace ValteVan
 		// Helper function to retrieve the corresponding connection point
 		private void Init()
 		{
-			System.Runtime.InteropServices.UCOMIConnectionPoint tempConnectionPoint = null;
 			// Interface ID of the outgoing event interface, taken from its Guid attribute.
 			System.Guid IID_ISCSWEvents = typeof(ISCSWEvents).GUID;
 
-			// A failed lookup surfaces as an exception before m_ConnectionPoint is assigned. It
-			// then stays null, so the next add retries Init.
-			m_ConnectionPointContainer.FindConnectionPoint(ref IID_ISCSWEvents, out tempConnectionPoint);
-
-			m_ConnectionPoint = (UCOMIConnectionPoint)tempConnectionPoint;
+			// A failed lookup surfaces as an exception and leaves m_ConnectionPoint null, so the
+			// next add retries Init.
+			m_ConnectionPointContainer.FindConnectionPoint(ref IID_ISCSWEvents, out m_ConnectionPoint);
 			// The fresh list replaces the null left by the last remove, so the add that called
 			// Init can store its sink.
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -60,11 +57,9 @@ namespace ValteVan
 					// one event mean three connections to the source, each with its own cookie.
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
 					// Advise runs before the sink is stored in the list. If it throws, the list is
 					// unchanged and nothing has to be undone.
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayOTAReportDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -126,9 +121,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayAbortRetrySkipDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -171,9 +164,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayReplaceExistingDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -216,9 +207,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayUsernamePasswordDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -261,9 +250,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayErrorDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -306,9 +293,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayQuestionDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -351,9 +336,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayInformationDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -396,9 +379,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayOptionsSelectionDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -441,9 +422,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayDriveSelectionDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -486,9 +465,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayLanguageSelectionDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -531,9 +508,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIDisplayConfirmationDialogDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -576,9 +551,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIProgressDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}
@@ -621,9 +594,7 @@ namespace ValteVan
 
 					ISCSWEvents_SinkHelper pSink = new ISCSWEvents_SinkHelper();
 
-					Int32 nCookie = 0;
-					m_ConnectionPoint.Advise(pSink, out nCookie);
-					pSink.m_dwCookie = nCookie;
+					m_ConnectionPoint.Advise(pSink, out pSink.m_dwCookie);
 					pSink.m_SWIEventDelegate = value;
 					m_aEventSinkHelpers.Add(pSink);
 				}

@@ -81,12 +81,10 @@ namespace ValteVan
         /// </summary>
         private void Init()
         {
-            UCOMIConnectionPoint tempConnectionPoint = null;
             // Interface ID of the outgoing stream-sink interface whose connection point is looked
             // up in the container.
             System.Guid g = typeof(ISCSequentialStreamSink).GUID;
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tempConnectionPoint);
-            m_ConnectionPoint = tempConnectionPoint;
+            m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
             // A fresh list goes with each new connection point, so every stored cookie belongs to
             // the current connection point.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -107,11 +105,9 @@ namespace ValteVan
                 // Each handler gets its own helper and its own Advise cookie, so adding the same
                 // delegate twice means it is called twice per event.
                 ISCSequentialStreamSink_SinkHelper tempSinkHelper = new ISCSequentialStreamSink_SinkHelper();
-                int tempCookie = 0;
                 // The helper is advised before its delegate is set, so an event arriving in
                 // between finds a null delegate and is dropped by the null check in the helper.
-                this.m_ConnectionPoint.Advise(tempSinkHelper, out tempCookie);
-                tempSinkHelper.m_dwCookie = tempCookie;
+                this.m_ConnectionPoint.Advise(tempSinkHelper, out tempSinkHelper.m_dwCookie);
                 tempSinkHelper.m_OnWriteDelegate = a;
                 this.m_aEventSinkHelpers.Add(tempSinkHelper);
             }
@@ -174,9 +170,7 @@ namespace ValteVan
                     this.Init();
                 }
                 ISCSequentialStreamSink_SinkHelper tempSinkHelper = new ISCSequentialStreamSink_SinkHelper();
-                int tempCookie = 0;
-                this.m_ConnectionPoint.Advise(tempSinkHelper, out tempCookie);
-                tempSinkHelper.m_dwCookie = tempCookie;
+                this.m_ConnectionPoint.Advise(tempSinkHelper, out tempSinkHelper.m_dwCookie);
                 tempSinkHelper.m_OnReadDelegate = a;
                 this.m_aEventSinkHelpers.Add(tempSinkHelper);
             }

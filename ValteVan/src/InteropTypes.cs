@@ -59,16 +59,12 @@ namespace ValteVan
         /// </summary>
         private void Init()
         {
-            UCOMIConnectionPoint tmp;
             // The IID of the outgoing interface asked of the container. FindConnectionPoint fails
             // for an IID the container does not expose.
             Guid srcGuid = typeof(ISCEvents).GUID;
             // The interop signature turns a failing HRESULT into an exception. In that case
             // m_ConnectionPoint stays null and the next add tries Init again.
-            m_ConnectionPointContainer.FindConnectionPoint(ref srcGuid, out tmp);
-            // The field is written only after the lookup returns, so a thrown lookup leaves the
-            // provider uninitialized.
-            m_ConnectionPoint = tmp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref srcGuid, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
 
@@ -85,12 +81,10 @@ namespace ValteVan
                 // The connection point is fetched lazily on the first add, and again after a
                 // remove has released it.
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
                 // Advise runs before the helper is stored. If it throws, the list is unchanged.
-                m_ConnectionPoint.Advise(helper, out cookie);
                 // The cookie is the only handle for this connection; remove passes it to Unadvise.
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 // Only this event's delegate field is assigned here, so removes for other events
                 // cannot match this helper through it.
                 helper.m_DeviceCopyStorageFileCompleteDelegate = h;
@@ -152,10 +146,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceCopyStorageFileExistingFileFoundDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -198,10 +190,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceCopyStorageFileErrorDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -244,10 +234,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceCopyStorageFileProgressDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -289,10 +277,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceFormatStorageDriveCompleteDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -333,10 +319,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceFormatStorageDriveErrorDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -377,10 +361,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceFormatStorageDriveProgressDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -421,10 +403,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceRestoreStorageCompleteDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -466,10 +446,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceRestoreStorageExistingFileFoundDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -510,10 +488,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceRestoreStorageErrorDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -554,10 +530,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceRestoreStorageProgressDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -598,10 +572,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceBackupStorageCompleteDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -642,10 +614,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceBackupStorageErrorDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -686,10 +656,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceBackupStorageProgressDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -730,10 +698,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceDisconnectedDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
@@ -774,10 +740,8 @@ namespace ValteVan
             lock (this)
             {
                 if (m_ConnectionPoint == null) Init();
-                int cookie;
                 ISCEvents_SinkHelper helper = new ISCEvents_SinkHelper();
-                m_ConnectionPoint.Advise(helper, out cookie);
-                helper.m_dwCookie = cookie;
+                m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
                 helper.m_DeviceConnectedDelegate = h;
                 m_aEventSinkHelpers.Add(helper);
             }
