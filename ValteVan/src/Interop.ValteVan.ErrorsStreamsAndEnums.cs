@@ -3,7 +3,7 @@ namespace ValteVan {
     /// Provides information about error ScSWRunningError.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     [System.Runtime.InteropServices.GuidAttribute("12EA224E-4F46-4C49-A18D-5717B5605255")]
     public interface ISCSWRunningError : ISCSWError {
         /// <summary>
@@ -35,7 +35,7 @@ namespace ValteVan {
     /// Provides information about error ScSWRuntimeError.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     [System.Runtime.InteropServices.GuidAttribute("0E18A48F-E6BD-41E1-BE52-42EB0EDEB41C")]
     public interface ISCSWRuntimeError : ISCSWError {
         /// <summary>
@@ -71,7 +71,7 @@ namespace ValteVan {
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("3C5DD50E-B4DD-4E3B-A81F-D5F2E125F8B8")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface ISCSWSharedError : ISCSWError {
         /// <summary>
         /// Type: int.
@@ -103,7 +103,7 @@ namespace ValteVan {
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("6C31DD8D-CC37-4FC8-AB0D-2460908161C9")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface ISCSWSignature {
         #region ISCSWSignature Members
 
@@ -134,7 +134,7 @@ namespace ValteVan {
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("188715D0-B6CD-47C7-9311-B38175A4D492")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface ISCSWUsernamePasswordDialog : ISCSWDialog {
         #region ISCSWUsernamePasswordDialog Members
 
@@ -195,7 +195,7 @@ namespace ValteVan {
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("958C903C-F817-4D0E-A6B6-05F0E49C9B77")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface ISCSequentialStream {
         #region ISCSequentialStream Members
 
@@ -225,7 +225,7 @@ namespace ValteVan {
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("9CAC8722-0DCE-40AB-99EF-B9B1096AC191")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface ISCSequentialStreamAsync {
         #region ISCSequentialStreamAsync Members
 
@@ -253,7 +253,7 @@ namespace ValteVan {
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("9937F346-39C7-4C4D-AE17-AAB6EA77ACE7")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4288)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4288)]
     public interface ISCSequentialStreamProperties {
         /// <summary>
         /// DispId 100 sits outside the 1 and 2 used by the stream interfaces. This lets one object
@@ -288,8 +288,8 @@ namespace ValteVan {
     /// Provides information about interface ISCSequentialStreamSink.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.InterfaceTypeAttribute(((short)(2)))]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4096)))]
+    [System.Runtime.InteropServices.InterfaceTypeAttribute(2)]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(4096)]
     [System.Runtime.InteropServices.GuidAttribute("FCBB0460-EEF1-43BC-B620-C1DC7CE52F28")]
     public interface ISCSequentialStreamSink {
         
@@ -316,7 +316,7 @@ namespace ValteVan {
     /// Provides information about class RestoreArchiveCollection.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.GuidAttribute("277B9733-07DB-4654-B234-55BBB75A302F")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class RestoreArchiveCollectionClass : ISCRestoreArchiveCollection, RestoreArchiveCollection, System.Collections.IEnumerable {
@@ -1217,7 +1217,7 @@ namespace ValteVan {
     /// Provides information about class SoftwareInstall.
     /// </summary>
     [System.Runtime.InteropServices.ComImport()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(2)]
     [System.Runtime.InteropServices.GuidAttribute("634FEC8E-168C-4A29-BA40-4FE68EEFDDFD")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("ValteVan.ISCSWEvents\0\0")]

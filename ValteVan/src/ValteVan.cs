@@ -9,7 +9,7 @@ namespace ValteVan
     /// source calls each method by its DispId and not by its slot. The declaration order can differ
     /// from the DispIds, but no DispId may be changed or reused.
     /// </summary>
-    [ComImport, Guid("D35EBEB7-3DAD-47A5-BE3A-3F63936F5A17"), TypeLibType(((short) 0x1000)), InterfaceType((short) 2)]
+    [ComImport, Guid("D35EBEB7-3DAD-47A5-BE3A-3F63936F5A17"), TypeLibType(0x1000), InterfaceType(2)]
     public interface ISCSWEvents
     {
         /// <summary>
@@ -116,7 +116,7 @@ namespace ValteVan
     /// vtable, so the member order here must match the type library: reordering members would call
     /// the wrong slot.
     /// </summary>
-    [ComImport, TypeLibType((short) 0x10c0), Guid("230C3057-1CF6-427B-9C6A-2FCA26CB86A9")]
+    [ComImport, TypeLibType(0x10c0), Guid("230C3057-1CF6-427B-9C6A-2FCA26CB86A9")]
     public interface ISCSWIInstalledApplication
     {
         /// <summary>
@@ -137,7 +137,7 @@ namespace ValteVan
     /// This is a COM collection. DispId 0 is the default member, used for indexing, and DispId -4
     /// (DISPID_NEWENUM) lets foreach walk it.
     /// </summary>
-    [ComImport, TypeLibType((short) 0x10c0), Guid("B3EC546B-CDA7-416A-B484-1BA3366D87E3")]
+    [ComImport, TypeLibType(0x10c0), Guid("B3EC546B-CDA7-416A-B484-1BA3366D87E3")]
     public interface ISCSWIInstalledApplicationsCollection : IEnumerable
     {
         /// <summary>
@@ -161,7 +161,7 @@ namespace ValteVan
     /// Requested version is split into major and minor (16-bit) and build (32-bit). Keep the vtable
     /// order of these getters as declared.
     /// </summary>
-    [ComImport, TypeLibType((short) 0x10c0), Guid("32CC4122-0F3C-4C89-B4DC-3AE4830E0351")]
+    [ComImport, TypeLibType(0x10c0), Guid("32CC4122-0F3C-4C89-B4DC-3AE4830E0351")]
     public interface ISCSWIncompatible : ISCSWError
     {
         [DispId(1)]
@@ -174,7 +174,7 @@ namespace ValteVan
         int RequestedVersionBuild { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
-    [TypeLibType((short) 0x10c0), Guid("5832A94A-32B2-44DD-815F-684123560A2F"), ComImport]
+    [TypeLibType(0x10c0), Guid("5832A94A-32B2-44DD-815F-684123560A2F"), ComImport]
     public interface ISCSWInformationDialog : ISCSWDialog
     {
         [DispId(1)]
@@ -191,7 +191,7 @@ namespace ValteVan
         ScSWButtons Buttons { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
-    [TypeLibType((short) 0x10c0), ComImport, Guid("EBB1A73C-4A0E-423C-A058-294E7BE5B5E5")]
+    [TypeLibType(0x10c0), ComImport, Guid("EBB1A73C-4A0E-423C-A058-294E7BE5B5E5")]
     public interface ISCSWLanguageSelectionDialog : ISCSWDialog
     {
         [DispId(1)]
@@ -208,7 +208,7 @@ namespace ValteVan
         short[] Languages { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; }
     }
 
-    [TypeLibType((short) 0x10c0), Guid("037C8932-E946-4D32-817E-78208A827F1F"), ComImport]
+    [TypeLibType(0x10c0), Guid("037C8932-E946-4D32-817E-78208A827F1F"), ComImport]
     public interface ISCSWOTAReportDialog : ISCSWDialog
     {
         [DispId(1)]
@@ -228,7 +228,7 @@ namespace ValteVan
     /// Setting Selected writes back to the server's option, which is how the options dialog gets
     /// its answer.
     /// </summary>
-    [TypeLibType((short) 0x10c0), Guid("F59C2D9D-35ED-41B5-8E82-13653D4E1313"), ComImport]
+    [TypeLibType(0x10c0), Guid("F59C2D9D-35ED-41B5-8E82-13653D4E1313"), ComImport]
     public interface ISCSWOption
     {
         [DispId(1)]
@@ -241,7 +241,7 @@ namespace ValteVan
     /// This collection works the same way as ISCSWIInstalledApplicationsCollection: DispId 0 for
     /// indexing and DispId -4 for enumeration.
     /// </summary>
-    [Guid("BF518191-056F-4BE1-837D-C50B2E5EC740"), TypeLibType((short) 0x10c0), ComImport]
+    [Guid("BF518191-056F-4BE1-837D-C50B2E5EC740"), TypeLibType(0x10c0), ComImport]
     public interface ISCSWOptions : IEnumerable
     {
         [DispId(0)]
@@ -253,7 +253,7 @@ namespace ValteVan
         IEnumerator GetEnumerator();
     }
 
-    [TypeLibType((short) 0x10c0), ComImport, Guid("FB926BE9-7DC3-4985-A38E-0C41F1CEAFC7")]
+    [TypeLibType(0x10c0), ComImport, Guid("FB926BE9-7DC3-4985-A38E-0C41F1CEAFC7")]
     public interface ISCSWOptionsSelectionDialog : ISCSWDialog
     {
         [DispId(1)]
@@ -268,7 +268,7 @@ namespace ValteVan
         ISCSWOptions Options { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 
-    [TypeLibType((short) 0x10c0), Guid("2173CCFD-2F7E-4AE7-A296-31EF622B84C1"), ComImport]
+    [TypeLibType(0x10c0), Guid("2173CCFD-2F7E-4AE7-A296-31EF622B84C1"), ComImport]
     public interface ISCSWQuestionDialog : ISCSWDialog
     {
         [DispId(1)]
@@ -290,7 +290,7 @@ namespace ValteVan
     /// its base's vtable slots from .NET inheritance, so removing or reordering these lines would
     /// shift every slot after them.
     /// </summary>
-    [Guid("985D18C0-AAAB-44AA-AD99-DEB282FFAC15"), ComImport, TypeLibType((short) 0x10c0)]
+    [Guid("985D18C0-AAAB-44AA-AD99-DEB282FFAC15"), ComImport, TypeLibType(0x10c0)]
     public interface ISCSWReplaceExistingDialog : ISCSWQuestionDialog
     {
         [DispId(1)]
