@@ -20,7 +20,6 @@ namespace ValteVan
         /// Gets the archive drive collection
         /// </summary>
         /// <param name="ArchiveFilePath">The full path of an archive file</param>
-#pragma warning disable 0108
         [MethodImpl(MethodImplOptions.InternalCall)]
         [SpecialName]
         [DispId(3)]
@@ -31,9 +30,6 @@ namespace ValteVan
     /// <summary>
     /// Event provider class
     /// </summary>
-    /// <remarks>
-    /// Original name: ISCEvents_EventProvider
-    /// </remarks>
     internal sealed partial class ISCEvents_EventProvider : ISCEvents_Event, IDisposable
     {
         /// <summary>
