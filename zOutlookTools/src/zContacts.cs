@@ -47,7 +47,7 @@ namespace zOutlookTools
 		    {
 			    // The namespace name defaults to "MAPI" and can be changed through Namespace
 			    // before calling.
-			    l_oMAPI = (Outlook.NameSpace) l_oOLApp.GetNamespace(m_sNameSpace);
+			    l_oMAPI = l_oOLApp.GetNamespace(m_sNameSpace);
 			    if (l_oMAPI != null)
 			    {
                     System.Data.DataRow l_oDataRow = null;
@@ -56,7 +56,7 @@ namespace zOutlookTools
                     {
                         // Only one level below the store is reached; a nested folder cannot be
                         // named by the constructor's path.
-                        l_oItems = (Outlook.Items) l_oMAPI.Folders[m_sStore].Folders[m_sFolder].Items;
+                        l_oItems = l_oMAPI.Folders[m_sStore].Folders[m_sFolder].Items;
                         // A distribution list or other non-contact item in the folder is passed over.
                         foreach(object l_oEntry in l_oItems)
                         {
