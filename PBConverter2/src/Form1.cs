@@ -395,7 +395,7 @@ namespace PBConverter2
 				// Encoding.Default reads the file using the system ANSI code page.
 				StreamReader	fin = new StreamReader( pi_sInputFile, Encoding.Default );
 				string			sLine = null;
-				int				windex = 1;
+				int				iLine = 1;
 
 				lvwData.Columns.Clear();
 				lvwData.Items.Clear();
@@ -406,7 +406,7 @@ namespace PBConverter2
 					string[] cols = sLine.Split( m_sSeparator.ToCharArray());
 
 					// Create header
-					if( windex == 1)
+					if( iLine == 1)
 					{
 						int		index = 0;
 						int		width = 0;
@@ -429,7 +429,7 @@ namespace PBConverter2
 
 					// When skipping, the first line only provides headers and is never added as a
 					// row.
-					if( !m_fSkipFirstLine || windex > 1 )
+					if( !m_fSkipFirstLine || iLine > 1 )
 					{
 						int				index = 0;
 						ListViewItem    litem = null;
@@ -444,15 +444,15 @@ namespace PBConverter2
 								litem.SubItems.Add( buf );
 						}
 
-						// windex counts file lines from 1, so the row shading follows line numbers
+						// iLine counts file lines from 1, so the row shading follows line numbers
 						// even when the first line is skipped.
-						if( windex%2 == 0 )
+						if( iLine%2 == 0 )
 							litem.BackColor = Color.WhiteSmoke;
 						else
 							litem.BackColor = Color.White;
 					}
 
-					windex++;
+					iLine++;
 				}
 				fin.Close();
 			}
@@ -600,13 +600,13 @@ namespace PBConverter2
 						if( m_sNumbers[i] != null )
 						{
 							format = m_sNumbers[i].Split( cSep );
-							string buffer2 = SetupString( format, pi_oItems );
+							string number = SetupString( format, pi_oItems );
 
-							if( buffer2 != null && buffer2 != "" )
+							if( number != null && number != "" )
 							{
 								// The e-mail address is no number and is written as it is.
 								if( m_sTypes[i] != "/@" )
-									buffer2 = FilterNumber( buffer2 );
+									number = FilterNumber( number );
 
 								root = m_oPB.CreateElement( "PhoneBookEntry" );
 
@@ -615,7 +615,7 @@ namespace PBConverter2
 								root.AppendChild( xNode );
 
 								xNode = m_oPB.CreateElement( "Number" );
-								xNode.InnerText = buffer2;
+								xNode.InnerText = number;
 								root.AppendChild( xNode );
 
 								xNode = m_oPB.CreateElement( "Type" );
@@ -664,13 +664,13 @@ namespace PBConverter2
 			return true;
 		}
 
-		private bool ReadConfig( string pi_fConfigFile )
+		private bool ReadConfig( string pi_sConfigFile )
 		{
 			XmlElement rootnode = null;
 
 			try
 			{
-				m_oXMLCfg.Load( pi_fConfigFile );
+				m_oXMLCfg.Load( pi_sConfigFile );
 				rootnode = m_oXMLCfg.DocumentElement;
 
 				ApplySetting( rootnode.SelectSingleNode( "descendant::SkipFirstLine" ), ref m_sSkipFirstLine );
@@ -751,7 +751,7 @@ namespace PBConverter2
 		{
 			if( pi_oNode != null && pi_oNode.InnerText != "" )
 			{
-				pi_oProperty = Convert.ToString( pi_oNode.InnerText );
+				pi_oProperty = pi_oNode.InnerText;
 			}
 		}
 
