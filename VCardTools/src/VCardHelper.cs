@@ -31,8 +31,7 @@ namespace VCardTools
 				(date=="")		||
 				(date.Length<8)		)
 			{
-				DateTime dtime=DateTime.MinValue;
-				return new DateTime(dtime.Ticks);
+				return DateTime.MinValue;
 			}
 
 			// Exactly eight characters is read as the date-only form yyyyMMdd, e.g. "19700101".

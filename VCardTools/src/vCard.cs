@@ -423,35 +423,35 @@ namespace vCardTools
 		{
 			string[] parameters=null;
 			//	Prefer s formatted name if available
-			string help=GetStringAfter(	Tokens[FN],
+			string displayName=GetStringAfter(	Tokens[FN],
 										null,
 										ref parameters	);
-			if(help==null)
+			if(displayName==null)
 			{
-				help=GetStringAfter(	Tokens[NAME],
+				displayName=GetStringAfter(	Tokens[NAME],
 										null,
 										ref parameters	);
-				if(help!=null)
+				if(displayName!=null)
 				{	//	The rules for name forming are defined in RFC2426
 					//	8.2 Structured Type Values:
-					string[] split=help.Split(TokenType.ToCharArray() );
+					string[] split=displayName.Split(TokenType.ToCharArray() );
 					// N parts are family;given;additional;prefix;suffix. For "Doe;John;Q;Dr" the
 					// result is "Dr John Q Doe". The suffix is never used.
-					help="";
+					displayName="";
 					//	Prefix
 					if(split.Length>=4)
-						help+=split[3]+" ";
+						displayName+=split[3]+" ";
 					if(split.Length>=2)
-						help+=split[1]+" ";
+						displayName+=split[1]+" ";
 					if(split.Length>=3)
-						help+=split[2]+" ";
-					help+=split[0];
+						displayName+=split[2]+" ";
+					displayName+=split[0];
 					// The trims remove the spaces left behind by empty parts.
-					help=help.TrimEnd(" ".ToCharArray());
-					help=help.TrimStart(" ".ToCharArray());
+					displayName=displayName.TrimEnd(" ".ToCharArray());
+					displayName=displayName.TrimStart(" ".ToCharArray());
 				}
 			}
-			return help;
+			return displayName;
 		}
 		public string GetNameUnformated()
 		{
@@ -507,7 +507,7 @@ namespace vCardTools
 
 		public string GetAddress()
 		{
-			return GetAddress(	(string)null	);
+			return GetAddress(	null	);
 		}
 		public string GetAddress(	string type)
 		{
@@ -526,7 +526,7 @@ namespace vCardTools
 
 		public string GetEmail()
 		{
-			return GetEmail(	(string)null	);
+			return GetEmail(	null	);
 		}
 		public string GetEmail(	string type)
 		{
@@ -538,7 +538,7 @@ namespace vCardTools
 
 		public string GetUrl()
 		{
-			return GetUrl(	(string)null	);
+			return GetUrl(	null	);
 		}
 		public string GetUrl(	string type)
 		{
@@ -614,8 +614,7 @@ namespace vCardTools
 				(base64.Trim().Length>3)	)
 			{
 				try{
-					byte[] bytes=new byte[base64.Length];
-					bytes=Convert.FromBase64String(base64);
+					byte[] bytes=Convert.FromBase64String(base64);
 
 					MemoryStream ms=new MemoryStream(bytes);
 					Image Avatar=Image.FromStream(ms);
