@@ -5,8 +5,9 @@ using System.Runtime.InteropServices;
 namespace ValteVanBAL
 {
    // The types of the phone connectivity layer's BAL that the event providers in
-   // Interop.ValteVanBAL5.cs and ValteVanor call. Only the two source interfaces have IDs in the
-   // code (the providers' byte arrays); the others' GUIDs and dispatch ids are unknown and not given.
+   // Interop.ValteVanBAL.EventProviders.cs and ValteVanor call. Only the two source interfaces have
+   // IDs in the code (the providers look them up); the others' GUIDs and dispatch ids are unknown
+   // and not given.
 
    /// <summary>
    /// The BAL application's own interface: the phones attached now.

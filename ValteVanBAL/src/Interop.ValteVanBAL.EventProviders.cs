@@ -17,16 +17,8 @@ namespace ValteVanBAL
       /// </summary>
       private void Init()
           {
-              UCOMIConnectionPoint tmp = null;
-              Guid chkGuid = new Guid(new byte[]
-              {
-                  198, 131, 221, 1, 113,
-                  58, 10, 74, 177, 184,
-                  222, 46, 170, 59, 8,
-                  140
-              });
-              m_ConnectionPointContainer.FindConnectionPoint(ref chkGuid, out tmp);
-              m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+              Guid chkGuid = typeof(ISCBALSequentialStreamSink).GUID;
+              m_ConnectionPointContainer.FindConnectionPoint(ref chkGuid, out m_ConnectionPoint);
               m_aEventSinkHelpers = new System.Collections.ArrayList();
           }
       
@@ -40,11 +32,9 @@ namespace ValteVanBAL
             if (m_ConnectionPoint == null)
                Init();
                   ISCBALSequentialStreamSink_SinkHelper sinkHelper = new ISCBALSequentialStreamSink_SinkHelper();
-                  int cookie = 0;
             // Each handler gets its own sink helper and its own Advise cookie, which Unadvise
             // later needs to detach exactly that helper.
-            m_ConnectionPoint.Advise(sinkHelper, out cookie);
-            sinkHelper.m_dwCookie = cookie;
+            m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
             sinkHelper.m_OnWriteDelegate = handler;
             m_aEventSinkHelpers.Add(sinkHelper);
          }
@@ -89,9 +79,7 @@ namespace ValteVanBAL
             if (m_ConnectionPoint == null)
                Init();
                   ISCBALSequentialStreamSink_SinkHelper sinkHelper = new ISCBALSequentialStreamSink_SinkHelper();
-                  int cookie = 0;
-            m_ConnectionPoint.Advise(sinkHelper, out cookie);
-            sinkHelper.m_dwCookie = cookie;
+            m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
             sinkHelper.m_OnReadDelegate = handler;
             m_aEventSinkHelpers.Add(sinkHelper);
          }
@@ -147,12 +135,8 @@ namespace ValteVanBAL
       
       private void Init()
       {
-         UCOMIConnectionPoint tmp = null;
-         Guid chkGuid = new Guid(new byte[] {97, 161, 115, 167, 101, 
-                                             242, 214, 17, 171, 239, 
-                                             0, 2, 165, 252, 102, 82});
-         m_ConnectionPointContainer.FindConnectionPoint(ref chkGuid, out tmp);
-         m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+         Guid chkGuid = typeof(ISCBALEvents).GUID;
+         m_ConnectionPointContainer.FindConnectionPoint(ref chkGuid, out m_ConnectionPoint);
          m_aEventSinkHelpers = new System.Collections.ArrayList();
       }
       
@@ -163,9 +147,7 @@ namespace ValteVanBAL
             if (m_ConnectionPoint == null)
                Init();
             ISCBALEvents_SinkHelper sinkHelper = new ISCBALEvents_SinkHelper();
-            int cookie = 0;
-            m_ConnectionPoint.Advise(sinkHelper, out cookie);
-            sinkHelper.m_dwCookie = cookie;
+            m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
             sinkHelper.m_OnDeviceListChangedDelegate = handler;
             m_aEventSinkHelpers.Add(sinkHelper);
          }
