@@ -25,12 +25,10 @@ namespace CONNMNGMNTBOXLib
 
 		private void Init ()
 		{
-			System.Runtime.InteropServices.UCOMIConnectionPoint tmp = null;
-			// These bytes must identify the event interface the container exposes. Changing any of
-			// them makes the lookup search for a different interface.
-			System.Guid guid = new System.Guid (new byte[] {129, 1, 0, 236, 227, 23, 98, 71, 179, 3, 8, 2, 35, 188, 72, 129});
-			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out tmp);
-			m_ConnectionPoint = tmp;
+			// This must be the IID of the event interface the container exposes; another IID makes
+			// the lookup search for a different interface.
+			System.Guid guid = typeof (_IConnMngmntEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref guid, out m_ConnectionPoint);
 			// Each Init starts a new, empty list of sink helpers, replacing any list from an
 			// earlier call.
 			m_aEventSinkHelpers = new System.Collections.ArrayList ();
