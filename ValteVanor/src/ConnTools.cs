@@ -23,22 +23,22 @@ namespace ValteVanor
 		/// </summary>
 		public static Int32 ReadInt32(ref byte[] pio_oBuffer, ref int pio_iStartPos)
 		{
-			int iTemp = (pio_oBuffer[pio_iStartPos] |
+			int iValue = (pio_oBuffer[pio_iStartPos] |
 				pio_oBuffer[pio_iStartPos+1]<<8 |
 				pio_oBuffer[pio_iStartPos+2]<<16 |
 				pio_oBuffer[pio_iStartPos+3]<<24);
 			pio_iStartPos += sizeof(Int32);
-			return iTemp;
+			return iValue;
 		}
 	
 		public static UInt32 ReadUInt32(ref byte[] pio_oBuffer, ref int pio_iStartPos)
 		{
-			uint iTemp = (uint)(pio_oBuffer[pio_iStartPos] |
+			uint iValue = (uint)(pio_oBuffer[pio_iStartPos] |
 				pio_oBuffer[pio_iStartPos+1]<<8 |
 				pio_oBuffer[pio_iStartPos+2]<<16 |
 				pio_oBuffer[pio_iStartPos+3]<<24);
 			pio_iStartPos += sizeof(UInt32);
-			return iTemp;
+			return iValue;
 		}
 
 		public static void WriteInt16(Int16 pi_oValue, ref ArrayList pi_oBuffer)
@@ -49,9 +49,9 @@ namespace ValteVanor
 
 		public static Int16 ReadInt16(ref byte[] pio_oBuffer, ref int pio_iStartPos)
 		{
-			int iTmp = (int) (pio_oBuffer[pio_iStartPos] | pio_oBuffer[pio_iStartPos+1]<<8);
+			int iValue = pio_oBuffer[pio_iStartPos] | pio_oBuffer[pio_iStartPos+1]<<8;
 			pio_iStartPos += sizeof(Int16);
-			return (Int16)iTmp;
+			return (Int16)iValue;
 		}
 
 		public static void WriteUint16(ushort pi_oValue, ref ArrayList pi_oBuffer)
@@ -62,18 +62,18 @@ namespace ValteVanor
 
 		public static UInt16 ReadUint16(ref byte[] pio_oBuffer, ref int pio_iStartPos)
 		{
-			uint iTmp = (uint) (pio_oBuffer[pio_iStartPos] | pio_oBuffer[pio_iStartPos+1]<<8);
+			uint iValue = (uint) (pio_oBuffer[pio_iStartPos] | pio_oBuffer[pio_iStartPos+1]<<8);
 			pio_iStartPos += sizeof(UInt16);
-			return (UInt16) iTmp;
+			return (UInt16) iValue;
 		}
 
 		// Special case for WriteInt8 and ReadInt8
 
 		public static Int16 ReadInt8(ref byte[] pio_oBuffer, ref int pio_iStartPos)
 		{
-			int iTmp = (int) (pio_oBuffer[pio_iStartPos]);
+			int iValue = pio_oBuffer[pio_iStartPos];
 			pio_iStartPos += sizeof(byte);
-			return (Int16)iTmp;
+			return (Int16)iValue;
 		}
 
 		public static void WriteInt8(Int16 pi_oValue, ref ArrayList pi_oBuffer)
@@ -89,12 +89,12 @@ namespace ValteVanor
 		{
 			if (po_fNullTime)
 			{
-				WriteInt16((Int16)0, ref pi_oBuffer);
-				WriteInt8((Int16)0, ref pi_oBuffer);
-				WriteInt8((Int16)0, ref pi_oBuffer);
-				WriteInt8((Int16)0, ref pi_oBuffer);
-				WriteInt8((Int16)0, ref pi_oBuffer);
-				WriteInt8((Int16)0, ref pi_oBuffer);
+				WriteInt16(0, ref pi_oBuffer);
+				WriteInt8(0, ref pi_oBuffer);
+				WriteInt8(0, ref pi_oBuffer);
+				WriteInt8(0, ref pi_oBuffer);
+				WriteInt8(0, ref pi_oBuffer);
+				WriteInt8(0, ref pi_oBuffer);
 			}
 			else
 			{
