@@ -286,11 +286,11 @@ namespace ValteVanor
 
 					while(anyContactsFound)
 					{
-						Contact c = new Contact();
-						anyContactsFound = ReadContact(ref pio_bBuffer, ref pio_iReadPos, ref m_oFieldTemplates, ref c);
+						Contact oContact = new Contact();
+						anyContactsFound = ReadContact(ref pio_bBuffer, ref pio_iReadPos, ref m_oFieldTemplates, ref oContact);
 						if (anyContactsFound)
 						{
-							AddContact(this, c);
+							AddContact(this, oContact);
 							++contactIndex;
 						}
 					}
