@@ -859,11 +859,10 @@ namespace VelmeLixConfig
 				string name			= GetNameWithId(configurationXml.DocumentElement.Name, node == null ? null : node.InnerText);
 				tvwMain.Nodes.Clear();
                 tvwMain.Nodes.Add(new TreeNode(name));
-				TreeNode tNode		= new TreeNode();
-				tNode				= tvwMain.Nodes[0];
-				AddNode(configurationXml.DocumentElement, tNode);
+				TreeNode rootNode	= tvwMain.Nodes[0];
+				AddNode(configurationXml.DocumentElement, rootNode);
 				// Every tree node's Tag holds its XmlNode; the handlers cast Tag back to XmlNode.
-				tNode.Tag			= configurationXml.DocumentElement;
+				rootNode.Tag		= configurationXml.DocumentElement;
 				if(tvwMain.Nodes.Count > 0) {
 					tvwMain.Nodes[0].Expand();
 				}
@@ -955,7 +954,7 @@ namespace VelmeLixConfig
 			{
 				// The two spaces and brackets must match what UpdateData compares against, e.g.
 				// "Skin" with id "Blue" gives "Skin  [Blue]".
-				return name = name + "  [" + id + "]";
+				return name + "  [" + id + "]";
 			}
 			return name;
 		}
