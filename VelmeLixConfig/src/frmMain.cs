@@ -1133,10 +1133,10 @@ namespace VelmeLixConfig
 				// is allowed.
 				grdAttribs.Visible		= isFreeText || (tagNode.Attributes.Count > 0 && !tagNode.Attributes[0].Name.StartsWith("__"));
 				nItems					= 0;
-				XmlAttributeCollection attributeName	= null;
+				XmlAttributeCollection tagAttributes	= null;
 				try 
 				{
-					attributeName		= tagNode.Attributes;
+					tagAttributes		= tagNode.Attributes;
 				}
 				catch(Exception) {}
 				// A grid right-click must not reset the content editor of the selected node.
@@ -1145,7 +1145,7 @@ namespace VelmeLixConfig
 					SetupControls();
 				}
 				mnuPopupGrid.MenuItems.Clear();
-				if(attributeName != null && attributeName.Count > 0)
+				if(tagAttributes != null && tagAttributes.Count > 0)
 				{
 					// Right-click in the value column: offer the values described for that row's
 					// attribute instead of attribute names.
@@ -1171,7 +1171,7 @@ namespace VelmeLixConfig
 					}
 					else
 					{
-						foreach(XmlNode node in attributeName)
+						foreach(XmlNode node in tagAttributes)
 						{
 							if(!node.Name.StartsWith("__"))
 							{
@@ -1541,7 +1541,7 @@ namespace VelmeLixConfig
 						}
 					}
 					// and then set the attributes
-					XmlNode getAttribute;
+					XmlNode existingAttribute;
 					foreach(DataRow attributeRow in this.dsAttribs.Tables[0].Rows)
 					{
 						// A changed id also renames the tree label, keeping it in the
@@ -1557,12 +1557,12 @@ namespace VelmeLixConfig
 						}
 						// Existing attributes are updated, unknown names appended; attributes are
 						// never removed here.
-						getAttribute	= activeNode.Attributes.GetNamedItem(attributeRow.ItemArray[0].ToString());
-						if(getAttribute != null)
+						existingAttribute	= activeNode.Attributes.GetNamedItem(attributeRow.ItemArray[0].ToString());
+						if(existingAttribute != null)
 						{
-							if(getAttribute.InnerText != attributeRow.ItemArray[1].ToString())
+							if(existingAttribute.InnerText != attributeRow.ItemArray[1].ToString())
 							{						
-								getAttribute.InnerText	= attributeRow.ItemArray[1].ToString();
+								existingAttribute.InnerText	= attributeRow.ItemArray[1].ToString();
 								Dirty					= true;
 							}
 						}
@@ -1680,10 +1680,10 @@ namespace VelmeLixConfig
 			if(this.activeTreeNode != null && this.activeTreeNode != this.tvwMain.Nodes[0])
 			{
 				XmlNode activeNode	= (XmlNode)this.activeTreeNode.Tag;
-				XmlNode parentNode	= (XmlNode)tvwMain.SelectedNode.Tag;
+				XmlNode selectedNode	= (XmlNode)tvwMain.SelectedNode.Tag;
 				// Selected node and active node are the same here; a deep copy goes right after
 				// the original. The root is excluded because it has no element parent.
-				parentNode.ParentNode.InsertAfter(activeNode.CloneNode(true), activeNode);
+				selectedNode.ParentNode.InsertAfter(activeNode.CloneNode(true), activeNode);
 				Dirty				= true;
 				SetupTreeView();
 			}
@@ -2037,13 +2037,13 @@ namespace VelmeLixConfig
 		/// <summary>
 		/// Get the text from the resource dictionary xml.
 		/// </summary>
-		/// <param name="text">Id of the texting</param>
+		/// <param name="textId">Id of the texting</param>
 		/// <returns>Content of the element or null if texting is not present</returns>
-		private string GetTextFromXml(string text)
+		private string GetTextFromXml(string textId)
 		{
 			string	retVal			= null;
 			// Ids missing from the text file give null.
-			XmlNode node			= textXml.SelectSingleNode(String.Format("//Text[@id='{1}']", currentCulture, text));
+			XmlNode node			= textXml.SelectSingleNode(String.Format("//Text[@id='{1}']", currentCulture, textId));
 			if(node != null)
 			{
 				retVal				= node.InnerText;
