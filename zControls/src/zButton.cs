@@ -188,9 +188,9 @@ namespace zControls
 				{
 					backgroundBufferImage = new Bitmap(Size.Width, Size.Height);
 
-					PaintEventArgs pee = new PaintEventArgs(Graphics.FromImage(backgroundBufferImage), pe.ClipRectangle);
-					base.OnPaintBackground(pee);
-					DoPaintBackground(pee, new Point(0, 0), 0);
+					PaintEventArgs bufferPaintArgs = new PaintEventArgs(Graphics.FromImage(backgroundBufferImage), pe.ClipRectangle);
+					base.OnPaintBackground(bufferPaintArgs);
+					DoPaintBackground(bufferPaintArgs, new Point(0, 0), 0);
 				}
 
 				if (backgroundBufferImage!=null) pe.Graphics.DrawImageUnscaled(backgroundBufferImage, 0, 0);
@@ -208,8 +208,8 @@ namespace zControls
 		public void DoPaintBackground(PaintEventArgs pe, Point loc, int state)
 
 		{
-			int transp1 = transparency;
-			int transp2 = focusTransparency;
+			int fillTransparency = transparency;
+			int focusFillTransparency = focusTransparency;
 			int disabledTransp = disabledTransparency;
 
 			if (isAnimateOnClick && Enabled && isClicked)
@@ -218,84 +218,84 @@ namespace zControls
 				{
 					if (focusFillColor != Color.Empty && Focused) 
 					{
-						transp2 = 
+						focusFillTransparency = 
 							( focusTransparency / AnimationCount)*(AnimationCount - animationCounter);
 						// The table value replaces the linear value computed just above.
-						transp2 = animationTransparency[animationCounter];
+						focusFillTransparency = animationTransparency[animationCounter];
 					}
 					else
 					{
-						transp1 =
+						fillTransparency =
 							( transparency / AnimationCount)*(AnimationCount - animationCounter);
-						transp1 = animationTransparency[animationCounter];
+						fillTransparency = animationTransparency[animationCounter];
 					}
 				}
 				else // back to full transparency at the end of the animation
 				{
 					if(focusFillColor != Color.Empty && Focused) 
 					{
-						transp2 = focusTransparency;
+						focusFillTransparency = focusTransparency;
 					}
 					else
 					{
-						transp1 = transparency;
+						fillTransparency = transparency;
 					}
 				}
 			}
 
-			Color focusFillColorDark = System.Drawing.Color.FromArgb(transp1, ControlPaint.Dark(fillColor));
-			Color focusFillColorLight =  System.Drawing.Color.FromArgb(transp1, ControlPaint.Light(fillColor));
+			Color gradientColorDark = System.Drawing.Color.FromArgb(fillTransparency, ControlPaint.Dark(fillColor));
+			Color gradientColorLight =  System.Drawing.Color.FromArgb(fillTransparency, ControlPaint.Light(fillColor));
 			Color fillingColor = fillColor;
 			Rectangle rect = new Rectangle(loc, Size);
-			Image bufferedImage=null;
+			Image stateImage=null;
 
 			if (state==0)
 			{
-				bufferedImage = buttonImages[0];
+				stateImage = buttonImages[0];
 
 				if (Focused && Enabled )
 				{
 					if(focusFillColor != Color.Empty)
 					{
-						focusFillColorDark = 
-							System.Drawing.Color.FromArgb(transp2, ControlPaint.Dark(focusFillColor));
-						focusFillColorLight = System.Drawing.Color.FromArgb(transp2, ControlPaint.Light(focusFillColor));
+						gradientColorDark = 
+							System.Drawing.Color.FromArgb(focusFillTransparency, ControlPaint.Dark(focusFillColor));
+						gradientColorLight = System.Drawing.Color.FromArgb(focusFillTransparency, ControlPaint.Light(focusFillColor));
 						fillingColor = focusFillColor;
 					}
 
-					bufferedImage = buttonImages[1];
+					stateImage = buttonImages[1];
 				}
 
 				if (!Enabled)
 				{
-					focusFillColorDark = System.Drawing.Color.FromArgb(disabledTransp, ControlPaint.Dark(disabledColor));
-					focusFillColorLight = System.Drawing.Color.FromArgb(disabledTransp, ControlPaint.Light(disabledColor));
+					gradientColorDark = System.Drawing.Color.FromArgb(disabledTransp, ControlPaint.Dark(disabledColor));
+					gradientColorLight = System.Drawing.Color.FromArgb(disabledTransp, ControlPaint.Light(disabledColor));
 					fillingColor = disabledColor;
 				}
 
 				// A disabled control uses the normal image even if a focused image was chosen
 				// above.
-				if (!Focused && !Enabled) bufferedImage = buttonImages[0];
+				if (!Focused && !Enabled) stateImage = buttonImages[0];
 
 
-				if (Focused && Enabled && isMouseDown)	bufferedImage = buttonImages[2];
+				if (Focused && Enabled && isMouseDown)	stateImage = buttonImages[2];
 
 			}
 			else if (state==1)
 			{
-				focusFillColorDark = 
-					System.Drawing.Color.FromArgb(transp1, ControlPaint.Dark(fillColor));
-				focusFillColorLight = System.Drawing.Color.FromArgb(transp1, ControlPaint.Light(fillColor));
+				gradientColorDark = 
+					System.Drawing.Color.FromArgb(fillTransparency, ControlPaint.Dark(fillColor));
+				gradientColorLight = System.Drawing.Color.FromArgb(fillTransparency, ControlPaint.Light(fillColor));
 				fillingColor = fillColor;
-				bufferedImage = buttonImages[0];
+				stateImage = buttonImages[0];
 			}
 			else if (state==2)
 			{
-				focusFillColorDark = 
-					System.Drawing.Color.FromArgb(transp2, ControlPaint.Dark(focusFillColor));
-				focusFillColorLight = System.Drawing.Color.FromArgb(transp2, ControlPaint.Light(focusFillColor));
+				gradientColorDark = 
+					System.Drawing.Color.FromArgb(focusFillTransparency, ControlPaint.Dark(focusFillColor));
+				gradientColorLight = System.Drawing.Color.FromArgb(focusFillTransparency, ControlPaint.Light(focusFillColor));
 				fillingColor = focusFillColor;
-				bufferedImage = buttonImages[2];
+				stateImage = buttonImages[2];
 			}
 
 
@@ -305,18 +305,18 @@ namespace zControls
 				// instead of a separate colour.
 				if (focusFillColor==Color.Empty && Focused)
 				{
-					zTools.DrawBackground(rect, pe.Graphics, ControlPaint.Light(fillingColor), transp2, 
-						radius, cutOff, BackgroundColorMode.GradientDiagonal, focusFillColorDark, focusFillColorLight);
+					zTools.DrawBackground(rect, pe.Graphics, ControlPaint.Light(fillingColor), focusFillTransparency, 
+						radius, cutOff, BackgroundColorMode.GradientDiagonal, gradientColorDark, gradientColorLight);
 				}
 				else
 				{
-					zTools.DrawBackground(rect, pe.Graphics, ControlPaint.Dark(fillingColor), transp1, 
-						radius, cutOff, BackgroundColorMode.GradientVertical, focusFillColorDark, focusFillColorLight);
+					zTools.DrawBackground(rect, pe.Graphics, ControlPaint.Dark(fillingColor), fillTransparency, 
+						radius, cutOff, BackgroundColorMode.GradientVertical, gradientColorDark, gradientColorLight);
 				}
 			}
 			else
 			{
-				zTools.DrawCustomBackground(rect, pe.Graphics, bufferedImage, matrixItems);
+				zTools.DrawCustomBackground(rect, pe.Graphics, stateImage, matrixItems);
 			}
 
 		}

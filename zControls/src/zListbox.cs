@@ -1042,15 +1042,15 @@ namespace zControls
 					entryRectangle.Width -= 4;
 					
 					// set transparency of marker if selection bar is drawn otherwise use default
-					int drawStatus = displayTransparency;
+					int textTransparency = displayTransparency;
 					if ((i  == selectedIndex) && currentIndexChar == null)
 					{
-						drawStatus = selectionFontTransparency;
+						textTransparency = selectionFontTransparency;
 					}
 					
 					if (IsChecked(i))
 					{
-						DrawMarker(entryRectangle, drawStatus, ForeColor, pe);
+						DrawMarker(entryRectangle, textTransparency, ForeColor, pe);
 					}
 					entryRectangle.X += 12;
 					entryRectangle.Width -= 12;
@@ -1058,7 +1058,7 @@ namespace zControls
 					{
 						// While the overlay is shown, row text is dimmed to alpha 75 so the big
 						// letter stands out.
-						drawStatus = 75;
+						textTransparency = 75;
 					}
 					
 					// set and resize text string
@@ -1071,16 +1071,16 @@ namespace zControls
 						// shadow, and the shift is undone afterwards.
 						if (currentIndexChar == null && ForeColor != Color.Black && displayTransparency >= 250 && this.TextDrawingMode == TextDrawingOption.DropShadow)
 						{
-							using (textBrush = new SolidBrush(Color.FromArgb(drawStatus, Color.Black)))
+							using (textBrush = new SolidBrush(Color.FromArgb(textTransparency, Color.Black)))
 							{
-								zTools.DrawText(entry, Font, drawStatus, ForeColor, OutlineColor, OutlineWidth, textBrush, entryRectangle, pe.Graphics, this.TextDrawingMode, sf);
+								zTools.DrawText(entry, Font, textTransparency, ForeColor, OutlineColor, OutlineWidth, textBrush, entryRectangle, pe.Graphics, this.TextDrawingMode, sf);
 							}
 						}
 						entryRectangle.X -= 1;
 						entryRectangle.Y -= 1;
-						using (textBrush = new SolidBrush(Color.FromArgb(drawStatus, ForeColor)))
+						using (textBrush = new SolidBrush(Color.FromArgb(textTransparency, ForeColor)))
 						{
-							zTools.DrawText(entry, Font, drawStatus, ForeColor, OutlineColor, OutlineWidth, textBrush, entryRectangle, pe.Graphics, this.TextDrawingMode, sf);
+							zTools.DrawText(entry, Font, textTransparency, ForeColor, OutlineColor, OutlineWidth, textBrush, entryRectangle, pe.Graphics, this.TextDrawingMode, sf);
 						}
 						entryRectangle.X += 1;
 						entryRectangle.Y += 1;
@@ -1240,9 +1240,8 @@ namespace zControls
 		private void DrawSelectionBar(Rectangle barRectangle, PaintEventArgs pe)
 		{
 
-			Color whiteDark = Color.FromArgb(selectionBarTransparency, ControlPaint.Dark(selectionBarColor));
-			Color whiteLight = Color.FromArgb(selectionBarTransparency, ControlPaint.Light(selectionBarColor));
-			Color white = selectionBarColor;
+			Color barColorDark = Color.FromArgb(selectionBarTransparency, ControlPaint.Dark(selectionBarColor));
+			Color barColorLight = Color.FromArgb(selectionBarTransparency, ControlPaint.Light(selectionBarColor));
 			
 			LinearGradientBrush rectBrush;
 			GraphicsPath path = new GraphicsPath();
@@ -1251,11 +1250,11 @@ namespace zControls
 			int radius = Radius;
 			
 			// draw rectangle
-			rectBrush = new LinearGradientBrush(barRectangle, whiteDark, whiteLight, 270, false);
+			rectBrush = new LinearGradientBrush(barRectangle, barColorDark, barColorLight, 270, false);
 			new RoundedRect(barRectangle, ref path, radius);
 			pe.Graphics.FillPath(rectBrush, path);
 			pe.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-			pen = new Pen(Color.FromArgb(200, ControlPaint.Dark(white)), 1F);
+			pen = new Pen(Color.FromArgb(200, ControlPaint.Dark(selectionBarColor)), 1F);
 			pe.Graphics.DrawPath(pen, path);  
 			
 			// draw transparent upper part of rectangle

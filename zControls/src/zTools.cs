@@ -301,7 +301,7 @@ namespace zControls
             GraphicsPath path = new GraphicsPath();
 			System.Drawing.Point Location = clientRect.Location;
 			RoundedRect roundedRect = new RoundedRect(clientRect, ref path, radius, cutOff);
-            System.Drawing.Rectangle r2;
+            System.Drawing.Rectangle highlightRect;
 			// A transparent colour skips both the body fill and the gloss; only the border is
 			// drawn.
 			if (color != Color.Transparent) {
@@ -316,11 +316,11 @@ namespace zControls
 				using (LinearGradientBrush lineGradientBrush = new LinearGradientBrush(clientRect, colorDark, colorLight, 270f, false)) {
 					// The gloss covers only the top half of the rectangle; Bottom is added to the
 					// cut-off so its lower corners stay square where it meets the body.
-					r2 = new Rectangle(Location, new Size(clientRect.Width, clientRect.Height / 2));
-					roundedRect = new RoundedRect(r2, ref path, radius, CutOff.Bottom | cutOff);
+					highlightRect = new Rectangle(Location, new Size(clientRect.Width, clientRect.Height / 2));
+					roundedRect = new RoundedRect(highlightRect, ref path, radius, CutOff.Bottom | cutOff);
 					// A 270 degree angle runs the gradient upward, from almost clear at the bottom
 					// of the gloss to stronger white at the top.
-					using (LinearGradientBrush glossBrush = new LinearGradientBrush(r2, Color.FromArgb(10, Color.White), Color.FromArgb(100, Color.White), 270f, false))
+					using (LinearGradientBrush glossBrush = new LinearGradientBrush(highlightRect, Color.FromArgb(10, Color.White), Color.FromArgb(100, Color.White), 270f, false))
 						graphics.FillPath(glossBrush, path);
                     using (Pen pen = new Pen(Color.FromArgb(60, Color.White), 2))
 					{
@@ -331,8 +331,8 @@ namespace zControls
 							path.Reset();
                             // For square corners the highlight is an inset border one pixel inside
                             // the edge, sized 2 pixels smaller on each axis.
-                            r2 = new Rectangle(new Point(Location.X + 1, Location.Y + 1), new Size(clientRect.Width - 2, clientRect.Height - 2));
-							roundedRect = new RoundedRect(r2, ref path, radius, cutOff);
+                            highlightRect = new Rectangle(new Point(Location.X + 1, Location.Y + 1), new Size(clientRect.Width - 2, clientRect.Height - 2));
+							roundedRect = new RoundedRect(highlightRect, ref path, radius, cutOff);
 							graphics.DrawPath(pen, path);
 					    }
 					}
