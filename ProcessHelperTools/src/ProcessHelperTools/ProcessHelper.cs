@@ -157,13 +157,12 @@ namespace ProcessHelperTools
                 /* If window is minimized, restore it. */
                 if (User.IsIconic(handle) == 1)
                 {
-                    // 9 is the Win32 SW_RESTORE command, which restores a minimized window before
-                    // it is brought forward.
-                    User.ShowWindow(handle, 9);
+                    // SW_RESTORE restores a minimized window before it is brought forward.
+                    User.ShowWindow(handle, ShowCommands.SW_RESTORE);
                 }
                 int pidOwnTop = 0;
 
-                int topOfMyWin = (int)User.GetForegroundWindow();
+                int topOfMyWin = User.GetForegroundWindow();
                 int current = Kernel.GetCurrentThreadId();
                 int topThread = User.GetWindowThreadProcessId((IntPtr)topOfMyWin, ref pidOwnTop);
 

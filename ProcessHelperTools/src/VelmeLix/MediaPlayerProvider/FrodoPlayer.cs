@@ -14,9 +14,9 @@ namespace VelmeLix.MediaPlayerProvider
 	public class FrodoPlayer : VelmeLix.NET.Interfaces.IMediaPlayerSupport
 	{
 		#region Constants
-		private const int WM_USER_PLAYSTATE_STATUS = (3072);
-		private const int WM_USER_PLAYSTATE_PAUSE = (3073);
-		private const int WM_USER_PLAYSTATE_RESUME = (3074);
+		private const int WM_USER_PLAYSTATE_STATUS = 3072;
+		private const int WM_USER_PLAYSTATE_PAUSE = 3073;
+		private const int WM_USER_PLAYSTATE_RESUME = 3074;
 		#endregion
 		
 		#region Local Variables
