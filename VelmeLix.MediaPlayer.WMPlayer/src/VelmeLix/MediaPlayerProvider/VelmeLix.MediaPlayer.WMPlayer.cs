@@ -10,7 +10,6 @@ namespace VelmeLix.MediaPlayerProvider
 {
 	public class WMPlayer : IMediaPlayerSupport
 	{
-		const int WM_APPCOMMAND = 0x0111;
 		const int PLAYPAUSE = 0x4978;
 		const int STOP = 0x4979;
 
@@ -85,7 +84,7 @@ namespace VelmeLix.MediaPlayerProvider
             IntPtr handle = ProcessHelper.FindProcessByName(mediaPlayerProcessName, null);
             if ( handle != IntPtr.Zero )
             {
-                User.SendMessage( handle, WM_APPCOMMAND, PLAYPAUSE, IntPtr.Zero );
+                User.SendMessage( handle, Messages.WM_COMMAND, PLAYPAUSE, IntPtr.Zero );
             }
         }
 
@@ -96,7 +95,7 @@ namespace VelmeLix.MediaPlayerProvider
             {
                 // Play sends the same toggle command as Pause, so calling it while already playing
                 // pauses the player.
-                User.SendMessage( handle, WM_APPCOMMAND, PLAYPAUSE, IntPtr.Zero );
+                User.SendMessage( handle, Messages.WM_COMMAND, PLAYPAUSE, IntPtr.Zero );
             }
         }
 
@@ -106,7 +105,7 @@ namespace VelmeLix.MediaPlayerProvider
             IntPtr handle = ProcessHelper.FindProcessByName(mediaPlayerProcessName, null);
             if ( handle != IntPtr.Zero )
             {
-                User.SendMessage( handle, WM_APPCOMMAND, STOP, IntPtr.Zero );
+                User.SendMessage( handle, Messages.WM_COMMAND, STOP, IntPtr.Zero );
             }
         }
 
