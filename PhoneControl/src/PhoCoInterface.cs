@@ -480,8 +480,8 @@ namespace PhoneControl
 						if (!utf16)
 							xml = xml.Replace("=\"8859-1", "=\"iso-8859-1");
 
-						DelegateParseXML p1 = new DelegateParseXML(this.ParseXML);
-						p1(xml);
+						DelegateParseXML parser = new DelegateParseXML(this.ParseXML);
+						parser(xml);
 
 						if(maxBytes > pos+1)
 						{
