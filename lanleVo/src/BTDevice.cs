@@ -75,7 +75,7 @@ namespace lanleVo
 		public int DevClassMinor
 		{
 			// The minor class is the upper six bits of byte 0, so its values run from 0 to 63.
-			get { return (int)(deviceClass[0] >> 2); }
+			get { return deviceClass[0] >> 2; }
 		}
 
 		public BTMinorDevClassComputer DevClassComputer
@@ -163,16 +163,16 @@ namespace lanleVo
 
 		private void SetBDA()
 		{
-			StringBuilder powerBDA = new StringBuilder();
+			StringBuilder bdaBuilder = new StringBuilder();
 			foreach(byte b in bda)
 			{
 				// Pads each byte to two lower-case hex digits, so 0x0A becomes "0a:".
-				if(b < 16) powerBDA.Append(String.Format("0{0:x}:", b));
-				else powerBDA.Append(String.Format("{0:x}:", b));
+				if(b < 16) bdaBuilder.Append(String.Format("0{0:x}:", b));
+				else bdaBuilder.Append(String.Format("{0:x}:", b));
 			}
 			// Drops the trailing colon, giving "00:1a:2b:3c:4d:5e".
-			if(powerBDA.Length > 0)	powerBDA.Remove(powerBDA.Length - 1, 1);
-			this.bdaString = powerBDA.ToString();
+			if(bdaBuilder.Length > 0)	bdaBuilder.Remove(bdaBuilder.Length - 1, 1);
+			this.bdaString = bdaBuilder.ToString();
 		}
 
 		internal void SetPaired(bool state)
@@ -187,11 +187,11 @@ namespace lanleVo
 		public void SetPaired()
 		{
 			RegistryKey localMachineKey = Registry.LocalMachine;		
-			RegistryKey runKey = localMachineKey.OpenSubKey(@"SOFTWARE\Widcomm\BTConfig\LinkKeys\" + BDAString.ToLower());
-			if(runKey != null)
+			RegistryKey deviceKey = localMachineKey.OpenSubKey(@"SOFTWARE\Widcomm\BTConfig\LinkKeys\" + BDAString.ToLower());
+			if(deviceKey != null)
 			{
-				string[] linkKeys = runKey.GetSubKeyNames();
-				runKey.Close();
+				string[] linkKeys = deviceKey.GetSubKeyNames();
+				deviceKey.Close();
 				this.isPaired = (linkKeys.Length > 0);
 			}
 		}
