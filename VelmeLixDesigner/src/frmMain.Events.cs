@@ -14,8 +14,6 @@ namespace VelmeLixDesigner {
 	using System.Reflection;
 	using System.Resources;
 	
-#region start implementation
-
 	public partial class frmMain : System.Windows.Forms.Form {
 #region Member Variables
 		// internal variables
@@ -69,7 +67,6 @@ namespace VelmeLixDesigner {
 #endregion
 
 
-#region First implementation
 		public frmMain(string[] argv) {
 			InitTextSettings();
 
@@ -133,7 +130,6 @@ namespace VelmeLixDesigner {
 			exportDialog.InitProviders(exportProviders,currentMode);
 			SwitchMode();
 		}
-#endregion
 	
 #region FormEvents
 		private void frmMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
@@ -897,5 +893,4 @@ namespace VelmeLixDesigner {
 		   return s;
 		}
 	}
-#endregion
 }
