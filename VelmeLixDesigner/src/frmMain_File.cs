@@ -902,11 +902,6 @@ namespace VelmeLixDesigner
 		}
 
 		/// <summary>
-		/// Gets the requested enumeration with Font Style values from the supplied name using ",".
-		/// </summary>
-		/// <param name="fontStyleName">Names of the FontStyle enumerations, seperated by ","</param>
-		/// <returns>Font Style value enumeration</returns>
-		/// <summary>
 		/// Reads a colour written with Color.Name: a known name, or the ARGB value in hex
 		/// (for example "ff336699") that Color.Name gives a colour without a name.
 		/// </summary>
@@ -919,6 +914,11 @@ namespace VelmeLixDesigner
 			return color;
 		}
 
+		/// <summary>
+		/// Gets the requested enumeration with Font Style values from the supplied name using ",".
+		/// </summary>
+		/// <param name="fontStyleName">Names of the FontStyle enumerations, seperated by ","</param>
+		/// <returns>Font Style value enumeration</returns>
 		private FontStyle GetFontStyle(string	fontStyleName)
 		{
 			if(fontStyleName == null)
