@@ -50,7 +50,7 @@ namespace VelmeLixDesigner
 		private bool isLocked = false;
 		private bool showTabIndex = false;
 		private bool isInFront = false;
-		private Image locked = null;
+		private Image lockedImage = null;
 		private bool isNoPaint = false;
 
 		#region eventhandlers
@@ -98,8 +98,8 @@ namespace VelmeLixDesigner
 			set { isLocked = value; Invalidate();}
 		}
 		public Image LockedImage {
-			get { return locked;}
-			set { locked = value; Invalidate();}
+			get { return lockedImage;}
+			set { lockedImage = value; Invalidate();}
 		}
 		public bool ShowTabIndex {
 			get { return showTabIndex;}
@@ -327,11 +327,11 @@ namespace VelmeLixDesigner
 		}
 		private void CopyProps(ref zCtlContainer destination) {
 			PropertyInfo[] pia = propertyObject.GetType().GetProperties();
-			object o;
+			object value;
 			foreach(PropertyInfo pi in pia) {
 				if(pi.CanWrite) {
-					o = propertyObject.GetType().GetProperty(pi.Name).GetValue(propertyObject,null);
-					destination.PropertyObject.GetType().GetProperty(pi.Name).SetValue(destination.PropertyObject,o,null);
+					value = propertyObject.GetType().GetProperty(pi.Name).GetValue(propertyObject,null);
+					destination.PropertyObject.GetType().GetProperty(pi.Name).SetValue(destination.PropertyObject,value,null);
 				}
 			}
 		}
@@ -594,15 +594,15 @@ namespace VelmeLixDesigner
 			// The hosted control's coordinates are recomputed from the cursor position, and the
 			// hosted control sits at 0,0 inside the panel, so they match the panel's coordinates
 			// for the hit test.
-			Point p = (Point)((Control)sender).PointToClient(Cursor.Position);
+			Point p = ((Control)sender).PointToClient(Cursor.Position);
 			OnMouseDown(new MouseEventArgs(e.Button,e.Clicks,p.X,p.Y,e.Delta));
 		}
 		void UserControl_MouseUp(object sender, MouseEventArgs e) {
-			Point p = (Point)((Control)sender).PointToClient(Cursor.Position);
+			Point p = ((Control)sender).PointToClient(Cursor.Position);
 			OnMouseUp(new MouseEventArgs(e.Button,e.Clicks,p.X,p.Y,e.Delta));
 		}
 		void UserControl_MouseMove(object sender, MouseEventArgs e) {
-			Point p = (Point)((Control)sender).PointToClient(Cursor.Position);
+			Point p = ((Control)sender).PointToClient(Cursor.Position);
 			OnMouseMove(new MouseEventArgs(e.Button,e.Clicks,p.X,p.Y,e.Delta));
 		}
 		void UserControl_MouseHover(object sender, EventArgs e) {}
@@ -654,21 +654,21 @@ namespace VelmeLixDesigner
 			else {
 				try {
 					if(propertyObject.GetType().GetProperty("CustomDrawn").GetValue(propertyObject,null).Equals(true)) {
-						bool haveImage = false;
+						bool missingImage = false;
 						// The dashed mark is drawn when a custom-drawn control has no image: for
 						// buttons all three state images are null, for other types the background
-						// image is null. The name haveImage means the opposite.
+						// image is null.
 						if(((string)propertyObject.GetType().GetProperty("Type").GetValue(propertyObject,null)) == "Button") {
 							if(propertyObject.GetType().GetProperty("NormalImage").GetValue(propertyObject,null) == null &&
 								propertyObject.GetType().GetProperty("ClickedImage").GetValue(propertyObject,null) == null &&
 								propertyObject.GetType().GetProperty("FocusedImage").GetValue(propertyObject,null) == null)
-								haveImage = true;
+								missingImage = true;
 						}
 						else {
 							if(propertyObject.GetType().GetProperty("BackgroundImage").GetValue(propertyObject,null) == null)
-								haveImage = true;
+								missingImage = true;
 						}
-						if(haveImage) {
+						if(missingImage) {
 							HatchBrush hb = new HatchBrush(HatchStyle.ZigZag,Color.Black,Color.White);
 							pe.Graphics.DrawRectangle(new Pen(hb,2),0,0,Width,Height);
 						}
