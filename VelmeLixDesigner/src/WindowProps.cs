@@ -24,8 +24,8 @@ namespace VelmeLixDesigner
 		private bool resizePhonebook;
 		private Color smsTextColor;
 		private Color smsTextBackColor;
-		private zBitmap batteryImg1;
-		private zBitmap batteryImg2;
+		private zBitmap batteryLowImage;
+		private zBitmap batteryVeryLowImage;
 		private zBitmap smsBackImg;
 
 		#endregion Variables
@@ -250,11 +250,11 @@ namespace VelmeLixDesigner
 		{
 			set
 			{
-				this.batteryImg1 = value;
+				this.batteryLowImage = value;
 			}
 			get
 			{
-				return this.batteryImg1;
+				return this.batteryLowImage;
 			}
 		}
 
@@ -265,11 +265,11 @@ namespace VelmeLixDesigner
 		{
 			set
 			{
-				this.batteryImg2 = value;
+				this.batteryVeryLowImage = value;
 			}
 			get
 			{
-				return this.batteryImg2;
+				return this.batteryVeryLowImage;
 			}
 		}
 				

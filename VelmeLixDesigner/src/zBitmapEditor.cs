@@ -17,7 +17,7 @@ namespace VelmeLixDesigner
 		/// <summary>
 		/// Path from the last accepted dialog.
 		/// </summary>
-		private string bitmap = null;
+		private string fileName = null;
 		
 		/// <summary>
 		/// "Starter" method.
@@ -40,8 +40,8 @@ namespace VelmeLixDesigner
 				// says it was not canceled; otherwise the old value is returned as is.
 				if (dlgOpen.ShowDialog() == DialogResult.OK && !canceled)
 				{ 
-					bitmap = dlgOpen.FileName;
-					value = new zBitmap(bitmap);
+					fileName = dlgOpen.FileName;
+					value = new zBitmap(fileName);
 				}
 			} 
 			return value; 
