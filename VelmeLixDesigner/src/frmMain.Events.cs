@@ -140,7 +140,7 @@ namespace VelmeLixDesigner {
 			}
 			// Keys.Z is excluded by the strict "<", so only A through Y move focus to the property
 			// grid; e.Handled stays false so the key still reaches the grid as input.
-			if (isNavigInProperties == false && ((int)e.KeyCode >= (int)Keys.A && (int)e.KeyCode < (int)Keys.Z)) {
+			if (isNavigInProperties == false && (e.KeyCode >= Keys.A && e.KeyCode < Keys.Z)) {
 				// select the property window to bypass event-concurrence
 				grdProps.Select();
 				e.Handled = false;
@@ -499,8 +499,8 @@ namespace VelmeLixDesigner {
 					}
 				case "About": 
 					{
-						frmAbout frmAb_=new frmAbout();
-						frmAb_.ShowDialog(this);
+						frmAbout aboutBox=new frmAbout();
+						aboutBox.ShowDialog(this);
 						break;
 					}
 				case "Snap on Grid": {
@@ -599,14 +599,14 @@ namespace VelmeLixDesigner {
 					Font f=((WindowProps)windowProperties).Font;
 					// The title is drawn twice, first as a dark shadow offset by 1 pixel right and
 					// 2 down, then in the font color on top.
-					SolidBrush sBsh=new SolidBrush(Color.FromArgb(200,Color.Black));
+					SolidBrush brush=new SolidBrush(Color.FromArgb(200,Color.Black));
 					String sTitle=((WindowProps)windowProperties).Title;
 					e.Graphics.TextRenderingHint=System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-					e.Graphics.DrawString(sTitle,f,sBsh,((WindowProps)windowProperties).TitleLeft+1,((WindowProps)windowProperties).TitleTop+2);
-					sBsh.Dispose();
-					sBsh=new SolidBrush((((WindowProps)windowProperties).FontColor));
-					e.Graphics.DrawString(sTitle,f,sBsh,((WindowProps)windowProperties).TitleLeft,((WindowProps)windowProperties).TitleTop);
-					sBsh.Dispose();
+					e.Graphics.DrawString(sTitle,f,brush,((WindowProps)windowProperties).TitleLeft+1,((WindowProps)windowProperties).TitleTop+2);
+					brush.Dispose();
+					brush=new SolidBrush((((WindowProps)windowProperties).FontColor));
+					e.Graphics.DrawString(sTitle,f,brush,((WindowProps)windowProperties).TitleLeft,((WindowProps)windowProperties).TitleTop);
+					brush.Dispose();
 				} catch (Exception) {
 				}
 			}
@@ -800,10 +800,10 @@ namespace VelmeLixDesigner {
 		  }
 		}
 
-		private void ShowTabIndex(bool pi_sState) {
+		private void ShowTabIndex(bool pi_fState) {
 			currentPanel.SuspendLayout();
 			foreach(zCtlContainer oControl in currentPanel.Controls) {
-				oControl.ShowTabIndex=pi_sState;
+				oControl.ShowTabIndex=pi_fState;
 			} 
 			currentPanel.ResumeLayout();
 		}
@@ -886,9 +886,9 @@ namespace VelmeLixDesigner {
 		   String s=null;
 		   // Only placeholder {1}, the text id, is used in the query; currentCulture is passed but
 		   // not used.
-		   XmlNode nd=textXml.SelectSingleNode(string.Format("//Text[@id='{1}']", currentCulture,text)); 
-		   if (nd !=null) {
-			   s = nd.InnerText;
+		   XmlNode node=textXml.SelectSingleNode(string.Format("//Text[@id='{1}']", currentCulture,text)); 
+		   if (node !=null) {
+			   s = node.InnerText;
 		   }
 		   return s;
 		}
