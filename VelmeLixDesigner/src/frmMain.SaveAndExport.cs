@@ -19,7 +19,7 @@ namespace VelmeLixDesigner
 			System.Xml.XmlDocument document = new System.Xml.XmlDocument();
 			XmlNode NewChild = null;
 			XmlNode RootNode = null;
-			XmlNode MainWindow = null;
+			XmlNode childNode = null;
 			XmlNode PanelRoot = null;
 			XmlNode ButtonRoot = null;
 			XmlNode ControlNode = null;
@@ -51,14 +51,14 @@ namespace VelmeLixDesigner
 
                 // Each Padding and Position element is told apart by its id attribute, so those id
                 // values must stay as they are for the file to be read back.
-                MainWindow = AddNode("Padding", ((WindowProps)windowProperties).PaddingLeft.ToString(), NewChild, document);
-                AddAttribute("id", "Left", MainWindow, document);
-                MainWindow = AddNode("Padding", ((WindowProps)windowProperties).PaddingTop.ToString(), NewChild, document);
-                AddAttribute("id", "Top", MainWindow, document);
-                MainWindow = AddNode("Padding", ((WindowProps)windowProperties).PaddingRight.ToString(), NewChild, document);
-                AddAttribute("id", "Right", MainWindow, document);
-                MainWindow = AddNode("Padding", ((WindowProps)windowProperties).PaddingBottom.ToString(), NewChild, document);
-                AddAttribute("id", "Bottom", MainWindow, document);
+                childNode = AddNode("Padding", ((WindowProps)windowProperties).PaddingLeft.ToString(), NewChild, document);
+                AddAttribute("id", "Left", childNode, document);
+                childNode = AddNode("Padding", ((WindowProps)windowProperties).PaddingTop.ToString(), NewChild, document);
+                AddAttribute("id", "Top", childNode, document);
+                childNode = AddNode("Padding", ((WindowProps)windowProperties).PaddingRight.ToString(), NewChild, document);
+                AddAttribute("id", "Right", childNode, document);
+                childNode = AddNode("Padding", ((WindowProps)windowProperties).PaddingBottom.ToString(), NewChild, document);
+                AddAttribute("id", "Bottom", childNode, document);
 
                 AddNode("ShowNumberInButton", ((WindowProps)windowProperties).ShowNumberInButton.ToString(), NewChild, document);
                 AddNode("ResizePhonebook", ((WindowProps)windowProperties).ResizePhonebook.ToString(), NewChild, document);
@@ -66,21 +66,21 @@ namespace VelmeLixDesigner
                 // the title
                 TitleNode = AddNode("Title", null, NewChild, document);
 
-                MainWindow = AddNode("Position", ((WindowProps)windowProperties).TitleTop.ToString(), TitleNode, document);
-                AddAttribute("id", "Top", MainWindow, document);
-                MainWindow = AddNode("Position", ((WindowProps)windowProperties).TitleLeft.ToString(), TitleNode, document);
-                AddAttribute("id", "Left", MainWindow, document);
+                childNode = AddNode("Position", ((WindowProps)windowProperties).TitleTop.ToString(), TitleNode, document);
+                AddAttribute("id", "Top", childNode, document);
+                childNode = AddNode("Position", ((WindowProps)windowProperties).TitleLeft.ToString(), TitleNode, document);
+                AddAttribute("id", "Left", childNode, document);
 
-                MainWindow = AddNode("Font", null, NewChild, document);
-                AddAttribute("id", "MainWindow", MainWindow, document);
+                childNode = AddNode("Font", null, NewChild, document);
+                AddAttribute("id", "MainWindow", childNode, document);
                 // a skin without a title font has none to write
                 if (((WindowProps)windowProperties).Font != null)
                 {
-                    AddNode("Name", ((WindowProps)windowProperties).Font.Name.ToString(), MainWindow, document);
-                    AddNode("Size", ((WindowProps)windowProperties).Font.Size.ToString(), MainWindow, document);
-                    AddNode("Style", ((WindowProps)windowProperties).Font.Style.ToString(), MainWindow, document);
+                    AddNode("Name", ((WindowProps)windowProperties).Font.Name.ToString(), childNode, document);
+                    AddNode("Size", ((WindowProps)windowProperties).Font.Size.ToString(), childNode, document);
+                    AddNode("Style", ((WindowProps)windowProperties).Font.Style.ToString(), childNode, document);
                 }
-                AddNode("Color", ((WindowProps)windowProperties).FontColor.Name, MainWindow, document);
+                AddNode("Color", ((WindowProps)windowProperties).FontColor.Name, childNode, document);
 
                 AddNode("SMSTextColor", ((WindowProps)windowProperties).SMSTextColor.Name, NewChild, document);
 
@@ -91,7 +91,7 @@ namespace VelmeLixDesigner
                 foreach (string val in windowProperties.AdditionalInfo)
                 {
                     if (val != null)
-                        MainWindow = AddNode("AdditionalInfo", val, NewChild, document);
+                        childNode = AddNode("AdditionalInfo", val, NewChild, document);
                 }
             }
 
@@ -144,7 +144,7 @@ namespace VelmeLixDesigner
                     if((pos = sType.IndexOf(".")) > -1)
                         sType = sType.Substring(pos + 1);
                     AddAttribute(XML_TYPE, sType, NewChild, document);
-                    AddAttribute(XML_SHOW, ((Control)control).Visible.ToString(), NewChild, document);
+                    AddAttribute(XML_SHOW, control.Visible.ToString(), NewChild, document);
                 }
 
 				// now call creator for control in particular
@@ -175,11 +175,9 @@ namespace VelmeLixDesigner
 		{
             ArrayList controls = GetSelectedControls();
 			copyAndPasteBuffer.Clear();
-			zCtlContainer temp;
 			foreach(zCtlContainer c in controls)
 			{
-				temp = c.CopyControl();
-				copyAndPasteBuffer.Add(temp);
+				copyAndPasteBuffer.Add(c.CopyControl());
 			}
 		}
 
@@ -220,109 +218,108 @@ namespace VelmeLixDesigner
 
         private void CreateControlXML(zCtlContainer container, System.Xml.XmlDocument document, System.Xml.XmlNode currentNode)
         {
-            XmlNode CurrentNode = currentNode;
-            XmlNode CurrNode = null;
-            zBitmap temp;
+            XmlNode childNode = null;
+            zBitmap bitmap;
             string controlClass = container.ContainedControl.GetType().ToString();
 
 
             // control properties
-            CurrNode = AddAttribute(XML_ID, (string)container.GetProperty("Id"), CurrentNode, document);
+            childNode = AddAttribute(XML_ID, (string)container.GetProperty("Id"), currentNode, document);
             if (isOtherSkin)
-                CurrNode = AddAttribute(XML_VTYPE, (string)container.GetProperty("Type"), CurrentNode, document);
-            CurrNode = AddAttribute(XML_LOCKED, container.Locked.ToString(), CurrentNode, document);
-            AddNode("FillColor", ((Color)container.GetProperty("FillColor")).Name, CurrentNode, document);
-            AddNode("Transparency", container.GetProperty("Transparency").ToString(), CurrentNode, document);
+                childNode = AddAttribute(XML_VTYPE, (string)container.GetProperty("Type"), currentNode, document);
+            childNode = AddAttribute(XML_LOCKED, container.Locked.ToString(), currentNode, document);
+            AddNode("FillColor", ((Color)container.GetProperty("FillColor")).Name, currentNode, document);
+            AddNode("Transparency", container.GetProperty("Transparency").ToString(), currentNode, document);
 
             // different flavour for Buttons
             if (controlClass == "zControls.zButton")
             {
-                AddNode("FocusTransparency", container.GetProperty("FocusTransparency").ToString(), CurrentNode, document);
-                AddNode("FocusColor", ((Color)container.GetProperty("FocusColor")).Name, CurrentNode, document);
+                AddNode("FocusTransparency", container.GetProperty("FocusTransparency").ToString(), currentNode, document);
+                AddNode("FocusColor", ((Color)container.GetProperty("FocusColor")).Name, currentNode, document);
             }
 
             if (controlClass == "zControls.zListbox")
             {
-                AddNode("BarColor", ((Color)container.GetProperty("SelectbarColor")).Name, CurrentNode, document);
-                AddNode("ScrollButtons", container.GetProperty("ShowScrollButtons").ToString(), CurrentNode, document);
+                AddNode("BarColor", ((Color)container.GetProperty("SelectbarColor")).Name, currentNode, document);
+                AddNode("ScrollButtons", container.GetProperty("ShowScrollButtons").ToString(), currentNode, document);
             }
 
-            CurrNode = AddNode("Position", container.GetProperty(XML_LEFT).ToString(), CurrentNode, document);
-            AddAttribute(XML_ID, XML_LEFT, CurrNode, document);
-            CurrNode = AddNode("Position", container.GetProperty(XML_TOP).ToString(), CurrentNode, document);
-            AddAttribute(XML_ID, XML_TOP, CurrNode, document);
-            CurrNode = AddNode("Size", container.GetProperty(XML_WIDTH).ToString(), CurrentNode, document);
-            AddAttribute(XML_ID, XML_WIDTH, CurrNode, document);
-            CurrNode = AddNode("Size", container.GetProperty(XML_HEIGHT).ToString(), CurrentNode, document);
-            AddAttribute(XML_ID, XML_HEIGHT, CurrNode, document);
+            childNode = AddNode("Position", container.GetProperty(XML_LEFT).ToString(), currentNode, document);
+            AddAttribute(XML_ID, XML_LEFT, childNode, document);
+            childNode = AddNode("Position", container.GetProperty(XML_TOP).ToString(), currentNode, document);
+            AddAttribute(XML_ID, XML_TOP, childNode, document);
+            childNode = AddNode("Size", container.GetProperty(XML_WIDTH).ToString(), currentNode, document);
+            AddAttribute(XML_ID, XML_WIDTH, childNode, document);
+            childNode = AddNode("Size", container.GetProperty(XML_HEIGHT).ToString(), currentNode, document);
+            AddAttribute(XML_ID, XML_HEIGHT, childNode, document);
 
             // When a control has no image, the NOIMAGE marker is written instead of leaving the
             // Image element empty.
-            if ((temp = (zBitmap)container.GetProperty("Image")) != null)
+            if ((bitmap = (zBitmap)container.GetProperty("Image")) != null)
             {
-                AddNode("Image", CreateRelativeFilename(temp.FileName), CurrentNode, document);
+                AddNode("Image", CreateRelativeFilename(bitmap.FileName), currentNode, document);
             }
             else
             {
-                AddNode("Image", NOIMAGE, CurrentNode, document);
+                AddNode("Image", NOIMAGE, currentNode, document);
             }
 
-            AddNode("Caption", CreateCaption((string)container.GetProperty("Caption")), CurrentNode, document);
-            AddNode("Visible", container.GetProperty("Visible").ToString(), CurrentNode, document);
-            CurrNode = AddNode("Radius", container.GetProperty("Radius").ToString(), CurrentNode, document);
-            AddAttribute("adjustX", container.GetProperty("AdjustX").ToString(), CurrNode, document);
-            AddAttribute("adjustY", container.GetProperty("AdjustY").ToString(), CurrNode, document);
-            AddNode("ZOrder", container.GetProperty("ZOrder").ToString(), CurrentNode, document);
-            AddNode("TabIndex", container.GetProperty("TabIndex").ToString(), CurrentNode, document);
-            AddNode("Tooltip", (string)container.GetProperty("Tooltip"), CurrentNode, document);
-            AddNode("Code", (string)container.GetProperty("Code"), CurrentNode, document);
-            AddNode("Export", container.GetProperty("Export").ToString(), CurrentNode, document);
-            CurrNode = AddNode("Font", null, CurrentNode, document);
+            AddNode("Caption", CreateCaption((string)container.GetProperty("Caption")), currentNode, document);
+            AddNode("Visible", container.GetProperty("Visible").ToString(), currentNode, document);
+            childNode = AddNode("Radius", container.GetProperty("Radius").ToString(), currentNode, document);
+            AddAttribute("adjustX", container.GetProperty("AdjustX").ToString(), childNode, document);
+            AddAttribute("adjustY", container.GetProperty("AdjustY").ToString(), childNode, document);
+            AddNode("ZOrder", container.GetProperty("ZOrder").ToString(), currentNode, document);
+            AddNode("TabIndex", container.GetProperty("TabIndex").ToString(), currentNode, document);
+            AddNode("Tooltip", (string)container.GetProperty("Tooltip"), currentNode, document);
+            AddNode("Code", (string)container.GetProperty("Code"), currentNode, document);
+            AddNode("Export", container.GetProperty("Export").ToString(), currentNode, document);
+            childNode = AddNode("Font", null, currentNode, document);
             if (container.GetProperty("Font") != null)
             {
-                AddNode("Name", ((Font)container.GetProperty("Font")).Name, CurrNode, document);
-                AddNode("Size", ((Font)container.GetProperty("Font")).Size.ToString(), CurrNode, document);
-                AddNode("Style", ((Font)container.GetProperty("Font")).Style.ToString(), CurrNode, document);
+                AddNode("Name", ((Font)container.GetProperty("Font")).Name, childNode, document);
+                AddNode("Size", ((Font)container.GetProperty("Font")).Size.ToString(), childNode, document);
+                AddNode("Style", ((Font)container.GetProperty("Font")).Style.ToString(), childNode, document);
             }
-            AddNode("Color", ((Color)container.GetProperty("FontColor")).Name, CurrNode, document);
-            AddNode("ImageAlign", ((ContentAlignment)container.GetProperty("ImageAlign")).ToString(), CurrentNode, document);
-            AddNode("CaptionAlign", ((ContentAlignment)container.GetProperty("CaptionAlign")).ToString(), CurrentNode, document);
-            CurrNode = AddNode("CustomDrawn", container.GetProperty("CustomDrawn").ToString(), CurrentNode, document);
+            AddNode("Color", ((Color)container.GetProperty("FontColor")).Name, childNode, document);
+            AddNode("ImageAlign", ((ContentAlignment)container.GetProperty("ImageAlign")).ToString(), currentNode, document);
+            AddNode("CaptionAlign", ((ContentAlignment)container.GetProperty("CaptionAlign")).ToString(), currentNode, document);
+            childNode = AddNode("CustomDrawn", container.GetProperty("CustomDrawn").ToString(), currentNode, document);
 
             // make the background definition
             if (controlClass == "zControls.zButton")
             {
-                if ((temp = (zBitmap)container.GetProperty("NormalImage")) != null)
-                    AddAttribute("normalImage", CreateRelativeFilename(temp.FileName), CurrNode, document);
-                if ((temp = (zBitmap)container.GetProperty("FocusedImage")) != null)
-                    AddAttribute("focusedImage", CreateRelativeFilename(temp.FileName), CurrNode, document);
-                if ((temp = (zBitmap)container.GetProperty("ClickedImage")) != null)
-                    AddAttribute("clickedImage", CreateRelativeFilename(temp.FileName), CurrNode, document);
-                AddNode("OnClickSound", (string)container.GetProperty("OnClickSound"), CurrentNode, document);
-                AddNode("OnClick", (string)container.GetProperty("OnClick"), CurrentNode, document);
+                if ((bitmap = (zBitmap)container.GetProperty("NormalImage")) != null)
+                    AddAttribute("normalImage", CreateRelativeFilename(bitmap.FileName), childNode, document);
+                if ((bitmap = (zBitmap)container.GetProperty("FocusedImage")) != null)
+                    AddAttribute("focusedImage", CreateRelativeFilename(bitmap.FileName), childNode, document);
+                if ((bitmap = (zBitmap)container.GetProperty("ClickedImage")) != null)
+                    AddAttribute("clickedImage", CreateRelativeFilename(bitmap.FileName), childNode, document);
+                AddNode("OnClickSound", (string)container.GetProperty("OnClickSound"), currentNode, document);
+                AddNode("OnClick", (string)container.GetProperty("OnClick"), currentNode, document);
             }
             else
             {
                 if (controlClass == "zControls.zListbox")
                 {
-                    if ((temp = (zBitmap)container.GetProperty("SelectbarImage")) != null)
-                        AddAttribute("selectbarImage", CreateRelativeFilename(temp.FileName), CurrNode, document);
-                    AddNode("OnClickSound", (string)container.GetProperty("OnClickSound"), CurrentNode, document);
-                    AddNode("SelectionTransparency", container.GetProperty("SelectionTransparency").ToString(), CurrentNode, document);
-                    AddNode("FontTransparency", container.GetProperty("FontTransparency").ToString(), CurrentNode, document);
+                    if ((bitmap = (zBitmap)container.GetProperty("SelectbarImage")) != null)
+                        AddAttribute("selectbarImage", CreateRelativeFilename(bitmap.FileName), childNode, document);
+                    AddNode("OnClickSound", (string)container.GetProperty("OnClickSound"), currentNode, document);
+                    AddNode("SelectionTransparency", container.GetProperty("SelectionTransparency").ToString(), currentNode, document);
+                    AddNode("FontTransparency", container.GetProperty("FontTransparency").ToString(), currentNode, document);
                 }
-                if ((temp = (zBitmap)container.GetProperty("BackgroundImage")) != null)
-                    AddAttribute("backgroundImage", CreateRelativeFilename(temp.FileName), CurrNode, document);
+                if ((bitmap = (zBitmap)container.GetProperty("BackgroundImage")) != null)
+                    AddAttribute("backgroundImage", CreateRelativeFilename(bitmap.FileName), childNode, document);
             }
 
             // These four outline and cut-off elements are written only for the three known control
             // classes.
             if (controlClass == "zControls.zButton" || controlClass == "zControls.zListbox" || controlClass == "zControls.zPanel")
             {
-                CurrNode = AddNode("CutOff", container.GetProperty("CutOff").ToString(), CurrentNode, document);
-                CurrNode = AddNode("TextDrawingOption", container.GetProperty("TextDrawingOption").ToString(), CurrentNode, document);
-                CurrNode = AddNode("OutlineColor", ((Color)container.GetProperty("OutlineColor")).Name, CurrentNode, document);
-                CurrNode = AddNode("OutlineWidth", container.GetProperty("OutlineWidth").ToString(), CurrentNode, document);
+                childNode = AddNode("CutOff", container.GetProperty("CutOff").ToString(), currentNode, document);
+                childNode = AddNode("TextDrawingOption", container.GetProperty("TextDrawingOption").ToString(), currentNode, document);
+                childNode = AddNode("OutlineColor", ((Color)container.GetProperty("OutlineColor")).Name, currentNode, document);
+                childNode = AddNode("OutlineWidth", container.GetProperty("OutlineWidth").ToString(), currentNode, document);
             }
         }
 
@@ -633,18 +630,18 @@ namespace VelmeLixDesigner
 				foreach(zCtlContainer cont in currentPanel.Controls)
 				{
 					Type controlType = cont.ContainedControl.GetType();
-					Rectangle gr = new Rectangle(new Point(0, 0), cont.Size);
-					object[] invokeArgs = new object[2];
-					invokeArgs[0] = new PaintEventArgs(g, gr);
-					invokeArgs[1] = cont.Location;
-					object[] invokeArgs2 = new object[3];
+					Rectangle bounds = new Rectangle(new Point(0, 0), cont.Size);
+					object[] paintArgs = new object[2];
+					paintArgs[0] = new PaintEventArgs(g, bounds);
+					paintArgs[1] = cont.Location;
+					object[] backgroundArgs = new object[3];
 					// The three-argument set carries the paint state, so only the background pass
 					// varies between the off and on images; the foreground DoPaint call gets just
 					// the graphics and location.
-					invokeArgs2[0] = new PaintEventArgs(g, gr);
-					invokeArgs2[1] = cont.Location;
-					invokeArgs2[2] = state;
-					string store = null;
+					backgroundArgs[0] = new PaintEventArgs(g, bounds);
+					backgroundArgs[1] = cont.Location;
+					backgroundArgs[2] = state;
+					string storedCaption = null;
 					zBitmap bitmap = null;
 					try
 					{
@@ -656,7 +653,7 @@ namespace VelmeLixDesigner
 							switch (cont.GetProperty("Type").ToString())
 							{
 								case "Label":
-									store = cont.GetProperty("Caption").ToString();
+									storedCaption = cont.GetProperty("Caption").ToString();
 									cont.SetProperty("Caption", "", false);
 									break;
 								case "Slider":
@@ -672,8 +669,8 @@ namespace VelmeLixDesigner
 						{
 							try
 							{
-								controlType.InvokeMember("DoPaintBackground", pubInst, null, cont.ContainedControl, invokeArgs2);
-								controlType.InvokeMember("DoPaint", pubInst, null, cont.ContainedControl, invokeArgs);
+								controlType.InvokeMember("DoPaintBackground", pubInst, null, cont.ContainedControl, backgroundArgs);
+								controlType.InvokeMember("DoPaint", pubInst, null, cont.ContainedControl, paintArgs);
 							}
 							catch(System.Exception)
 							{
@@ -686,7 +683,7 @@ namespace VelmeLixDesigner
 							switch (cont.GetProperty("Type").ToString())
 							{
 								case "Label":
-									cont.SetProperty("Caption", store, false);
+									cont.SetProperty("Caption", storedCaption, false);
 									break;
 								case "Listbox":
 									cont.ContainedControl.GetType().GetProperty("DesignMode").SetValue(cont.ContainedControl, true, null);
