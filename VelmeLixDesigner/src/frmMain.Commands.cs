@@ -281,10 +281,10 @@ namespace VelmeLixDesigner
 		private void LoadExportProviders()
 		{
 			XmlDocument doc = new XmlDocument();
-			zTools t = new zTools();
+			zTools tools = new zTools();
 			XmlNodeList providers;
 			ExportProvider p = null;
-			string t1 = null ;
+			string type = null ;
 			string name = null;
 			string application = null;
 
@@ -295,16 +295,16 @@ namespace VelmeLixDesigner
 
 				foreach (XmlNode provider in providers)
 				{
-					t.ApplySetting(provider.Attributes.GetNamedItem(XML_TYPE), ref t1 );
-					t.ApplySetting(provider.Attributes.GetNamedItem("name"), ref name);
-					t.ApplySetting(provider, ref application);
+					tools.ApplySetting(provider.Attributes.GetNamedItem(XML_TYPE), ref type );
+					tools.ApplySetting(provider.Attributes.GetNamedItem("name"), ref name);
+					tools.ApplySetting(provider, ref application);
 
 					if ((name != null) && (application != null))
 					{
 						p = new ExportProvider();
 						p.ProgId = application;
 						p.Name = name;
-						p.Type = t1;
+						p.Type = type;
 						exportProviders.Add(p);
 					}
 				}
@@ -342,8 +342,8 @@ namespace VelmeLixDesigner
 
 				try
 				{
-					float scaleWidth = (float)((float)applicationProperties.ScaleSize.Width / (float)applicationProperties.OrgSize.Width);
-					float scaleHeight = (float)((float)applicationProperties.ScaleSize.Height / (float)applicationProperties.OrgSize.Height);
+					float scaleWidth = (float)applicationProperties.ScaleSize.Width / applicationProperties.OrgSize.Width;
+					float scaleHeight = (float)applicationProperties.ScaleSize.Height / applicationProperties.OrgSize.Height;
 
 					// This scales the main window
 					currentPanel.Scale(scaleWidth, scaleHeight);
@@ -398,9 +398,9 @@ namespace VelmeLixDesigner
 
 			isInScreenShot = true;
 
-			Image i = DrawScreen(0, false);
+			Image screen = DrawScreen(0, false);
 			// Build thumbnail
-			picPreview.Image = new Bitmap(i, picPreview.Size);
+			picPreview.Image = new Bitmap(screen, picPreview.Size);
 
 			if (currentFile != null)
 			{
@@ -408,8 +408,8 @@ namespace VelmeLixDesigner
 				{
 					imageFilename = Path.ChangeExtension(currentFile, ".jpg");
 
-					Image i2 = new Bitmap(i, applicationProperties.ScreenshotSize);
-					i2.Save(imageFilename, ImageFormat.Jpeg);
+					Image screenshot = new Bitmap(screen, applicationProperties.ScreenshotSize);
+					screenshot.Save(imageFilename, ImageFormat.Jpeg);
 
 					if (showDialog)
 						MessageBox.Show(this, string.Format(GetResString("msgScreenshot"), imageFilename), appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -566,20 +566,20 @@ namespace VelmeLixDesigner
 		{
 			this.Cursor = Cursors.WaitCursor;
 
-			zCtlContainer cc = new zCtlContainer();
-			cc.CreateControl(control, control, controlType);
-			cc.Visible = shown;
+			zCtlContainer container = new zCtlContainer();
+			container.CreateControl(control, control, controlType);
+			container.Visible = shown;
 
-			SetupNewControl(ref cc, control, id);
+			SetupNewControl(ref container, control, id);
 
 			if (selectControl)
 			{
 				UnselectControls();
-				cc.Selected = true;
-				grdProps.SelectedObject = cc.PropertyObject;
+				container.Selected = true;
+				grdProps.SelectedObject = container.PropertyObject;
 			}
 			this.Cursor = Cursors.Default;
-			return cc;
+			return container;
 		}
 		private void SetupNewControl(ref zCtlContainer container, string control, string id)
 		{
