@@ -61,10 +61,10 @@ namespace VelmeLixDesigner
 				// Check for subcontrols selected
 				if (((zCtlContainer)ctl).HasSubControls)
 				{
-					foreach (Control ctl2 in ((zCtlContainer)ctl).SubControls)
+					foreach (Control subControl in ((zCtlContainer)ctl).SubControls)
 					{
-						if (((zCtlContainer)ctl2).Selected)
-							result.Add(ctl2);
+						if (((zCtlContainer)subControl).Selected)
+							result.Add(subControl);
 					}
 				}
 			}
@@ -81,8 +81,8 @@ namespace VelmeLixDesigner
 				// Check for subcontrols selected
 				if (((zCtlContainer)ctl).HasSubControls)
 				{
-					foreach (Control ctl2 in ((zCtlContainer)ctl).SubControls)
-						result.Add(ctl2);
+					foreach (Control subControl in ((zCtlContainer)ctl).SubControls)
+						result.Add(subControl);
 				}
 			}
 			return result;

@@ -628,11 +628,11 @@ namespace VelmeLixDesigner {
                 currentPanel.Refresh();
 				// calculate where the selectionRectangle is
 				Rectangle r = new Rectangle(mouseArgs.X, mouseArgs.Y, (e.X - mouseArgs.X), (e.Y - mouseArgs.Y));
-                Rectangle r2 = new Rectangle(mouseArgs.X + 2, mouseArgs.Y + 2, (e.X - mouseArgs.X - 4), (e.Y - mouseArgs.Y - 4));
+                Rectangle inside = new Rectangle(mouseArgs.X + 2, mouseArgs.Y + 2, (e.X - mouseArgs.X - 4), (e.Y - mouseArgs.Y - 4));
 				selectionRectangle = r;
 				// paint it 
 				using (Graphics g = currentPanel.CreateGraphics())
-					ControlPaint.DrawSelectionFrame(g, false, r, r2, Color.White);
+					ControlPaint.DrawSelectionFrame(g, false, r, inside, Color.White);
 
 			}
 		}
