@@ -14,8 +14,6 @@ namespace VelmeLixDesigner {
 	using System.Reflection;
 	using System.Resources;
 	
-#region start implementation
-
 	public partial class frmMain : System.Windows.Forms.Form {
 #region Member Variables
 		// internal variables
@@ -69,7 +67,6 @@ namespace VelmeLixDesigner {
 #endregion
 
 
-#region First implementation
 		public frmMain(string[] argv) {
 			InitTextSettings();
 
@@ -133,7 +130,6 @@ namespace VelmeLixDesigner {
 			exportDialog.InitProviders(exportProviders,currentMode);
 			SwitchMode();
 		}
-#endregion
 	
 #region FormEvents
 		private void frmMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
@@ -144,7 +140,7 @@ namespace VelmeLixDesigner {
 			}
 			// Keys.Z is excluded by the strict "<", so only A through Y move focus to the property
 			// grid; e.Handled stays false so the key still reaches the grid as input.
-			if (isNavigInProperties == false && ((int)e.KeyCode >= (int)Keys.A && (int)e.KeyCode < (int)Keys.Z)) {
+			if (isNavigInProperties == false && (e.KeyCode >= Keys.A && e.KeyCode < Keys.Z)) {
 				// select the property window to bypass event-concurrence
 				grdProps.Select();
 				e.Handled = false;
@@ -503,8 +499,8 @@ namespace VelmeLixDesigner {
 					}
 				case "About": 
 					{
-						frmAbout frmAb_=new frmAbout();
-						frmAb_.ShowDialog(this);
+						frmAbout aboutBox=new frmAbout();
+						aboutBox.ShowDialog(this);
 						break;
 					}
 				case "Snap on Grid": {
@@ -603,14 +599,14 @@ namespace VelmeLixDesigner {
 					Font f=((WindowProps)windowProperties).Font;
 					// The title is drawn twice, first as a dark shadow offset by 1 pixel right and
 					// 2 down, then in the font color on top.
-					SolidBrush sBsh=new SolidBrush(Color.FromArgb(200,Color.Black));
+					SolidBrush brush=new SolidBrush(Color.FromArgb(200,Color.Black));
 					String sTitle=((WindowProps)windowProperties).Title;
 					e.Graphics.TextRenderingHint=System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-					e.Graphics.DrawString(sTitle,f,sBsh,((WindowProps)windowProperties).TitleLeft+1,((WindowProps)windowProperties).TitleTop+2);
-					sBsh.Dispose();
-					sBsh=new SolidBrush((((WindowProps)windowProperties).FontColor));
-					e.Graphics.DrawString(sTitle,f,sBsh,((WindowProps)windowProperties).TitleLeft,((WindowProps)windowProperties).TitleTop);
-					sBsh.Dispose();
+					e.Graphics.DrawString(sTitle,f,brush,((WindowProps)windowProperties).TitleLeft+1,((WindowProps)windowProperties).TitleTop+2);
+					brush.Dispose();
+					brush=new SolidBrush((((WindowProps)windowProperties).FontColor));
+					e.Graphics.DrawString(sTitle,f,brush,((WindowProps)windowProperties).TitleLeft,((WindowProps)windowProperties).TitleTop);
+					brush.Dispose();
 				} catch (Exception) {
 				}
 			}
@@ -632,11 +628,11 @@ namespace VelmeLixDesigner {
                 currentPanel.Refresh();
 				// calculate where the selectionRectangle is
 				Rectangle r = new Rectangle(mouseArgs.X, mouseArgs.Y, (e.X - mouseArgs.X), (e.Y - mouseArgs.Y));
-                Rectangle r2 = new Rectangle(mouseArgs.X + 2, mouseArgs.Y + 2, (e.X - mouseArgs.X - 4), (e.Y - mouseArgs.Y - 4));
+                Rectangle inside = new Rectangle(mouseArgs.X + 2, mouseArgs.Y + 2, (e.X - mouseArgs.X - 4), (e.Y - mouseArgs.Y - 4));
 				selectionRectangle = r;
 				// paint it 
 				using (Graphics g = currentPanel.CreateGraphics())
-					ControlPaint.DrawSelectionFrame(g, false, r, r2, Color.White);
+					ControlPaint.DrawSelectionFrame(g, false, r, inside, Color.White);
 
 			}
 		}
@@ -804,10 +800,10 @@ namespace VelmeLixDesigner {
 		  }
 		}
 
-		private void ShowTabIndex(bool pi_sState) {
+		private void ShowTabIndex(bool pi_fState) {
 			currentPanel.SuspendLayout();
 			foreach(zCtlContainer oControl in currentPanel.Controls) {
-				oControl.ShowTabIndex=pi_sState;
+				oControl.ShowTabIndex=pi_fState;
 			} 
 			currentPanel.ResumeLayout();
 		}
@@ -890,12 +886,11 @@ namespace VelmeLixDesigner {
 		   String s=null;
 		   // Only placeholder {1}, the text id, is used in the query; currentCulture is passed but
 		   // not used.
-		   XmlNode nd=textXml.SelectSingleNode(string.Format("//Text[@id='{1}']", currentCulture,text)); 
-		   if (nd !=null) {
-			   s = nd.InnerText;
+		   XmlNode node=textXml.SelectSingleNode(string.Format("//Text[@id='{1}']", currentCulture,text)); 
+		   if (node !=null) {
+			   s = node.InnerText;
 		   }
 		   return s;
 		}
 	}
-#endregion
 }
